@@ -1,0 +1,175 @@
+namespace Geodesy
+{
+	public static class LengthParser
+	{
+		/// <summary>
+		/// Decodes a fixed-width coded length string: one sign position, a digit field and one unit
+		/// position. Any input of another length returns the default unchanged.
+		/// </summary>
+		public static double ParseLength(string input)
+		{
+			double result = EmbeddedData.ReadDouble(3676);
+			// Only two total lengths are accepted, and each one selects the width of the digit
+			// field taken below.
+			if (input.Length == EmbeddedData.ReadInt32(3684) || input.Length == EmbeddedData.ReadInt32(3688))
+			{
+				int length = EmbeddedData.ReadInt32(3692);
+				if (input.Length == EmbeddedData.ReadInt32(3696))
+				{
+					length = EmbeddedData.ReadInt32(3700);
+				}
+				int sign = EmbeddedData.ReadInt32(3704);
+				if (input[EmbeddedData.ReadInt32(3708)] == EmbeddedData.ReadInt32(3712))
+				{
+					sign = EmbeddedData.ReadInt32(3716);
+				}
+				string text = input.Substring(EmbeddedData.ReadInt32(3720), length);
+				// Leading filler characters are dropped before parsing. If every character is
+				// filler, the text stays as it is.
+				for (int i = EmbeddedData.ReadInt32(3724); i < text.Length; i += EmbeddedData.ReadInt32(3732))
+				{
+					if (text[i] != EmbeddedData.ReadInt32(3728))
+					{
+						text = text.Substring(i);
+						break;
+					}
+				}
+				// The sign is applied before unit scaling. The unit character then selects either
+				// a divisor or an angle conversion.
+				result = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text) * sign;
+				if (input[EmbeddedData.ReadInt32(3736)] == EmbeddedData.ReadInt32(3740))
+				{
+					result /= EmbeddedData.ReadDouble(3744);
+				}
+				else
+				{
+					if (input[EmbeddedData.ReadInt32(3752)] == EmbeddedData.ReadInt32(3756))
+					{
+						result = NumberParser.c6125c5af1236ccdbb32b572b79d1de23(result / EmbeddedData.ReadDouble(3760));
+					}
+					else
+					{
+						if (input[EmbeddedData.ReadInt32(3768)] == EmbeddedData.ReadInt32(3772))
+						{
+							result = AngleConversions.c90381acfa09da45962c348e8f4078ebb(result / EmbeddedData.ReadDouble(3776));
+						}
+						else
+						{
+							if (input[EmbeddedData.ReadInt32(3784)] == EmbeddedData.ReadInt32(3788))
+							{
+								result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(result / EmbeddedData.ReadDouble(3792));
+							}
+							else
+							{
+								if (input[EmbeddedData.ReadInt32(3800)] == EmbeddedData.ReadInt32(3804))
+								{
+									// Degree-minute-second form: seconds come from the rightmost
+									// digits, then minutes, then degrees from what remains. Each
+									// group takes fewer digits when the text runs short.
+									int digits = EmbeddedData.ReadInt32(3808);
+									if (text.Length >= EmbeddedData.ReadInt32(3812))
+									{
+										digits = EmbeddedData.ReadInt32(3816);
+									}
+									else
+									{
+										digits = text.Length;
+									}
+									double seconds = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits)) / EmbeddedData.ReadDouble(3820);
+									text = text.Substring(EmbeddedData.ReadInt32(3828), text.Length - digits);
+									if (text.Length >= EmbeddedData.ReadInt32(3832))
+									{
+										digits = EmbeddedData.ReadInt32(3836);
+									}
+									else
+									{
+										digits = text.Length;
+									}
+									double minutes = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits));
+									text = text.Substring(EmbeddedData.ReadInt32(3840), text.Length - digits);
+									if (text.Length >= EmbeddedData.ReadInt32(3844))
+									{
+										digits = EmbeddedData.ReadInt32(3848);
+									}
+									else
+									{
+										digits = text.Length;
+									}
+									// Degrees keep their default when nothing is left after
+									// minutes and seconds are removed.
+									double degrees = EmbeddedData.ReadDouble(3852);
+									if (text.Length >= digits)
+									{
+										degrees = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits));
+									}
+									// The sign was already applied to the degrees through the
+									// parsed value, so it is reapplied only to the minute and
+									// second parts. This keeps all three parts on the same side of
+									// zero.
+									result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees + minutes / EmbeddedData.ReadDouble(3860) * sign + seconds / EmbeddedData.ReadDouble(3868) * sign);
+								}
+								else
+								{
+									if (input[EmbeddedData.ReadInt32(3876)] == EmbeddedData.ReadInt32(3880))
+									{
+										result /= EmbeddedData.ReadDouble(3884);
+									}
+									else
+									{
+										if (input[EmbeddedData.ReadInt32(3892)] == EmbeddedData.ReadInt32(3896))
+										{
+											result = NumberParser.c6125c5af1236ccdbb32b572b79d1de23(result / EmbeddedData.ReadDouble(3900));
+										}
+										else
+										{
+											if (input[EmbeddedData.ReadInt32(3908)] == EmbeddedData.ReadInt32(3912))
+											{
+												// Unmatched unit characters fall through here and
+												// leave the signed parsed number unscaled.
+												result /= EmbeddedData.ReadDouble(3916);
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			return result;
+		}
+		/// <summary>
+		/// Same fixed-width layout as ParseLength, but the value is always converted as an angle
+		/// after scaling, with no unit character consulted.
+		/// </summary>
+		public static double ParseShortLength(string input)
+		{
+			double result = EmbeddedData.ReadDouble(3924);
+			if (input.Length == EmbeddedData.ReadInt32(3932) || input.Length == EmbeddedData.ReadInt32(3936))
+			{
+				int length = EmbeddedData.ReadInt32(3940);
+				if (input.Length == EmbeddedData.ReadInt32(3944))
+				{
+					length = EmbeddedData.ReadInt32(3948);
+				}
+				int sign = EmbeddedData.ReadInt32(3952);
+				if (input[EmbeddedData.ReadInt32(3956)] == EmbeddedData.ReadInt32(3960))
+				{
+					sign = EmbeddedData.ReadInt32(3964);
+				}
+				string text = input.Substring(EmbeddedData.ReadInt32(3968), length);
+				for (int i = EmbeddedData.ReadInt32(3972); i < text.Length; i += EmbeddedData.ReadInt32(3980))
+				{
+					if (text[i] != EmbeddedData.ReadInt32(3976))
+					{
+						text = text.Substring(i);
+						break;
+					}
+				}
+				result = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text) * sign;
+				result = AngleConversions.c90381acfa09da45962c348e8f4078ebb(result / EmbeddedData.ReadDouble(3984));
+			}
+			return result;
+		}
+	}
+}

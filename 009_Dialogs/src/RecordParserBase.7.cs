@@ -1,0 +1,101 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using DevExpress.Data;
+
+namespace Dialogs
+{
+    public abstract partial class RecordParserBase
+    {
+        /// <summary>
+        /// Handlers are attached only when the session is first created, so repeated calls
+        /// reconfigure and re-authenticate the same session without subscribing OnData,
+        /// GetHandshake or OnDisconnected twice.
+        /// </summary>
+        protected bool TryOpen(string token)
+        {
+            if (Binding == null)
+            {
+                Binding = new SocketSession();
+                Binding.DataReceived += OnData;
+                Binding.TextRequested += GetHandshake;
+                Binding.Closing += OnDisconnected;
+            }
+
+            // Endpoint and credentials are reapplied on every call, so changes to the client
+            // settings take effect on the next open.
+            Binding.Configure(Schedule.Client.accumulator.Address, Schedule.Client.accumulator.Port, Schedule.Client.accumulator.UserName, Schedule.Client.accumulator.Password);
+
+            return Binding.Authenticate(Schedule.Client.title, token, ValueTable.GetInt32(19696) != 0, ValueTable.GetInt32(19700));
+        }
+
+        /// <summary>
+        /// Stops the session before disposing it and then clears the field, so the next TryOpen
+        /// builds a fresh session and subscribes its handlers again.
+        /// </summary>
+        protected void Disconnect()
+        {
+            if (Binding != null)
+            {
+                Binding.Stop();
+                Binding.Dispose();
+                Binding = null;
+            }
+        }
+
+        protected void Stop()
+        {
+            if (Binding != null)
+            {
+                Binding.Stop();
+            }
+        }
+
+        protected bool IsConnected()
+        {
+            if (Binding != null)
+            {
+                return Binding.IsWorkerStopped;
+            }
+
+            return ValueTable.GetInt32(19704) != 0;
+        }
+
+        protected virtual void OnData(byte[] data)
+        {
+        }
+        
+        protected virtual string GetHandshake()
+        {
+            return "";
+        }
+        
+        protected virtual void OnDisconnected()
+        {
+        }
+        
+        protected void ConfigureChannel(DataRecord record, List<NameBundle> entries)
+        {
+            if (record != null)
+            {
+                // A session created here has no data, handshake or closing handlers attached; it
+                // only serves the entry request.
+                if (Binding == null)
+                {
+                    Binding = new SocketSession();
+                }
+
+                Binding.Configure(record.accumulator.Address, record.accumulator.Port, record.accumulator.UserName, record.accumulator.Password);
+
+                Binding.RequestEntries(entries);
+            }
+        }
+
+        protected void RaiseStatus(string message)
+        {
+            if (logHandler != null)
+            {
+                logHandler.Invoke(message);
+            }
+        }
+    }
+}

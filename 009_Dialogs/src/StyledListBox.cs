@@ -1,0 +1,16 @@
+using System.ComponentModel;
+using System.Drawing;
+using DevExpress.XtraEditors;
+
+namespace Dialogs {
+    /// <summary>
+    /// List box with a fixed background colour.
+    /// </summary>
+    [ToolboxItem(true)]
+    class StyledListBox : ListBoxControl {
+        public StyledListBox() {
+            // Red, green and blue come from ValueTable and must each be within 0 to 255.
+            BackColor = Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14572), ValueTable.c60edb5428a18f710e295da473bf33906(14576), ValueTable.c60edb5428a18f710e295da473bf33906(14580));
+        }
+    }
+}
