@@ -1,0 +1,12 @@
+namespace Configuration
+{
+    /// <summary>
+    /// String pool of this part; every read hands on to the program's string pool.
+    /// </summary>
+    internal static class StringConstants
+    {
+        internal static string Get(int offset) => App.Localization.StringPool.GetString(offset);
+
+        internal static string GetString(int offset) => App.Localization.StringPool.GetString(offset);
+    }
+}
