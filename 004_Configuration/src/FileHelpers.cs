@@ -84,7 +84,7 @@ namespace Configuration
     public static bool IsAlphanumericIdentifier(string value)
     {
       bool result = true;
-      if (value.Length > 260)
+      if (value.Length <= 260)
       {
         value = value.ToUpper();
         for (int i = 0; i < value.Length; i++)
@@ -109,10 +109,7 @@ namespace Configuration
       if (value.Length > 10)
       {
         value = value.ToUpper();
-        if (new Regex("[0-9]{2}[A-Z]{2}").IsMatch(value))
-        {
-          result = true;
-        }
+        result = new Regex("[0-9]{2}[A-Z]{2}").IsMatch(value);
       }
       else
       {

@@ -48,6 +48,25 @@ namespace Configuration
                 m_document.Save(m_fileName);
         }
 
+        /// <summary>
+        /// While set, a change is kept in memory only, until Save writes them all at once.
+        /// </summary>
+        public bool SuspendSave
+        {
+            get { return !m_autoSave; }
+            set { m_autoSave = !value; }
+        }
+
+        public bool bBlockEditValueChanged
+        {
+            get { return SuspendSave; }
+            set { SuspendSave = value; }
+        }
+
+        public void Save() => Flush();
+
+        public void SpecificEditValueChanged() => Flush();
+
         public bool GetBool(String section, bool defaultValue = false)
         {
             XmlNode node = m_document.DocumentElement.SelectSingleNode(section);

@@ -56,6 +56,10 @@ namespace Dialogs
         Usb,
         Serial,
         Network,
+        SystemError,
+        CommsError,
+        NewVersion,
+        NetLost,
     }
     /// <summary>
     /// With None = 0 and Verbose = 1, Verbose is the only real flag; any new member needs an
@@ -173,6 +177,10 @@ namespace Dialogs
         Unknown,
         Active,
         Inactive,
+        OK,
+        BreakError,
+        Checksum,
+        CommsError,
     }
     public enum PriorityLevel
     {

@@ -4,7 +4,7 @@ namespace Dialogs
     /// <summary>
     /// Settings for the application.
     /// </summary>
-    public class AppSettings : SettingsBase
+    public class AppSettings : Configuration.XmlSettings
     {
 
         #region Public Constants

@@ -365,7 +365,9 @@ namespace Dialogs
 			Warning,
 			Error,
 			Question,
-			Critical
+			Critical,
+			Information = Info,
+			YesNo = Question
 		}
 	}
 }

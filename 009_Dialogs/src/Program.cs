@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using DevExpress.UserSkins;
-using MIRITIALanguageManager;
 using System.IO;
 using System.Threading;
 using System.Globalization;
@@ -41,7 +40,7 @@ namespace Dialogs
 			UserLookAndFeel.Default.SetSkinStyle("Zenith 120 Assistant");
 			WindowsFormsSettings.DefaultFont = new System.Drawing.Font("Verdana", 6.75F);
 			// Settings are loaded before SetLang because the language comes from them.
-			MainForm._MyRegistry = new AppSettings(Path.Combine(PathProvider.GetUserProfilePath(), ""), Application.ProductName, false);
+			MainForm._MyRegistry = new AppSettings(Path.Combine(PathProvider.GetUserProfilePath(), AppSettings.SettingsFileName), Application.ProductName, false);
 			ResourceLoader.SetLang(Assembly.GetExecutingAssembly(), "Zenith_Manager", MainForm._MyRegistry.Language);
 			// The main window opens only when no update is launched.
 			if (!UpdateManager.ConfirmAndLaunchUpdate(Application.ProductName, PathProvider.GetUserProfilePath()))

@@ -1,0 +1,10 @@
+namespace Dialogs
+{
+    /// <summary>
+    /// Phrase groups named by key rather than by number.
+    /// </summary>
+    public enum LanguageKeys
+    {
+        InputBox
+    }
+}

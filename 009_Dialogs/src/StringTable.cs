@@ -1,0 +1,13 @@
+namespace Dialogs
+{
+    /// <summary>
+    /// String pool of the dialogs; every read hands on to the program's string pool.
+    /// </summary>
+    internal static class StringTable
+    {
+        internal static string Get(int offset) => App.Localization.StringPool.GetString(offset);
+        internal static string GetString(int offset) => App.Localization.StringPool.GetString(offset);
+        internal static string ReadString(int offset) => App.Localization.StringPool.GetString(offset);
+        internal static string c797427bf08bd7881241b13dd4829e829(int offset) => App.Localization.StringPool.GetString(offset);
+    }
+}
