@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.IO;
-using wclCommunication;
 
-using wclBluetooth;
 using System.IO.Compression;
 using System.Security.Cryptography;
 

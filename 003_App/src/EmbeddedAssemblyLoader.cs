@@ -1,8 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.IO;
-using wclCommunication;
-using wclBluetooth;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Reflection;

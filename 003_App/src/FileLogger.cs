@@ -2,6 +2,7 @@ namespace App
 {
 	using System;
 	using System.Threading;
+	using Sources = LogSink;
 
 	/// <summary>
 	/// This class provides functionality of sending string and binary messages

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.IO.Ports;
-using wclCommunication;
-using wclBluetooth;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using App;

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Text;
+
+namespace App
+{
+    /// <summary>
+    /// The device link over a serial port. A binary packet on it is an ASCII id followed by one
+    /// position record, in the field order of a replay log's record. Connect registers the handler
+    /// of an id and Disconnect removes it; received packets reach their handler between Open and
+    /// Close. The pinName given to the constructor is not read by this part.
+    /// </summary>
+    public class LogSink : SerialPort
+    {
+        /// <summary>
+        /// Kinds of the records of a replay log: the raw bytes of a packet, or a decoded record.
+        /// </summary>
+        public enum RecordKind
+        {
+            c3de87e01d7911267a821422a864158ee,
+            c78b443ece39b6abcd679fb7186bdb8e3
+        }
+
+        /// <summary>
+        /// How a connection is used; no caller names a value.
+        /// </summary>
+        public enum SourceInfo
+        {
+        }
+
+        /// <summary>
+        /// Receives one position record.
+        /// </summary>
+        public delegate void ByteHandler(object sender, double x, double y, double z, int status, short count, short tier, float velocityX, float velocityY);
+
+        /// <summary>
+        /// The handler registered for one id.
+        /// </summary>
+        public class RecordDescriptor
+        {
+            public byte[] Id;
+            public ByteHandler cd509a68caae324a8fdf1e2dd402cb60b;
+        }
+
+        // Bytes of a position record: three doubles, an int, two shorts and two floats.
+        private const int RecordLength = 40;
+
+        private readonly List<RecordDescriptor> descriptors = new List<RecordDescriptor>();
+        private bool receiving = false;
+
+        public LogSink(String portName, Int32 baudRate, Parity parity, StopBits stopBits, Int32 dataBits, Handshake handshake, String pinName) :
+            base(portName, baudRate, parity, dataBits, stopBits)
+        {
+            this.Handshake = handshake;
+            this.DataReceived += c4d50d10d751dc7fd8dcbebc2491b5ddc;
+        }
+
+        public virtual new void Open()
+        {
+            base.Open();
+            this.ce877d32addc97502c92a4d3e732b15cd();
+        }
+
+        public virtual new void Close()
+        {
+            base.Close();
+            this.c1debca843f027998dba2f328b459838e();
+        }
+
+        public virtual new void WriteLine(String text)
+        {
+            base.WriteLine(text);
+        }
+
+        public virtual new void Write(Byte[] buffer, int offset, int count)
+        {
+            base.Write(buffer, offset, count);
+        }
+
+        public virtual new void Write(Char[] buffer, int offset, int count)
+        {
+            base.Write(buffer, offset, count);
+        }
+
+        /// <summary>
+        /// Registers the handler of an id; returns false when the id is taken. The mode, parameter
+        /// and flag are not read by this part.
+        /// </summary>
+        public bool Connect(string prefix, ByteHandler handler, SourceInfo mode, byte parameter, bool flag)
+        {
+            byte[] id = Encoding.ASCII.GetBytes(prefix);
+            lock (descriptors)
+            {
+                if (this.c9ba91f434499da79db5849b684df7f5e(id) != null)
+                {
+                    return false;
+                }
+                descriptors.Add(new RecordDescriptor { Id = id, cd509a68caae324a8fdf1e2dd402cb60b = handler });
+                return true;
+            }
+        }
+
+        public void Disconnect(string prefix)
+        {
+            byte[] id = Encoding.ASCII.GetBytes(prefix);
+            lock (descriptors)
+            {
+                descriptors.Remove(this.c9ba91f434499da79db5849b684df7f5e(id));
+            }
+        }
+
+        /// <summary>
+        /// Returns the prefix followed by the data; a null prefix returns the data.
+        /// </summary>
+        public static byte[] Prepend(byte[] prefix, byte[] data)
+        {
+            if (prefix == null)
+            {
+                return data;
+            }
+            byte[] packet = new byte[prefix.Length + data.Length];
+            Buffer.BlockCopy(prefix, 0, packet, 0, prefix.Length);
+            Buffer.BlockCopy(data, 0, packet, prefix.Length, data.Length);
+            return packet;
+        }
+
+        /// <summary>
+        /// Returns the descriptor registered for the id, or null.
+        /// </summary>
+        protected internal RecordDescriptor c9ba91f434499da79db5849b684df7f5e(byte[] id)
+        {
+            lock (descriptors)
+            {
+                return descriptors.Find(d => StartsWith(id, d.Id) && id.Length == d.Id.Length);
+            }
+        }
+
+        /// <summary>
+        /// Hands a received packet to the handler of its id. Packets of no registered id, too
+        /// short ones and those received while the link is stopped are dropped.
+        /// </summary>
+        protected internal void c16437d2a61a2486b7e622830abf6a1ec(byte[] payload)
+        {
+            if (!receiving)
+            {
+                return;
+            }
+            RecordDescriptor descriptor;
+            lock (descriptors)
+            {
+                descriptor = descriptors.Find(d => StartsWith(payload, d.Id));
+            }
+            if (descriptor == null || descriptor.cd509a68caae324a8fdf1e2dd402cb60b == null || payload.Length < descriptor.Id.Length + RecordLength)
+            {
+                return;
+            }
+            using (var reader = new BinaryReader(new MemoryStream(payload, descriptor.Id.Length, RecordLength)))
+            {
+                descriptor.cd509a68caae324a8fdf1e2dd402cb60b(this, reader.ReadDouble(), reader.ReadDouble(), reader.ReadDouble(), reader.ReadInt32(),
+                    reader.ReadInt16(), reader.ReadInt16(), reader.ReadSingle(), reader.ReadSingle());
+            }
+        }
+
+        /// <summary>
+        /// Starts handing on received packets; called once the port is open.
+        /// </summary>
+        protected internal void ce877d32addc97502c92a4d3e732b15cd()
+        {
+            receiving = true;
+        }
+
+        /// <summary>
+        /// Stops handing on received packets; called once the port is closed.
+        /// </summary>
+        protected internal void c1debca843f027998dba2f328b459838e()
+        {
+            receiving = false;
+        }
+
+        /// <summary>
+        /// Removes every registered handler.
+        /// </summary>
+        public void c9e73dbd3400cd1da8f22d3adb82851ad()
+        {
+            lock (descriptors)
+            {
+                descriptors.Clear();
+            }
+        }
+
+        /// <summary>
+        /// Closes the port through the overridable Close, so a replay port releases its log too.
+        /// </summary>
+        public void cb257ea6d666a11bde3ff855ee7427fe2()
+        {
+            this.Close();
+        }
+
+        protected void c4d50d10d751dc7fd8dcbebc2491b5ddc(object sender, SerialDataReceivedEventArgs e)
+        {
+            try
+            {
+                byte[] data = new byte[this.BytesToRead];
+                int count = this.Read(data, 0, data.Length);
+                Array.Resize(ref data, count);
+                this.c16437d2a61a2486b7e622830abf6a1ec(data);
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private static bool StartsWith(byte[] data, byte[] prefix)
+        {
+            if (data.Length < prefix.Length)
+            {
+                return false;
+            }
+            for (int i = 0; i < prefix.Length; i++)
+            {
+                if (data[i] != prefix[i])
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace App
+{
+    /// <summary>
+    /// Arguments of one SampleSource tick.
+    /// </summary>
+    public class SampleEventArgs : EventArgs
+    {
+    }
+}

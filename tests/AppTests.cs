@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
+using System.Text;
+using App;
+using Xunit;
+
+public class AppTests
+{
+    private static LogSink NewSink() => new LogSink("ttyNone", 9600, Parity.None, StopBits.One, 8, Handshake.None, null);
+
+    // One position record as a packet: the id, then the fields in a replay log's order.
+    private static byte[] Packet(string id, double x)
+    {
+        var stream = new MemoryStream();
+        using (var writer = new BinaryWriter(stream))
+        {
+            writer.Write(x); writer.Write(2.0); writer.Write(3.0); writer.Write(4);
+            writer.Write((short)5); writer.Write((short)6); writer.Write(7f); writer.Write(8f);
+        }
+        return LogSink.Prepend(Encoding.ASCII.GetBytes(id), stream.ToArray());
+    }
+
+    [Fact]
+    public void FileLoggerOpensItsPrefixOnTheSourceItIsGivenAndClosesIt()
+    {
+        var sink = NewSink();
+        var received = new List<double>();
+        var logger = new FileLogger();
+        Assert.False(logger.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
+
+        logger.Options = (sender, x, y, z, status, count, tier, vx, vy) => received.Add(x + y + z + status + count + tier + vx + vy);
+        Assert.True(logger.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
+        Assert.Same(sink, logger.Writer);
+        Assert.Equal("AB", logger.Prefix);
+        var second = new FileLogger { Options = logger.Options };
+        Assert.False(second.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
+
+        sink.ce877d32addc97502c92a4d3e732b15cd();
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1.0));
+        Assert.Equal(new[] { 36.0 }, received);
+
+        logger.Close();
+        Assert.Null(logger.Writer);
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1.0));
+        Assert.Single(received);
+        Assert.True(second.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
+    }
+
+    [Fact]
+    public void LogSinkHandsOnOnlyWholePacketsOfARegisteredIdWhileRunning()
+    {
+        var sink = NewSink();
+        var received = new List<string>();
+        sink.Connect("AB", (s, x, y, z, st, c, t, vx, vy) => received.Add("AB" + x), default(LogSink.SourceInfo), 0, false);
+        sink.Connect("CD", (s, x, y, z, st, c, t, vx, vy) => received.Add("CD" + x), default(LogSink.SourceInfo), 0, false);
+
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1));
+        sink.ce877d32addc97502c92a4d3e732b15cd();
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("CD", 2));
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("EF", 3));
+        byte[] cut = Packet("AB", 4);
+        Array.Resize(ref cut, cut.Length - 1);
+        sink.c16437d2a61a2486b7e622830abf6a1ec(cut);
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 5));
+        Assert.Null(sink.c9ba91f434499da79db5849b684df7f5e(Encoding.ASCII.GetBytes("A")));
+
+        sink.cb257ea6d666a11bde3ff855ee7427fe2();
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 6));
+        sink.ce877d32addc97502c92a4d3e732b15cd();
+        sink.c9e73dbd3400cd1da8f22d3adb82851ad();
+        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 7));
+        Assert.Equal(new[] { "CD2", "AB5" }, received);
+    }
+
+    [Fact]
+    public void SerialLinkDoesNotStartTheBluetoothManagerWithoutALicence()
+    {
+        var link = new SerialLink();
+        Assert.Equal("", SerialLink.GetServerAddress());
+        Assert.False(link.Connect(null, "SPP", "00:11:22:33:44:55", "", 0));
+        Assert.False(link.IsConnected);
+        var names = new List<string> { "old" };
+        var addresses = new List<string> { "old" };
+        Assert.Throws<InvalidOperationException>(() => link.GetAvailableDevices(names, addresses));
+        Assert.Empty(names);
+        Assert.Empty(addresses);
+        Assert.Throws<InvalidOperationException>(() => SerialLink.ShutdownManager());
+    }
+
+    [Fact]
+    public void ConfigTablesListThePortOptions()
+    {
+        Assert.Equal(new short[] { 8, 12 }, ConfigTables.ShortValues);
+        Assert.Equal(new[] { 9600, 14400, 19200, 38400, 57600, 115200 }, new List<int>(ConfigTables.IntValues).GetRange(1, 6));
+        Assert.Equal(new[] { "None", "One", "Two" }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.Name));
+        Assert.Equal(new[] { StopBits.None, StopBits.One, StopBits.Two }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.StopBits));
+        Assert.Equal(new[] { "None", "Even", "Odd" }, Array.ConvertAll(ConfigTables.ParityOptions, e => e.Name));
+        Assert.Equal(new[] { Parity.None, Parity.Even, Parity.Odd }, Array.ConvertAll(ConfigTables.ParityOptions, e => e.Parity));
+    }
+}
