@@ -19,7 +19,7 @@ namespace Dialogs
   /// </summary>
   //////////////////////////////////////////////////////////////////////////
   [UserRepositoryItem("RepositoryItemAngleButtonEdit")]
-  public class AngleButtonRepositoryItem : ButtonEditBase
+  public class AngleButtonRepositoryItem : RepositoryItemButtonEdit
   {
     ///////////////////////////////////////////////////////////////////////
     // Registrace noveho editoru.

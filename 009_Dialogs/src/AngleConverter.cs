@@ -15,6 +15,53 @@ namespace Dialogs
             return Math.Abs(value - other) <= tolerance;
         }
 
+        /// <summary>
+        /// An angle in radians in a unit: radians, grads, or degrees for the degree units (degrees,
+        /// minutes and seconds are held as decimal degrees until they are written out).
+        /// </summary>
+        public static double ToUnit(double angle, AngleUnit unit)
+        {
+            if (unit == AngleUnit.Radian)
+                return angle;
+            return unit == AngleUnit.Grads ? angle * 200.0 / Math.PI : angle * 180.0 / Math.PI;
+        }
+
+        public static double FromRadians(double angle, AngleUnit unit) => ToUnit(angle, unit);
+
+        public static double ToDisplayUnit(double angle, AngleUnit unit) => ToUnit(angle, unit);
+
+        public static double ToDisplayValue(double angle, AngleUnit unit) => ToUnit(angle, unit);
+
+        /// <summary>
+        /// An angle in degrees in radians.
+        /// </summary>
+        public static double ConvertAngle(double angle) => angle * Math.PI / 180.0;
+
+        /// <summary>
+        /// An angle given in a unit, brought within one turn of that unit: from 0 up to the full
+        /// turn.
+        /// </summary>
+        public static double Normalize(double angle, AngleUnit unit)
+        {
+            double turn = ToUnit(2.0 * Math.PI, unit);
+            double result = angle % turn;
+            return result < 0.0 ? result + turn : result;
+        }
+
+        public static double Normalize(double angle) => Normalize(angle, AngleUnit.Radian);
+
+        /// <summary>
+        /// An azimuth turns clockwise, the other way from an angle: the same angle with its sign
+        /// turned, in any unit.
+        /// </summary>
+        public static double ToAzimuth(double angle) => -angle;
+
+        /// <summary>
+        /// The direction an angle given in a unit points to: its azimuth within one turn of that
+        /// unit.
+        /// </summary>
+        public static double ConvertTo(double angle, AngleUnit unit) => Normalize(ToAzimuth(angle), unit);
+
         public static bool c99785a7a144622a7705c06e4997f45cc(double value, double other, double tolerance) => IsApproximately(value, other, tolerance);
     }
 }

@@ -17,7 +17,7 @@ namespace Dialogs
 	/// printing follow Unit, Mode and UseSymbol.
 	/// </summary>
 	[UserRepositoryItem("RepositoryItemAngleEdit")]
-	public class AngleEdit : DisplayEditBase
+	public class AngleEdit : RepositoryItemTextEdit
 	{
 		public const string EditorName = "AngleEdit";
 

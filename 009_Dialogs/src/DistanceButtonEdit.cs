@@ -70,7 +70,7 @@ namespace Dialogs
         /// </summary>
         public static void RegisterEditor()
         {
-            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(StringTable.GetString(219), typeof(DistanceEditControl), typeof(DistanceButtonEdit), typeof(DevExpress.XtraEditors.ViewInfo.ButtonEditViewInfo), new DevExpress.XtraEditors.Drawing.ButtonEditPainter(), ValueTable.GetInt(664) != 0, null,
+            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(StringTable.GetString(219), typeof(DocumentBinding), typeof(DistanceButtonEdit), typeof(DevExpress.XtraEditors.ViewInfo.ButtonEditViewInfo), new DevExpress.XtraEditors.Drawing.ButtonEditPainter(), ValueTable.GetInt(664) != 0, null,
             typeof(DevExpress.Accessibility.ButtonEditAccessible)));
 
         }

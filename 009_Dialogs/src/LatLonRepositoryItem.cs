@@ -1,4 +1,3 @@
-using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -86,11 +85,11 @@ namespace Dialogs
             {
                 if (unit == AngleUnit.Degre_Minute)
                 {
-                    text = NumberParser.FormatAngle(Convert.ToDouble(val), unit, mode, decimalPlaces, useSymbol, true);
+                    text = NumberParser.FormatAngle(AngleConverter.ToUnit(Convert.ToDouble(val), AngleUnit.Degree), unit, mode, decimalPlaces, useSymbol, true);
                 }
                 else
                 {
-                    text = NumberParser.FormatAngle(Convert.ToDouble(val), AngleUnit.Degre_Minute_Seconde, mode, decimalPlaces, useSymbol, true);
+                    text = NumberParser.FormatAngle(AngleConverter.ToUnit(Convert.ToDouble(val), AngleUnit.Degree), AngleUnit.Degre_Minute_Seconde, mode, decimalPlaces, useSymbol, true);
                 }
                 // Marking the parse as failed appears to make the base re-read the formatted text
                 // rather than reuse a cached value.

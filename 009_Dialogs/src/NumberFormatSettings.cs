@@ -1,7 +1,4 @@
-using DevExpress.XtraLayout;
-using MIRITIAMath;
 using System.Globalization;
-using MIRITIALanguageManager;
 
 namespace Dialogs
 {

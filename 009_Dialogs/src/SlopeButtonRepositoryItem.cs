@@ -12,7 +12,7 @@ using DevExpress.XtraPrinting;
 namespace Dialogs
 {
     [UserRepositoryItem("RepositoryItemSlopeButtonEdit")]
-    public class SlopeButtonRepositoryItem : ButtonEditBase
+    public class SlopeButtonRepositoryItem : RepositoryItemButtonEdit
     {
         public const string SlopeButtonEditName = "SlopeButtonEdit";
         protected int decimalPlaces;
@@ -105,7 +105,7 @@ namespace Dialogs
         {
             string input = text;
             bool parsed = false;
-            value = NumberParser.ParseValue(input, angleUnit, Dialogs.AngleUnit.Degre, out parsed);
+            value = NumberParser.ParseValue(input, angleUnit, AngleUnit.Degre, out parsed);
             if (!parsed)
             {
                 return false;
@@ -173,7 +173,7 @@ namespace Dialogs
                         num = 0.0;
                     }
                 }
-                e.DisplayText = NumberParser.FormatValue(num, angleUnit, Dialogs.AngleUnit.Degre_Decimal, decimalPlaces, true);
+                e.DisplayText = NumberParser.FormatValue(num, angleUnit, AngleUnit.Degre_Decimal, decimalPlaces, true);
             }
             else
             {

@@ -19,7 +19,7 @@ namespace Dialogs
   /// </summary>
   //////////////////////////////////////////////////////////////////////////
   [UserRepositoryItem("RepositoryItemSlopeEdit")]
-  public class SlopeEditRepositoryItem : DisplayEditBase
+  public class SlopeEditRepositoryItem : RepositoryItemTextEdit
   {
     ///////////////////////////////////////////////////////////////////////
     // Registrace noveho editoru.
