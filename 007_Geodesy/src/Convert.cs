@@ -1,6 +1,4 @@
 using System;
-using MIRITIACore;
-using MIRITIAMath;
 
 
 namespace Geodesy {

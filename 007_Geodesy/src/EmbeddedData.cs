@@ -26,7 +26,7 @@ namespace Geodesy
                 // The resource name is stored encoded. GetManifestResourceStream returns null if
                 // no resource has that name.
                 Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
-                payload = ByteStreamReader.Decode(97L, stream);
+                payload = App.Localization.StreamDecoder.Decode(97L, stream);
             }
         }
         public EmbeddedData()
