@@ -16,15 +16,15 @@ namespace Geometry
 			bool result = Constants.c60edb5428a18f710e295da473bf33906(3804) != 0;
 			// The out parameter is filled before the try block because C# requires it to be
 			// definitely assigned on every path, including the path through the empty catch.
-			center.cc6301a2242ce18b20b56ce9d1eb6cdb5 = Constants.c433c2be4249630bc19be8be352d14a8b(3808);
-			center.c0152faec71b769d19a2d19c486bb9f99 = Constants.c433c2be4249630bc19be8be352d14a8b(3816);
-			center.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240 = Constants.c433c2be4249630bc19be8be352d14a8b(3824);
-			center.c41b1cf1ba994e5fb5883857ac3e418eb.cd035a617811a52924d0850df283b5a68 = Constants.c60edb5428a18f710e295da473bf33906(3832) != 0;
+			center.X = Constants.c433c2be4249630bc19be8be352d14a8b(3808);
+			center.Y = Constants.c433c2be4249630bc19be8be352d14a8b(3816);
+			center.Z.Value = Constants.c433c2be4249630bc19be8be352d14a8b(3824);
+			center.Z.IsDefined = Constants.c60edb5428a18f710e295da473bf33906(3832) != 0;
 			try
 			{
-				MIRITIA.Vector3D vector = new MIRITIA.Vector3D(first.cc6301a2242ce18b20b56ce9d1eb6cdb5, first.c0152faec71b769d19a2d19c486bb9f99, first.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240);
-				MIRITIA.Vector3D vector2 = new MIRITIA.Vector3D(second.cc6301a2242ce18b20b56ce9d1eb6cdb5, second.c0152faec71b769d19a2d19c486bb9f99, second.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240);
-				MIRITIA.Vector3D vector3 = new MIRITIA.Vector3D(third.cc6301a2242ce18b20b56ce9d1eb6cdb5, third.c0152faec71b769d19a2d19c486bb9f99, third.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240);
+				MIRITIA.Vector3D vector = new MIRITIA.Vector3D(first.X, first.Y, first.Z.Value);
+				MIRITIA.Vector3D vector2 = new MIRITIA.Vector3D(second.X, second.Y, second.Z.Value);
+				MIRITIA.Vector3D vector3 = new MIRITIA.Vector3D(third.X, third.Y, third.Z.Value);
 				MIRITIA.Vector3D vector4 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector2, vector);
 				MIRITIA.Vector3D vector5 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector3, vector);
 				// vector6 is vector5 minus its projection onto vector4. That projection is vector4
@@ -34,10 +34,10 @@ namespace Geometry
 				// The result is third shifted by vector6, not a value taken from the input points'
 				// fields.
 				MIRITIA.Vector3D vector7 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector3, vector6);
-				center.cc6301a2242ce18b20b56ce9d1eb6cdb5 = vector7.X;
-				center.c0152faec71b769d19a2d19c486bb9f99 = vector7.Y;
-				center.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240 = vector7.Z;
-				center.c41b1cf1ba994e5fb5883857ac3e418eb.cd035a617811a52924d0850df283b5a68 = (Constants.c60edb5428a18f710e295da473bf33906(3836) != 0);
+				center.X = vector7.X;
+				center.Y = vector7.Y;
+				center.Z.Value = vector7.Z;
+				center.Z.IsDefined = (Constants.c60edb5428a18f710e295da473bf33906(3836) != 0);
 				result = (Constants.c60edb5428a18f710e295da473bf33906(3840) != 0);
 			}
 			catch
@@ -112,7 +112,7 @@ namespace Geometry
 
 		public static double CrossProductMagnitude(PointRecord pointA, PointRecord pointB, PointRecord pointC)
 		{
-			return GeometryTools.CrossProductMagnitude(pointA.cc6301a2242ce18b20b56ce9d1eb6cdb5, pointA.c0152faec71b769d19a2d19c486bb9f99, pointA.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240, pointB.cc6301a2242ce18b20b56ce9d1eb6cdb5, pointB.c0152faec71b769d19a2d19c486bb9f99, pointB.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240, pointC.cc6301a2242ce18b20b56ce9d1eb6cdb5, pointC.c0152faec71b769d19a2d19c486bb9f99, pointC.c41b1cf1ba994e5fb5883857ac3e418eb.c1c2bdb2a7d84de55c32498efdf51d240);
+			return GeometryTools.CrossProductMagnitude(pointA.X, pointA.Y, pointA.Z.Value, pointB.X, pointB.Y, pointB.Z.Value, pointC.X, pointC.Y, pointC.Z.Value);
 		}
 
 		public static double CrossProductMagnitude(MIRITIA.Geometry.Point3D pointA, MIRITIA.Geometry.Point3D pointB, MIRITIA.Geometry.Point3D pointC)

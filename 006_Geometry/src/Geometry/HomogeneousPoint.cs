@@ -47,7 +47,7 @@ namespace Geometry
 		}
 
 		#endregion
-		public double Weight { get { return this.w; } set { this.w = value; } }
+		public double W { get { return this.w; } set { this.w = value; } }
 		double w;
 		
 		public override double MaximumCoordinate

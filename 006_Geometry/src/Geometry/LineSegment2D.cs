@@ -513,7 +513,7 @@ double y2)
         {
             Vector3D2 direction3D = new Vector3D2(End.X - Start.X, End.Y - Start.Y, Constants.GetDouble(10452));
             direction3D.TryNormalize();
-            Vector2D offsetVector = Vector2D.Multiply(new Vector2D(direction3D.Y, -direction3D.X), distance);
+            Vector2D offsetVector = new Vector2D(direction3D.Y, -direction3D.X) * distance;
             return new LineSegment2D(Point2D.Add(Start, offsetVector), Point2D.Add(End, offsetVector));
         }
 
@@ -534,7 +534,7 @@ double y2)
             // exact coordinates.
             if (startExtension != Constants.GetDouble(10460))
             {
-                Point2D newStart = Point2D.Subtract(Start, Vector2D.Multiply(startExtension, direction));
+                Point2D newStart = Point2D.Subtract(Start, startExtension * direction);
                 // The coordinates are copied into the existing point rather than replacing it, so
                 // other references to Start see the change.
                 Start.X = newStart.X;
@@ -542,7 +542,7 @@ double y2)
             }
             if (endExtension != Constants.GetDouble(10468))
             {
-                Point2D newEnd = Point2D.Add(End, Vector2D.Multiply(endExtension, direction));
+                Point2D newEnd = Point2D.Add(End, endExtension * direction);
                 End.X = newEnd.X;
                 End.Y = newEnd.Y;
             }

@@ -120,12 +120,12 @@ namespace Geometry
             int index = this.Entries.IndexOf(sp);
             if (index == -1)
             {
-                if (this.Entries.Count > 0 && this.Entries[0].Index > row)
+                if (this.Entries.Count > 0 && this.Entries[this.Entries.Count - 1].Index > row)
                 {
                     for (int i = 0; i < this.Entries.Count; i++)
                     {
                         SparseEntry item = this.Entries[i];
-                        this.Entries[i] = new SparseEntry(item.Index - 1, item.Value);
+                        if (item.Index > row) this.Entries[i] = new SparseEntry(item.Index - 1, item.Value);
                     }
                 }
             }
@@ -169,7 +169,7 @@ namespace Geometry
             // element at iRow + 1.
             for (int i = 0, count = indexA[iRow + 1] - indexA[iRow]; i < count; i++)
             {
-                Sum += matrixB[iRow + i] * arrayB[rowB[iRow + i]];
+                Sum += matrixB[indexA[iRow] + i] * arrayB[rowB[indexA[iRow] + i]];
             }
             return Sum;
         }

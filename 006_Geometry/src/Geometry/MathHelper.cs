@@ -135,7 +135,7 @@ namespace Geometry
             // If PointRecord is a value type, this assignment changes only the local copy; the
             // caller's record keeps its undefined Z either way.
             if (!point.ZCoordinate.IsDefined)
-                point.ZCoordinate.Value = 0.0;
+                point.Z.Value = 0.0;
             return new Point3D(point.X, point.Y, point.ZCoordinate.Value);
         }
 
@@ -147,7 +147,7 @@ namespace Geometry
         public static FlaggedPoint3D ToPoint4D(PointRecord point)
         {
             if (!point.ZCoordinate.IsDefined)
-                point.ZCoordinate.Value = 0.0;
+                point.Z.Value = 0.0;
             // The flag is read after Value is set; it keeps the original defined state only as
             // long as setting Value does not change IsDefined.
             return new FlaggedPoint3D(point.X, point.Y, point.ZCoordinate.Value, point.ZCoordinate.IsDefined);
