@@ -71,10 +71,34 @@ namespace Tests
         [Fact]
         public void RangeAngleWrapsIntoOneTurnOfTheUnit()
         {
-            Assert.Equal(1.5 * Math.PI, AngleConversions.RangeAngle(-0.5 * Math.PI, AngleUnit.Radian), 12);
+            Assert.Equal(1.5 * Math.PI, NumberParser.RangeAngle(-0.5 * Math.PI), 12);
             Assert.Equal(0.5, AngleConversions.RangeAngle(2 * Math.PI + 0.5, AngleUnit.Radian), 12);
             Assert.Equal(350, AngleConversions.RangeAngle(-10, AngleUnit.Degree), 12);
             Assert.Equal(10, AngleConversions.RangeAngle(410, AngleUnit.Grads), 12);
+        }
+
+        [Fact]
+        public void LengthParserUnitsConvertToRadiansAndMetres()
+        {
+            Assert.Equal(Math.PI, AngleConversions.c90381acfa09da45962c348e8f4078ebb(200), 12);
+            Assert.Equal(Math.PI, AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(180), 12);
+            Assert.Equal(3.048, NumberParser.c6125c5af1236ccdbb32b572b79d1de23(10), 12);
+        }
+
+        [Fact]
+        public void AxisValuesAreShownInDegreesAndReadBack()
+        {
+            Assert.Equal(180, NumberParser.TransformFirstAxis(Math.PI), 12);
+            Assert.Equal(90, NumberParser.TransformSecondAxis(Math.PI / 2), 12);
+            Assert.Equal(12.5, NumberParser.TransformThirdAxis(12.5));
+
+            bool valid;
+            Assert.Equal(Math.PI / 4, NumberParser.ParseValue("45.0", Axis.First, out valid), 12);
+            Assert.True(valid);
+            Assert.Equal(12.5, NumberParser.ParseValue("12.5", Axis.Third, out valid));
+            Assert.True(valid);
+            NumberParser.ParseValue("12,5x", Axis.Second, out valid);
+            Assert.False(valid);
         }
     }
 }
