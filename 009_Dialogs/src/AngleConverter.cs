@@ -35,18 +35,13 @@ namespace Dialogs
         /// <summary>
         /// An angle in degrees in radians.
         /// </summary>
-        public static double ConvertAngle(double angle) => angle * Math.PI / 180.0;
+        public static double ConvertAngle(double angle) => Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(angle);
 
         /// <summary>
         /// An angle given in a unit, brought within one turn of that unit: from 0 up to the full
         /// turn.
         /// </summary>
-        public static double Normalize(double angle, AngleUnit unit)
-        {
-            double turn = ToUnit(2.0 * Math.PI, unit);
-            double result = angle % turn;
-            return result < 0.0 ? result + turn : result;
-        }
+        public static double Normalize(double angle, AngleUnit unit) => Geodesy.AngleConversions.RangeAngle(angle, unit);
 
         public static double Normalize(double angle) => Normalize(angle, AngleUnit.Radian);
 
