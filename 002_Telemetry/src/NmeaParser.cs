@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Dialogs;
 
 namespace Telemetry
 {
@@ -13,13 +14,13 @@ namespace Telemetry
 
 		public delegate void PositionHandler(double dLat, double dLon);
 
-		public delegate void SatellitesInViewHandler(GnssSystem type, int iSV1, double dAz1, double dElev1, int iSNR1, int iSV2, double dAz2, double dElev2, int iSNR2, int iSV3, double dAz3, double dElev3, int iSNR3, int iSV4, double dAz4, double dElev4, int iSNR4, bool bFirstGSVSentence, bool bLastGSVSentence);
+		public delegate void SatellitesInViewHandler(PrecisionClass type, int iSV1, double dAz1, double dElev1, int iSNR1, int iSV2, double dAz2, double dElev2, int iSNR2, int iSV3, double dAz3, double dElev3, int iSNR3, int iSV4, double dAz4, double dElev4, int iSNR4, bool bFirstGSVSentence, bool bLastGSVSentence);
 
 		public delegate void PositionWithBaseHandler(double dLat, double dLon, double dH, string sBase);
 
 		public delegate void NoDataHandler();
 
-		public delegate void FixHandler(SentenceType quality, short iAGE, DateTime dt);
+		public delegate void FixHandler(SignalQuality quality, short iAGE, DateTime dt);
 
 		public delegate void CovarianceHandler(double dCovXX, double dCovXY, double dCovXZ, double dCovYY, double dCovYZ, double dCovZZ);
 
@@ -166,19 +167,19 @@ namespace Telemetry
 						}
 						else if (type == StringTable.GetString(25446))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13080));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13080));
 						}
 						else if (type == StringTable.GetString(25459))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13084));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13084));
 						}
 						else if (type == StringTable.GetString(25472))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13088));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13088));
 						}
 						else if (type == StringTable.GetString(25485))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13092));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13092));
 						}
 						else if (type == StringTable.GetString(25498) || type == StringTable.GetString(25511))
 						{
@@ -270,19 +271,19 @@ namespace Telemetry
 						}
 						else if (type == StringTable.GetString(25446))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13140));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13140));
 						}
 						else if (type == StringTable.GetString(25459))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13144));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13144));
 						}
 						else if (type == StringTable.GetString(25472))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13148));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13148));
 						}
 						else if (type == StringTable.GetString(25485))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13152));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13152));
 						}
 						else if (type == StringTable.GetString(25498) || type == StringTable.GetString(25511))
 						{
@@ -414,19 +415,19 @@ namespace Telemetry
 						}
 						else if (type == StringTable.GetString(25446))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13232));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13232));
 						}
 						else if (type == StringTable.GetString(25459))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13236));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13236));
 						}
 						else if (type == StringTable.GetString(25472))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13240));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13240));
 						}
 						else if (type == StringTable.GetString(25485))
 						{
-							ParseSatellitesInView(data, (GnssSystem)DataReader.ReadInt(13244));
+							ParseSatellitesInView(data, (PrecisionClass)DataReader.ReadInt(13244));
 						}
 						else if (type == StringTable.GetString(25498) || type == StringTable.GetString(25511) || type == StringTable.GetString(25749))
 						{
@@ -743,28 +744,28 @@ namespace Telemetry
 					// Quality starts from a stored default and is replaced only when the quality
 					// field's first character matches one of five stored characters. The first
 					// match wins.
-					SentenceType quality = (SentenceType)DataReader.ReadInt(13896);
+					SignalQuality quality = (SignalQuality)DataReader.ReadInt(13896);
 					if (fields[DataReader.ReadInt(13900)].Length > DataReader.ReadInt(13904))
 					{
 						if (fields[DataReader.ReadInt(13908)][DataReader.ReadInt(13912)] == DataReader.ReadInt(13916))
 						{
-							quality = (SentenceType)DataReader.ReadInt(13920);
+							quality = (SignalQuality)DataReader.ReadInt(13920);
 						}
 						else if (fields[DataReader.ReadInt(13924)][DataReader.ReadInt(13928)] == DataReader.ReadInt(13932))
 						{
-							quality = (SentenceType)DataReader.ReadInt(13936);
+							quality = (SignalQuality)DataReader.ReadInt(13936);
 						}
 						else if (fields[DataReader.ReadInt(13940)][DataReader.ReadInt(13944)] == DataReader.ReadInt(13948))
 						{
-							quality = (SentenceType)DataReader.ReadInt(13952);
+							quality = (SignalQuality)DataReader.ReadInt(13952);
 						}
 						else if (fields[DataReader.ReadInt(13956)][DataReader.ReadInt(13960)] == DataReader.ReadInt(13964))
 						{
-							quality = (SentenceType)DataReader.ReadInt(13968);
+							quality = (SignalQuality)DataReader.ReadInt(13968);
 						}
 						else if (fields[DataReader.ReadInt(13972)][DataReader.ReadInt(13976)] == DataReader.ReadInt(13980))
 						{
-							quality = (SentenceType)DataReader.ReadInt(13984);
+							quality = (SignalQuality)DataReader.ReadInt(13984);
 						}
 					}
 					short usedSatellites;
@@ -850,7 +851,7 @@ namespace Telemetry
 		/// stored defaults. The first and last flags compare the sentence number with the total, so
 		/// a set of sentences can be grouped by subscribers.
 		/// </summary>
-		public void ParseSatellitesInView(string sentence, GnssSystem system)
+		public void ParseSatellitesInView(string sentence, PrecisionClass system)
 		{
 			if (SatellitesInView == null)
 			{
@@ -900,7 +901,7 @@ namespace Telemetry
 						// checked.
 						if (sv1 >= DataReader.ReadInt(14336) && sv1 <= DataReader.ReadInt(14340))
 						{
-							system = (GnssSystem)DataReader.ReadInt(14344);
+							system = (PrecisionClass)DataReader.ReadInt(14344);
 						}
 					}
 					else if (slot == DataReader.ReadInt(14348))
@@ -1206,28 +1207,28 @@ namespace Telemetry
 						}
 						// Age comes from the last ParseSatelliteInfo call, not from this sentence.
 						short age = correctionAge;
-						SentenceType quality = (SentenceType)DataReader.ReadInt(15092);
+						SignalQuality quality = (SignalQuality)DataReader.ReadInt(15092);
 						if (fields[DataReader.ReadInt(15096)].Length > DataReader.ReadInt(15100))
 						{
 							if (fields[DataReader.ReadInt(15104)][DataReader.ReadInt(15108)] == DataReader.ReadInt(15112))
 							{
-								quality = (SentenceType)DataReader.ReadInt(15116);
+								quality = (SignalQuality)DataReader.ReadInt(15116);
 							}
 							else if (fields[DataReader.ReadInt(15120)] == StringTable.GetString(25906) || fields[DataReader.ReadInt(15124)] == StringTable.GetString(3292))
 							{
-								quality = (SentenceType)DataReader.ReadInt(15128);
+								quality = (SignalQuality)DataReader.ReadInt(15128);
 							}
 							else if (fields[DataReader.ReadInt(15132)] == StringTable.GetString(25913) || fields[DataReader.ReadInt(15136)] == StringTable.GetString(530))
 							{
-								quality = (SentenceType)DataReader.ReadInt(15140);
+								quality = (SignalQuality)DataReader.ReadInt(15140);
 							}
 							else if (fields[DataReader.ReadInt(15144)] == StringTable.GetString(25920) || fields[DataReader.ReadInt(15148)] == StringTable.GetString(18641))
 							{
-								quality = (SentenceType)DataReader.ReadInt(15152);
+								quality = (SignalQuality)DataReader.ReadInt(15152);
 							}
 							else if (fields[DataReader.ReadInt(15156)] == StringTable.GetString(25927) || fields[DataReader.ReadInt(15160)] == StringTable.GetString(18368))
 							{
-								quality = (SentenceType)DataReader.ReadInt(15164);
+								quality = (SignalQuality)DataReader.ReadInt(15164);
 							}
 						}
 						if (fields[DataReader.ReadInt(15168)].Length > DataReader.ReadInt(15172))

@@ -248,6 +248,8 @@ namespace Dialogs
         Running,
         Paused,
         Stopped,
+        Rover,
+        Base,
     }
     /// <summary>
     /// Fields added or reordered here change the layout of a value type that is copied whenever it

@@ -36,7 +36,7 @@ result=TrimAtSeparator(response);
 }
 return result;
 }
-public override void WriteStatusMessage(short status)
+public override void SetStatusCode(short status)
 {
 string message;
 // Any status that matches none of the listed codes falls through to the final message.
@@ -97,7 +97,7 @@ CheckSettings();
 string request=StringTable.Get(29024)
 +value;
 ReadField(request,ValueTable.GetInt(28868)!=0);
-WriteStatusMessage(ActivationState.ProductFlags.Level);
+SetStatusCode(ActivationState.ProductFlags.Level);
 // The extra command is sent only while the device is on.
 if(CurrentState==OnOffState.On)
 {
@@ -213,12 +213,12 @@ public override bool IsReadable
 get{
 return IsArchived;}
 }
-public override bool IsWritable
+public override bool IsRunning
 {
 get{
 return IsDeleted;}
 }
-public override bool TryGetRange(out long first,out long last)
+public override bool TryParseRange(out long first,out long last)
 {
 last=ValueTable.GetInt(28996);
 first=ValueTable.GetInt(29000);

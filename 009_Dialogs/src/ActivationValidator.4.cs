@@ -161,7 +161,7 @@ namespace Dialogs
         /// With no Marker set, every read ends the exchange. Otherwise it ends only once Marker
         /// appears at least twice.
         /// </summary>
-        protected override bool ShouldTerminate(byte[] data, int length)
+        protected override bool ContainsTerminator(byte[] data, int length)
         {
             if (Marker.Length > 0)
             {

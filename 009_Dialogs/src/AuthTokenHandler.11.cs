@@ -111,11 +111,11 @@ namespace Dialogs
         }
 
 
-        public override bool? IsHidden2
+        public override bool? IsActivated
         {
             get
             {
-                // IsHidden2 and ExpiresAt2 share LoadCompletionState, so reading either one may
+                // IsActivated and ActivationDate share LoadCompletionState, so reading either one may
                 // run the same load.
                 if (!this.IsCompleted.HasValue)
                 {
@@ -125,7 +125,7 @@ namespace Dialogs
             }
         }
 
-        public override DateTime? ExpiresAt2
+        public override DateTime? ActivationDate
         {
             get
             {
@@ -196,7 +196,7 @@ namespace Dialogs
             }
         }
 
-        public override FixMode Context
+        public override FixMode Mode
         {
             get
             {

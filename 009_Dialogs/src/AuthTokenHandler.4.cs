@@ -93,7 +93,7 @@ namespace Dialogs
             }
             return success;
         }
-        public override bool TryReadTitle(out string logFileBackendInfo)
+        public override bool Iserror(out string logFileBackendInfo)
         {
             return ReadFile(SensitivePath.confidenciatlity_log_file_name, out logFileBackendInfo);
         }
@@ -102,7 +102,7 @@ namespace Dialogs
         /// header, the name and its end marker, then the eight numbers separated by ';' in the same
         /// order TryReadValues reads them.
         /// </summary>
-        public override bool TryFormatValues(string databaseFileName, double latitudeRef, double longitudeRef, double altitudeRef,
+        public override bool ValidateColumn(string databaseFileName, double latitudeRef, double longitudeRef, double altitudeRef,
                                       double radiusKM, double topAltitudeRef, double bottomAltitudeRef, double stationLatitudeRef, double stationLongitudeRef,
                                       out string makeFileConfidentiality)
         {

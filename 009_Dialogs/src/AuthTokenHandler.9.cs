@@ -10,7 +10,7 @@ namespace Dialogs
         /// Collects every reply page first and parses the records afterwards. Returns true only
         /// when no page was collected, because each collected page sets the result to false.
         /// </summary>
-        public override bool ParseEntries(List<SessionInfo> entries)
+        public override bool TryGetSessions(List<SessionInfo> entries)
         {
             bool result = true;
             string reply;
@@ -132,7 +132,7 @@ namespace Dialogs
             return result;
         }
 
-        public override bool Connect(string endpoint)
+        public override bool RestoreSession(string endpoint)
         {
             bool result;
             Description = null;

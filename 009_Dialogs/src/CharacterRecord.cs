@@ -1,3 +1,4 @@
+using Geodesy;
 namespace Dialogs
 {
     /// <summary>
@@ -10,6 +11,7 @@ namespace Dialogs
         public DataRecord Position;
         public Measurement MeasureRange;
         public Placement PlacementData;
+        public DataRecord Client => Position;
 
         public CharacterRecord(bool primaryMode)
         {

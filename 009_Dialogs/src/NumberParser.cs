@@ -52,6 +52,18 @@ public static class NumberParser
 
     public static double c7c4271f14539608e1a13ef4c273d0f63(string text) => ParseNumber(text);
 
+    public static double ParseDouble(string text) => ParseNumber(text);
+
+    public static int ParseInt(string text)
+    {
+        return int.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The bytes a receiver sent, as ASCII text.
+    /// </summary>
+    public static string ToText(byte[] data) => App.TextCodec.BytesToAscii(data);
+
     /// <summary>
     /// Reads a shown value of the axis; valid is false, and the result 0, when text holds no
     /// number.

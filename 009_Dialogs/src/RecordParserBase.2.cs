@@ -145,9 +145,9 @@ namespace Dialogs
         {
             if (Log != null)
             {
-                Log.StateChanged -= OnChannelStateChanged;
-                Log.ErrorReceived -= OnErrorReceived;
-                Log.PinChanged -= OnPinChanged;
+                Log.StateChanged -= ProcessData;
+                Log.ErrorReceived -= ContainsTerminator;
+                Log.PinChanged -= AdvanceState;
                 Log.Close();
                 Log.Dispose(disposing);
                 Log = null;
@@ -168,9 +168,9 @@ namespace Dialogs
                 {
                     Log.Close();
                 }
-                Log.StateChanged -= OnChannelStateChanged;
-                Log.ErrorReceived -= OnErrorReceived;
-                Log.PinChanged -= OnPinChanged;
+                Log.StateChanged -= ProcessData;
+                Log.ErrorReceived -= ContainsTerminator;
+                Log.PinChanged -= AdvanceState;
             }
             else
             {
@@ -179,7 +179,7 @@ namespace Dialogs
             }
             // When the connection type matches none of the branches, opened keeps its initial
             // value and Audit is left unchanged.
-            int connectionType = (int)info.ConnectionType;
+            int connectionType = (int)info.Connection;
             if (connectionType == ValueTable.GetInt(17184))
             {
                 opened = Log.Open(info.Code, info.Count, (Parity)info.Width, (int)info.Height, (StopBits)(int)info.Depth);
@@ -199,9 +199,9 @@ namespace Dialogs
             // Log unhooked.
             if (Log != null && Log.IsOpen)
             {
-                Log.StateChanged += OnChannelStateChanged;
-                Log.ErrorReceived += OnErrorReceived;
-                Log.PinChanged += OnPinChanged;
+                Log.StateChanged += ProcessData;
+                Log.ErrorReceived += ContainsTerminator;
+                Log.PinChanged += AdvanceState;
             }
             return opened;
         }
@@ -227,9 +227,9 @@ namespace Dialogs
             if (Log != null)
             {
                 Log.Close();
-                Log.StateChanged -= OnChannelStateChanged;
-                Log.ErrorReceived -= OnErrorReceived;
-                Log.PinChanged -= OnPinChanged;
+                Log.StateChanged -= ProcessData;
+                Log.ErrorReceived -= ContainsTerminator;
+                Log.PinChanged -= AdvanceState;
             }
             // ResetState also clears the LogMessage and Changed subscriber lists, so anyone
             // listening must subscribe again after a close.
@@ -567,7 +567,7 @@ namespace Dialogs
                 Version2 = StringTable.Get(9638) + code.Substring(ValueTable.GetInt(17352), ValueTable.GetInt(17356));
                 Signature = StringTable.Get(9653) + code.Substring(ValueTable.GetInt(17360), ValueTable.GetInt(17364));
                 string response;
-                return TryInitialize(code, ValueTable.GetInt(17368) != 0, ValueTable.GetInt(17372) != 0, out response);
+                return ExecuteCommand(code, ValueTable.GetInt(17368) != 0, ValueTable.GetInt(17372) != 0, out response);
             }
             catch
             {

@@ -115,7 +115,7 @@ namespace Dialogs
 					Array.Copy(data, bytePos, record, 5, length + 2 + 4);
 					if (TryParseFirst(record, out settings, true))
 					{
-						HandleSettings(settings);
+						RaiseClosing(settings);
 					}
 				}
 				else if (recordType == 1)

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using DevExpress.Data;
 
 namespace Dialogs
 {
@@ -23,7 +22,7 @@ namespace Dialogs
 
             // Endpoint and credentials are reapplied on every call, so changes to the client
             // settings take effect on the next open.
-            Binding.Configure(Schedule.Client.accumulator.Address, Schedule.Client.accumulator.Port, Schedule.Client.accumulator.UserName, Schedule.Client.accumulator.Password);
+            Binding.Configure(Schedule.Client.accumulator.Group, Schedule.Client.accumulator.Label, Schedule.Client.accumulator.Locale, Schedule.Client.accumulator.Value);
 
             return Binding.Authenticate(Schedule.Client.title, token, ValueTable.GetInt32(19696) != 0, ValueTable.GetInt32(19700));
         }
@@ -84,7 +83,7 @@ namespace Dialogs
                     Binding = new SocketSession();
                 }
 
-                Binding.Configure(record.accumulator.Address, record.accumulator.Port, record.accumulator.UserName, record.accumulator.Password);
+                Binding.Configure(record.accumulator.Group, record.accumulator.Label, record.accumulator.Locale, record.accumulator.Value);
 
                 Binding.RequestEntries(entries);
             }

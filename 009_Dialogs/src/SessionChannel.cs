@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using DevExpress.Data;
+using Telemetry;
 
 namespace Dialogs
 {
@@ -19,16 +19,16 @@ namespace Dialogs
             isReady = ValueTable.GetInt32(19976) != 0;
             state = (byte)ValueTable.GetInt32(19980);
             protocol = new NmeaParser();
-            protocol.DopReceived += OnDop;
-            protocol.InvalidFixReceived += OnInvalidFix;
-            protocol.FixDetailReceived += OnFixDetail;
-            protocol.PositionReceived += SetCoordinates;
-            protocol.SatelliteCountReceived += OnSatelliteCount;
-            protocol.BaseIdReceived += OnBaseId;
-            protocol.RmsReceived += OnRms;
-            protocol.SatelliteViewReceived += OnSatelliteView;
-            protocol.SignalLevelReceived += SetSize;
-            protocol.SentenceReceived += OnSentence;
+            protocol.DilutionOfPrecision += OnDop;
+            protocol.NoData += OnInvalidFix;
+            protocol.FixReceived += OnFixDetail;
+            protocol.Position3D += SetCoordinates;
+            protocol.SatellitesUsed += OnSatelliteCount;
+            protocol.ModeIndicator += OnBaseId;
+            protocol.ErrorStatistics += OnRms;
+            protocol.SatellitesInView += OnSatelliteView;
+            protocol.LevelPair += SetSize;
+            protocol.RawSentence += OnSentence;
         }
 
         public override void ReleasePort(bool force)
@@ -52,7 +52,7 @@ namespace Dialogs
 
             // Chooses the parser's sentence mode from the log's last event type before any data
             // arrives.
-            protocol.ForceSentenceMode = (int)Log.LastEventType == ValueTable.GetInt32(19740);
+            protocol.ParseAllSentences = (int)LastEventType == ValueTable.GetInt32(19740);
 
             if (IsLoaded)
             {
@@ -151,13 +151,13 @@ namespace Dialogs
 
                 // The log's last event type decides whether the text is parsed line by line or as
                 // a continuous stream.
-                if ((int)Log.LastEventType == ValueTable.GetInt32(19780))
+                if ((int)LastEventType == ValueTable.GetInt32(19780))
                 {
-                    protocol.ProcessStreamLines(text);
+                    protocol.ParseSentencesByMarker(text);
                 }
                 else
                 {
-                    protocol.ProcessStream(text);
+                    protocol.ParseDelimitedSentences(text);
                 }
 
                 base.ProcessData(data, count);
@@ -228,7 +228,7 @@ namespace Dialogs
 
         protected virtual void SetCoordinates(double latitude, double longitude, double altitude)
         {
-            UpdatePosition(latitude, longitude, altitude);
+            CheckPosition(latitude, longitude, altitude);
         }
 
         private void OnSatelliteCount(short count)
@@ -243,7 +243,7 @@ namespace Dialogs
 
         private void OnInvalidFix()
         {
-            MarkFixInvalid();
+            ClearPosition();
         }
 
         private void OnFixDetail(SignalQuality quality, short value, System.DateTime time)
@@ -296,7 +296,7 @@ namespace Dialogs
             {
                 if (Log != null)
                 {
-                    if ((int)Log.LastEventType == ValueTable.GetInt32(19968))
+                    if ((int)LastEventType == ValueTable.GetInt32(19968))
                     {
                         return ValueTable.GetInt32(19972) != 0;
                     }

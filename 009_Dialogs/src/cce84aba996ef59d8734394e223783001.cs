@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using DevExpress.XtraEditors;
 
 namespace Dialogs
 {
