@@ -95,7 +95,6 @@ public static class NumberParser
         return feet * 0.3048;
     }
 
-    public static double ParseDouble(string text) => ParseNumber(text);
 
     /// <summary>
     /// Reads an angle typed in a unit and gives it in radians. Degrees are read alone or with
