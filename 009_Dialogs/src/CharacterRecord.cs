@@ -12,6 +12,9 @@ namespace Dialogs
         public Measurement MeasureRange;
         public Placement PlacementData;
         public DataRecord Client => Position;
+        public DataRecord Correction => Position;
+        public OutputSettings ProductFlags = new OutputSettings();
+        public OutputSettings Output => ProductFlags;
 
         public CharacterRecord(bool primaryMode)
         {

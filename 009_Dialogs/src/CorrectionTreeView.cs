@@ -204,7 +204,7 @@ namespace Dialogs
                                 if (SettingsReader.ReadOptions.Correction.Station != null)
                                     itemNode.SetValue(valueColumn,
                                         SettingsReader.ReadOptions.Correction.Station
-                                            .Name);
+                                            .Key);
                             }
 
                             itemNode = groupNode.Nodes.Add();
@@ -216,17 +216,17 @@ namespace Dialogs
                                 // The server's name is shown when its length exceeds the table
                                 // threshold; otherwise host and port are joined with fixed strings
                                 // from the string table. A null Name would throw here.
-                                if (SettingsReader.ReadOptions.Correction.Server.Name
+                                if (SettingsReader.ReadOptions.Correction.Server.Key
                                         .Length > ValueTable.GetInt32(9928))
                                     itemNode.SetValue(valueColumn,
                                         SettingsReader.ReadOptions.Correction.Server
-                                            .Name);
+                                            .Key);
                                 else
                                     itemNode.SetValue(valueColumn,
                                         SettingsReader.ReadOptions.Correction.Server
-                                            .Host + StringTable.GetString(592) +
+                                            .Group + StringTable.GetString(592) +
                                         SettingsReader.ReadOptions.Correction.Server
-                                            .Port.ToString() + StringTable.GetString(589));
+                                            .Label.ToString() + StringTable.GetString(589));
                             }
 
                             itemNode = groupNode.Nodes.Add();

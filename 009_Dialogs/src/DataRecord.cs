@@ -207,5 +207,26 @@ namespace Dialogs
 		public short sortOrder;
 
 		public string tag;
+
+		// The names the correction-settings tree reads the record by.
+		public LookupKey Station => counter;
+		public ExtendedLookupKey Server => accumulator;
+		public string ConnectionType => title;
+		public TrackingState TrackingState => layout;
+		public CorrectionFormat Format => mode;
+		public bool HasAccount => isDirty;
+		public string AccountName => name;
+		public string AccountId => description;
+		public short Channel => channel;
+		public string ChannelFrequencies => payload;
+		public int RadioProtocol => width;
+		public int Modulation => height;
+		public int PowerLevel => depth;
+		public bool ErrorCorrection => isEnabled;
+		public bool HasStationId => isLocked;
+		public string StationId => footer;
+		public bool UseSecondary => isSelected;
+		public short SecondaryPort => sortOrder;
+		public string SecondaryHost => tag;
 	}
 }

@@ -200,7 +200,7 @@ namespace Dialogs
 				itemNode.SetValue(alignColumn, (ContentAlignment)ValueTable.Get(9600));
 				// Nullable flags add a row only when they hold a value; null means unknown and
 				// hides the row instead of showing no.
-				bool? flag = entity.IsOnline;
+				bool? flag = entity.IsEnabled3;
 				if (flag.HasValue)
 				{
 					itemNode = groupNode.Nodes.Add();
@@ -215,7 +215,7 @@ namespace Dialogs
 						itemNode.SetValue(valueColumn, noText);
 					}
 				}
-				flag = entity.IsLocked;
+				flag = entity.IsRequired2;
 				if (flag.HasValue)
 				{
 					itemNode = groupNode.Nodes.Add();
@@ -230,7 +230,7 @@ namespace Dialogs
 						itemNode.SetValue(valueColumn, noText);
 					}
 				}
-				flag = entity.IsReadOnly;
+				flag = entity.IsActive2;
 				if (flag.HasValue)
 				{
 					itemNode = groupNode.Nodes.Add();
@@ -247,7 +247,7 @@ namespace Dialogs
 				}
 				if ((int)entity.Transport == ValueTable.Get(9628) || (int)entity.Transport == ValueTable.Get(9632))
 				{
-					flag = entity.IsSecured;
+					flag = entity.IsPublished2;
 					if (flag.HasValue)
 					{
 						itemNode = groupNode.Nodes.Add();
@@ -362,7 +362,7 @@ namespace Dialogs
 				}
 				if (entity.HasWireless && ((int)entity.Transport == ValueTable.Get(9736) || (int)entity.Transport == ValueTable.Get(9740)))
 				{
-					string wirelessName = entity.WirelessName;
+					string wirelessName = entity.Code2;
 					if (wirelessName != null)
 					{
 						itemNode = groupNode.Nodes.Add();
@@ -370,7 +370,7 @@ namespace Dialogs
 						itemNode.SetValue(alignColumn, (ContentAlignment)ValueTable.Get(9748));
 						itemNode.SetValue(valueColumn, wirelessName);
 					}
-					string wirelessSecurity = entity.WirelessSecurity;
+					string wirelessSecurity = entity.Label2;
 					if (wirelessSecurity != null)
 					{
 						itemNode = groupNode.Nodes.Add();
@@ -378,7 +378,7 @@ namespace Dialogs
 						itemNode.SetValue(alignColumn, (ContentAlignment)ValueTable.Get(9756));
 						itemNode.SetValue(valueColumn, wirelessSecurity);
 					}
-					string wirelessChannel = entity.WirelessChannel;
+					string wirelessChannel = entity.Category2;
 					if (wirelessChannel != null)
 					{
 						itemNode = groupNode.Nodes.Add();

@@ -58,6 +58,8 @@ public static class NumberParser
 
     public static double ParseDouble(string text) => ParseNumber(text);
 
+    public static double Parse(string text) => ParseNumber(text);
+
     public static int ParseInt(string text)
     {
         return int.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
