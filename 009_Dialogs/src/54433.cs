@@ -36,6 +36,10 @@ namespace Dialogs
         Running,
         Stopping,
         Stopped,
+        LocalFile,
+        GoogleDrive,
+        DropBox,
+        SkyDrive,
     }
     public delegate void ConnectedHandler();
     public enum EnableState
@@ -105,6 +109,7 @@ namespace Dialogs
         ChecksumError,
         Overflow,
         Unknown,
+        New,
     }
     public enum TrackingState
     {

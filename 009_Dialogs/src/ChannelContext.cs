@@ -8,7 +8,7 @@ namespace Dialogs
     /// dilutions of precision, the position errors, the satellites and the signal levels. The
     /// driver writes each reading here as it is parsed.
     /// </summary>
-    public class ChannelContext
+    public partial class ChannelContext
     {
         private Point3 position;
         private bool hasFix;

@@ -15,7 +15,7 @@ namespace Dialogs
     /// Implements Distance Button Edit
     /// </summary>
     [UserRepositoryItem("RegisterDistanceButtonEdit")]
-    public class DistanceButtonEdit : ButtonEditBase2
+    public partial class DistanceButtonEdit : ButtonEditBase2
     {
         #region Members
         /// <summary>

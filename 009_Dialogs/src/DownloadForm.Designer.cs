@@ -132,7 +132,7 @@ namespace Dialogs {
                 new MessageDialog(null, string.Concat(texts[ValueTable.GetInt32(61327)], Separators.Delimiter, texts[ValueTable.GetInt32(61331)]), (MessageDialog.MessageKind)ValueTable.GetInt32(61335));
                 return;
             }
-            using (ConfirmationDialog confirmation = new ConfirmationDialog()) {
+            using (LoginForm confirmation = new LoginForm()) {
                 confirmation.ShowDialog();
                 if ((int)confirmation.DialogResult == ValueTable.GetInt32(61339)) {
                     string[] question = new string[ValueTable.GetInt32(61343)];

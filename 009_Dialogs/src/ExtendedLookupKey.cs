@@ -16,6 +16,7 @@ namespace Dialogs
         public short Sequence;
         public short Tier;
         public string Note;
+        public string c5e2bde53ea28e3cedffc031fe57e2121 => Key;
 
         public ExtendedLookupKey()
         {

@@ -22,6 +22,11 @@ public static class NumberParser
         public static readonly IFormatProvider FormatProvider = CultureInfo.InvariantCulture;
     }
 
+    public static class CultureHolder
+    {
+        public static IFormatProvider Invariant => Settings.FormatProvider;
+    }
+
     /// <summary>
     /// Radians to degrees.
     /// </summary>
@@ -173,6 +178,8 @@ public static class NumberParser
         return FormatAngle(Math.Abs(degrees), unit, AngleMode.Normal, decimals, useSymbol, true) + (degrees < 0.0 ? "S" : "N");
     }
 
+    public static string c1dbed07dd630b90c04ebed428fa16f54(double degrees, int decimals, AngleUnit unit, bool showDirection, bool useSymbol) => FormatCoordinate(degrees, unit, decimals, showDirection, useSymbol);
+
     /// <summary>
     /// Reads a slope typed in its unit, with or without the unit's symbol; a zenith angle is typed
     /// in the given angle unit and kept in degrees. Parsed is false, and the result NaN, when the
@@ -238,6 +245,8 @@ public static class NumberParser
     public static double ConvertDistanceToMetricDegrees(string text) => double.TryParse((text ?? "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double value) ? value : double.NaN;
 
     public static string ConvertMetricDegreeToDistance(double value, MeasureUnit unit, int decimals, bool showUnit) => Format(ConvertMetricDegreeToDistance(value, unit), unit, decimals, showUnit);
+
+    public static string cc5dd1fbd548048abe9bcc05d7e371337(double value, MeasureUnit unit, int decimals, bool showUnit) => ConvertMetricDegreeToDistance(value, unit, decimals, showUnit);
 
     public static string ConvertMetricDegreeToAreaDistance(double value, MeasureUnit unit, int decimals, bool showUnit, AreaDisplayFormat format) => Format(ConvertMetricDegreeToDistance(value, unit), unit, decimals, showUnit);
 

@@ -7,5 +7,7 @@ namespace Dialogs
     public class OffsetOptions
     {
         public double Offset { get; set; }
+
+        public double Amount { get => Offset; set => Offset = value; }
     }
 }

@@ -132,11 +132,11 @@ namespace Dialogs
 				distanceUnitCombo.EditValue = settings.UnitsDistance;
 				distanceDigitsSpin.Value = settings.DigitsDistance;
 				heightDigitsSpin.Value = settings.DigitsHeight;
-				// angleUnitCombo holds AngleUnit items and is bound to DigitsLatLong, while
-				// latLongSpin takes FormatLatLong; OkLabel_Click writes them back in the same
-				// crossed pairing.
-				angleUnitCombo.EditValue = settings.DigitsLatLong;
-				latLongSpin.Value = settings.FormatLatLong;
+				// angleUnitCombo holds AngleUnit items and is bound to FormatLatLong, while
+				// latLongSpin takes the digit count DigitsLatLong; OkLabel_Click writes them back
+				// in the same pairing.
+				angleUnitCombo.EditValue = settings.FormatLatLong;
+				latLongSpin.Value = settings.DigitsLatLong;
 
 				// A negative index from GetLanguages means the saved language code was not found,
 				// so a fixed entry is selected instead.
@@ -173,8 +173,8 @@ namespace Dialogs
 					settings.UnitsDistance = (MeasureUnit)distanceUnitCombo.EditValue;
 					settings.DigitsDistance = (int)distanceDigitsSpin.Value;
 					settings.DigitsHeight = (int)heightDigitsSpin.Value;
-					settings.DigitsLatLong = (AngleUnit)angleUnitCombo.EditValue;
-					settings.FormatLatLong = (int)latLongSpin.Value;
+					settings.FormatLatLong = (AngleUnit)angleUnitCombo.EditValue;
+					settings.DigitsLatLong = (int)latLongSpin.Value;
 				}
 				finally
 				{

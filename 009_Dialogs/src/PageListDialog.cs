@@ -38,7 +38,7 @@ namespace Dialogs
             {
                 // Splitting on every character of endLine means a two-character line ending leaves
                 // an empty entry between lines, which the step of 2 below skips.
-                string[] paths = content.Split(Environment_and_Language.endLine.ToCharArray());
+                string[] paths = content.Split(Separators.Delimiter.ToCharArray());
                 // A single entry is ignored, so content with no line ending shows an empty list.
                 if (paths.Length > 1)
                 {
