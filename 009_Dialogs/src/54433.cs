@@ -105,6 +105,17 @@ namespace Dialogs
         ChecksumError,
         Overflow,
         Unknown,
+        S1,
+        S2,
+        S3,
+        S4,
+        S5,
+        S1G1,
+        DEV,
+        PREVIEW,
+        QA,
+        VALIDATION,
+        PROD,
     }
     public enum TrackingState
     {
@@ -152,6 +163,8 @@ namespace Dialogs
     {
         Disabled,
         Enabled,
+        Off = Disabled,
+        On = Enabled,
     }
     public delegate void AntennaHeightHandler(double dAntennaHeight);
     public delegate void StartHandler();

@@ -48,7 +48,7 @@ namespace Dialogs
             }
             // The licence-type text is sent only for the three listed modes; any type not matched
             // below falls through to the default text.
-            if (((int) ActivationState.Client.Mode == ValueTable.GetInt(28196) || (int) ActivationState.Client.Mode == ValueTable.GetInt(28200) || (int) ActivationState.Client.Mode == ValueTable.GetInt(28204)) && flag)
+            if (((int) ActivationState.Client.Context == ValueTable.GetInt(28196) || (int) ActivationState.Client.Context == ValueTable.GetInt(28200) || (int) ActivationState.Client.Context == ValueTable.GetInt(28204)) && flag)
             {
                 string text;
                 if ((int) ActivationState.Client.Variant == ValueTable.GetInt(28208))
@@ -96,7 +96,7 @@ namespace Dialogs
                     flag = this.ReadField(text, ValueTable.GetInt(28244) != 0);
                 }
             }
-            if ((int) ActivationState.Client.Mode == ValueTable.GetInt(28248))
+            if ((int) ActivationState.Client.Context == ValueTable.GetInt(28248))
             {
                 // Status 0 is checked as a literal next to configured values, and the same 0 also
                 // picks the branch further down.
@@ -104,17 +104,17 @@ namespace Dialogs
                 {
                     if (flag)
                     {
-                        string text = StringTable.Get(25540) + ActivationState.Client.Customer.Name;
+                        string text = StringTable.Get(25540) + ActivationState.Client.Subscription.Group;
                         flag = this.ReadField(text, ValueTable.GetInt(28264) != 0);
                     }
                     if (flag)
                     {
-                        string text = StringTable.Get(25573) + ActivationState.Client.Customer.Company;
+                        string text = StringTable.Get(25573) + ActivationState.Client.Subscription.Label;
                         flag = this.ReadField(text, ValueTable.GetInt(28268) != 0);
                     }
                     if (flag)
                     {
-                        string text = StringTable.Get(25614) + ActivationState.Client.Customer.Reference;
+                        string text = StringTable.Get(25614) + ActivationState.Client.Subscription.Locale;
                         flag = this.ReadField(text, ValueTable.GetInt(28272) != 0);
                     }
                     // These branches assign flag without checking it first, so they can turn a
@@ -163,7 +163,7 @@ namespace Dialogs
                     }
                 }
             }
-            else if ((int) ActivationState.Client.Mode == ValueTable.GetInt(28328))
+            else if ((int) ActivationState.Client.Context == ValueTable.GetInt(28328))
             {
                 if (flag)
                 {
@@ -171,7 +171,7 @@ namespace Dialogs
                     flag = this.ReadField(text, ValueTable.GetInt(28332) != 0);
                 }
             }
-            else if ((int) ActivationState.Client.Mode == ValueTable.GetInt(28336))
+            else if ((int) ActivationState.Client.Context == ValueTable.GetInt(28336))
             {
                 if (flag)
                 {
@@ -184,7 +184,7 @@ namespace Dialogs
                     flag = this.ReadField(text, ValueTable.GetInt(28344) != 0);
                 }
             }
-            if (ActivationState.ProductFlags.IsActive && flag)
+            if (ActivationState.ProductFlags.AttachNote && flag)
             {
                 // Long codes are cut to a fixed window before they are applied; a start plus
                 // length beyond the code's end would throw. A null code would throw at the length

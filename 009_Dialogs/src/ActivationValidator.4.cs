@@ -63,7 +63,7 @@ namespace Dialogs
                                 {
                                     string Terminalstr = System.Text.Encoding.GetEncoding("ksc5601").GetString(buffer, nTextStart, nTextSize);
 
-                                    protocol.WriteTerminal(Terminalstr);
+                                    protocol.ParseDelimitedSentences(Terminalstr);
 
                                     nTextStart = i;
                                     nTextSize = 0;
@@ -150,7 +150,7 @@ namespace Dialogs
                 {
                     string Terminalstr = System.Text.Encoding.GetEncoding("ksc5601").GetString(buffer, nTextStart, nTextSize);
 
-                    protocol.WriteTerminal(Terminalstr);
+                    protocol.ParseDelimitedSentences(Terminalstr);
                 }
             }
 
@@ -197,7 +197,7 @@ namespace Dialogs
                 value = text.Substring(nPos + 9);
                 value = TrimAtSeparator(value);
 
-                int nIP = NumberParser.ToInt(value);
+                int nIP = NumberParser.ParseInt(value);
                 label = GetString2(nIP);
             }
         }
@@ -215,7 +215,7 @@ namespace Dialogs
                 value = text.Substring(nPos + 10);
                 value = TrimAtSeparator(value);
 
-                int nIP = NumberParser.ToInt(value);
+                int nIP = NumberParser.ParseInt(value);
                 label = GetString2(nIP);
             }
         }

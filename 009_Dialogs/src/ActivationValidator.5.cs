@@ -316,7 +316,7 @@ namespace Dialogs
         float num4 = (double) num1 > (double) ValueTable.GetSingle(30100) || (double) num2 > (double) ValueTable.GetSingle(30104) ? (float) Math.Sqrt((double) (num1 * num1 + num2 * num2)) : ValueTable.GetSingle(30108);
         // The third component is passed last, after the magnitude, so argument order differs from
         // read order.
-        this.OnVectorRead(num1, num2, num4, num3);
+        this.UpdateRms(num1, num2, num4, num3);
       }
     }
 

@@ -200,8 +200,9 @@ namespace Dialogs
         /// Sends one framed telegram and extracts the reply text. When lbSendToCARIS is false
         /// nothing is sent, lstrReportData stays empty and the initial lbOut value is returned.
         /// </summary>
-        private bool DecodeMessage(byte[] lbytReportID, bool lbSendToCARIS, bool lbDiscardCtrlChars, out string lstrReportData)
+        private bool DecodeMessage(string lstrReportID, bool lbSendToCARIS, bool lbDiscardCtrlChars, out string lstrReportData)
         {
+            byte[] lbytReportID = System.Text.Encoding.ASCII.GetBytes(lstrReportID);
             bool lbOut = ValueTable.GetValue(20288) != 0;
             lstrReportData = "";
 
@@ -209,7 +210,7 @@ namespace Dialogs
             {
                 OnMessageLogged("", ValueTable.GetValue(20292) != 0);
 
-                byte[] lbtext = BuildPayload(lbytReportID, ValueTable.GetValue(20296) != 0);
+                byte[] lbtext = ComputeChecksum(lbytReportID, ValueTable.GetValue(20296) != 0);
                 byte[] lbIECHeader = System.Text.Encoding.ASCII.GetBytes(StringTable.GetString(9676));
 
                 byte[] lbIECFooter = System.Text.Encoding.ASCII.GetBytes(Separators.Delimiter);
@@ -217,7 +218,7 @@ namespace Dialogs
                 // delimiter. The terminator checks look for the delimiter after the echoed prefix,
                 // so it must stay last.
                 byte[] lmbtext = System.Linq.Enumerable.ToArray<byte>(System.Linq.Enumerable.Concat<byte>(System.Linq.Enumerable.Concat<byte>(System.Linq.Enumerable.Concat<byte>(lbytReportID, lbIECHeader), lbtext), lbIECFooter));
-                if (Checksum.TrySend(lmbtext, ref lstrReportData))
+                if (Log.TrySend(lmbtext, ref lstrReportData))
                 {
 
                     lbOut = ValueTable.GetValue(20300) != 0;
@@ -295,7 +296,7 @@ namespace Dialogs
             if (Version2.Length > ValueTable.GetValue(20380))
             {
                 bool lbFound = ValueTable.GetValue(20384) != 0;
-                string lstrReport = NumberParser.BytesToString(lbReport, nn);
+                string lstrReport = NumberParser.ToText(lbReport, nn);
                 int n;
                 int m = ValueTable.GetValue(20388);
                 string lstrTemp = Version2;
@@ -332,7 +333,7 @@ namespace Dialogs
             if (Version2.Length > ValueTable.GetValue(20412))
             {
                 bool lbFound = ValueTable.GetValue(20416) != 0;
-                string lstrReport = NumberParser.BytesToString(lbReport, nn);
+                string lstrReport = NumberParser.ToText(lbReport, nn);
                 int n;
                 int m = ValueTable.GetValue(20420);
                 string lstrTemp = Version2;
@@ -392,7 +393,7 @@ namespace Dialogs
             // the received data is dropped.
             if (IsReadOnly || isBusy)
             {
-                protocol.Append(lstrRep);
+                protocol.ParseDelimitedSentences(lstrRep);
             }
 
             // The state is reset after every call, whether or not the text was appended.

@@ -266,7 +266,7 @@ namespace Dialogs {
                     if (!TokenValidator.InitSocket(modemInfo.DisplayName, modemInfo.Description, modemInfo.Icon, (byte)ValueTable.GetInteger(21372), modemInfo.IsStackable)) {
                         DetachSession();
                     }
-                    string url = protocol.ConfigUrl;
+                    string url = protocol.LastSentenceWithChecksum;
                     return TryOpen(url);
                 }
                 if ((int)Schedule.CurrentClient.Context == ValueTable.GetInteger(21376)) {
@@ -275,7 +275,7 @@ namespace Dialogs {
                     string reason = "";
                     ResolveMessage(out deviceName, ref caption, ref reason);
                     string message = "";
-                    if ((int)Schedule.CurrentClient.CurrentSubscription.DeviceType == ValueTable.GetInteger(21380)) {
+                    if ((int)Schedule.CurrentClient.CurrentSubscription.Kind == ValueTable.GetInteger(21380)) {
                         if (!IsSupported()) {
                             reason = StringTable.Get(17081);
                             string[] parts = new string[ValueTable.GetInteger(21384)];
@@ -284,7 +284,7 @@ namespace Dialogs {
                             parts[ValueTable.GetInteger(21396)] = StringTable.Get(9724);
                             parts[ValueTable.GetInteger(21400)] = reason;
                             parts[ValueTable.GetInteger(21404)] = StringTable.Get(9724);
-                            parts[ValueTable.GetInteger(21408)] = Schedule.CurrentClient.CurrentSubscription.Title;
+                            parts[ValueTable.GetInteger(21408)] = Schedule.CurrentClient.CurrentSubscription.Note;
                             parts[ValueTable.GetInteger(21412)] = StringTable.Get(17113);
                             message = String.Concat(parts);
                         }
@@ -334,7 +334,7 @@ namespace Dialogs {
                 }
                 if (!isGetSaveParams && (int)Schedule.CurrentClient.Context == ValueTable.GetInteger(21456)) {
                     ForwardTimeout(ValueTable.GetInteger(21460));
-                    if ((int)Schedule.CurrentClient.CurrentSubscription.DeviceType == ValueTable.GetInteger(21464)) {
+                    if ((int)Schedule.CurrentClient.CurrentSubscription.Kind == ValueTable.GetInteger(21464)) {
                         string deviceName;
                         string caption = "";
                         string reason = "";
@@ -346,7 +346,7 @@ namespace Dialogs {
                         parts[ValueTable.GetInteger(21480)] = StringTable.Get(9724);
                         parts[ValueTable.GetInteger(21484)] = reason;
                         parts[ValueTable.GetInteger(21488)] = StringTable.Get(9724);
-                        parts[ValueTable.GetInteger(21492)] = Schedule.CurrentClient.CurrentSubscription.Title;
+                        parts[ValueTable.GetInteger(21492)] = Schedule.CurrentClient.CurrentSubscription.Note;
                         parts[ValueTable.GetInteger(21496)] = StringTable.Get(17167);
                         ParseResponse(String.Concat(parts));
                     } else {

@@ -1,4 +1,3 @@
-using Zenith_Manager;
 using System;
 
 namespace Dialogs
@@ -31,10 +30,10 @@ namespace Dialogs
             bool loadSuccess = base.TryGetInfo(out point, out hasPoint, out flags);
             if (ReadFile(SensitivePath.confidencialityKeyFileName, out string stringToDecrypt))
             {
-                // The decryption has to happen before the channel read, because the read that
-                // follows depends on the state it sets up.
-                protocol.DecryptWithPersonalPassword(stringToDecrypt);
-                loadSuccess = Channel.ReadInfo(out point, out hasPoint, out flags);
+                // The key file's sentences go through the parser before the channel read,
+                // because the read gives the position they set.
+                protocol.ParseDelimitedSentences(stringToDecrypt);
+                loadSuccess = Channel.TryRead(out point, out hasPoint, out flags);
             }
             return loadSuccess;
         }

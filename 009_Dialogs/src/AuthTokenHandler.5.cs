@@ -240,20 +240,20 @@ namespace Dialogs
                                 // Kind is read after this call whether or not it succeeded.
                                 if (TryUpsertEntry(token, out ExtendedLookupKey value))
                                 {
-                                    record.Client.ExtendedLookup = value;
+                                    record.Client.accumulator = value;
                                 }
                                 if ((int)value.Kind == 0)
                                 {
                                     if (TryReadSectionName(out string sectionName))
                                     {
-                                        record.Client.SectionName = sectionName;
+                                        record.Client.title = sectionName;
                                     }
                                 }
                                 if ((int)value.Kind == 0)
                                 {
                                     if (TryReadFrequency(out TrackingState tracking))
                                     {
-                                        record.Client.Tracking = tracking;
+                                        record.Client.layout = tracking;
                                     }
                                 }
                                 if (TryReadLevel(record.Client.Context, out CorrectionFormat correction))
@@ -272,11 +272,11 @@ namespace Dialogs
                                 {
                                     case 1:
                                     case 2:
-                                        record.Client.MessageType = (MessageType)ValueTable.Get(22552);
+                                        record.Client.priority = (MessageType)ValueTable.Get(22552);
                                         break;
                                     case 0:
                                     case 3:
-                                        record.Client.MessageType = (MessageType)ValueTable.Get(22556);
+                                        record.Client.priority = (MessageType)ValueTable.Get(22556);
                                         break;
                                 }
                                 break;
@@ -309,7 +309,7 @@ namespace Dialogs
                                     {
                                         Schedule.Client.RecordId = recordId;
                                         Schedule.Client.Enabled = enabled;
-                                        Schedule.Client.SetValue(count, recordValue);
+                                        Schedule.Client.ReplaceSegment(count, recordValue);
                                         Schedule.Client.Lower = lower;
                                         Schedule.Client.Upper = upper;
                                         Schedule.Client.Label = label;
@@ -330,7 +330,7 @@ namespace Dialogs
                                     // HasName is false when the receiver reports the table's
                                     // placeholder name; the name itself is stored either way.
                                     record.Client.HasName = (name != StringTable.Get(19475));
-                                    record.Client.Name = name;
+                                    record.Client.name = name;
                                 }
                                 // Flagged settings are read only for the two transports named by
                                 // the table; every other transport stops here.
@@ -354,7 +354,7 @@ namespace Dialogs
                     // steps; each is stored only if its parse succeeds.
                     if (TryReadDouble(out double reading))
                     {
-                        record.Readings.Value = reading;
+                        record.MeasureRange.Value = reading;
                     }
                     if (TryParseLevel(out short level))
                     {

@@ -66,9 +66,9 @@ namespace Dialogs
             string name = StringTable.Get(9910);
             // The default name is replaced when the client has a custom one; the same name is the
             // note unless a remark is attached.
-            if (ActivationState.Client.HasCustomName)
+            if (ActivationState.Client.HasName)
             {
-                name = ActivationState.Client.CustomName;
+                name = ActivationState.Client.name;
             }
 
             string note = name;
@@ -211,7 +211,7 @@ namespace Dialogs
                 {
                     SetStatusCode(ActivationState.ProductFlags.StatusCode);
                     bool submitted;
-                    Submit(ValueTable.GetInt(24084) != 0, remark, out submitted);
+                    ApplyState(ValueTable.GetInt(24084) != 0, remark, out submitted);
                 }
             }
 

@@ -14,7 +14,7 @@ namespace Dialogs
             // handled is fixed from a table value here and is not changed by anything that
             // follows.
             handled = ValueTable.GetInt(0x5e20) != 0;
-            string unitId = ActivationState.Client.UnitId.ToString();
+            string unitId = ActivationState.Client.DeviceId.ToString();
             string message = "";
             string messageKey = StringTable.Get(0x42B9);
             // message and unitId come out of ResolveMessage; unitId may be replaced below
@@ -78,15 +78,15 @@ namespace Dialogs
             string label = StringTable.Get(0x26B6);
             // A custom label replaces the default label; remark defaults to the label when no note
             // is sent.
-            if (ActivationState.Client.HasCustomLabel)
+            if (ActivationState.Client.HasName)
             {
-                label = ActivationState.Client.CustomLabel;
+                label = ActivationState.Client.name;
             }
             string remark = label;
             // The note replaces the remark only when sending notes is enabled and the note is
             // longer than the table threshold. An overlong note is cut with Substring, and then
             // one character is swapped for another.
-            if (ActivationState.ProductFlags.SendNote && (note.Length > ValueTable.GetInt(0x5e3c)))
+            if (ActivationState.ProductFlags.AttachNote && (note.Length > ValueTable.GetInt(0x5e3c)))
             {
                 remark = note;
                 if (remark.Length > ValueTable.GetInt(0x5e40))
@@ -102,7 +102,7 @@ namespace Dialogs
             double seconds;
             // The seconds are folded into decimal minutes so each axis is written as degrees plus
             // minutes with no seconds field.
-            AngleConverter.ToDms(point.X, ValueTable.GetInt(0x5e54), out degrees, out minutes, out seconds);
+            AngleConverter.ToDegMinSec(point.X, ValueTable.GetInt(0x5e54), out degrees, out minutes, out seconds);
             minutes += seconds / ValueTable.GetDouble(0x5e58);
             // The sign is taken from the raw coordinate, not from degrees, so values between zero
             // and minus one degree keep their sign after the degrees are made absolute.
@@ -120,7 +120,7 @@ namespace Dialogs
             // Degrees and minutes are padded to fixed widths; minutes are formatted with the
             // invariant culture so the decimal separator does not depend on the machine's locale.
             coordinates = xSign + absDegrees.ToString(StringTable.Get(0x52EC)).PadLeft(ValueTable.GetInt(0x5e68), ((char) ValueTable.GetInt(0x5e6c))) + minutes.ToString(StringTable.Get(0x52F1), (IFormatProvider) NumberParser.CultureHolder.Invariant).PadLeft(ValueTable.GetInt(0x5e70), ((char) ValueTable.GetInt(0x5e74)));
-            AngleConverter.ToDms(point.Y, ValueTable.GetInt(0x5e78), out degrees, out minutes, out seconds);
+            AngleConverter.ToDegMinSec(point.Y, ValueTable.GetInt(0x5e78), out degrees, out minutes, out seconds);
             minutes += seconds / ValueTable.GetDouble(0x5e7c);
             if (point.Y < ValueTable.GetDouble(0x5e84))
             {
@@ -155,11 +155,11 @@ namespace Dialogs
             {
                 unitId = StringTable.Get(0x26C6);
             }
-            else if (((int) ActivationState.Client.ReportMode == ValueTable.GetInt(0x5EC4)) && ((int) ActivationState.Client.Subscription.Level == ValueTable.GetInt(0x5EC8)))
+            else if (((int) ActivationState.Client.ReportMode == ValueTable.GetInt(0x5EC4)) && ((int) ActivationState.Client.Subscription.Kind == ValueTable.GetInt(0x5EC8)))
             {
                 unitId = StringTable.Get(0x417E);
             }
-            else if (((int) ActivationState.Client.ReportMode == ValueTable.GetInt(0x5ECC)) && ((int) ActivationState.Client.Subscription.Level == 0))
+            else if (((int) ActivationState.Client.ReportMode == ValueTable.GetInt(0x5ECC)) && ((int) ActivationState.Client.Subscription.Kind == 0))
             {
                 unitId = StringTable.Get(0x52F6);
             }
@@ -175,11 +175,11 @@ namespace Dialogs
                 Thread.Sleep(ValueTable.GetInt(0x5F14));
             }
             // The note is submitted whether or not the report was accepted.
-            if (ActivationState.ProductFlags.SendNote && (note.Length > ValueTable.GetInt(0x5F18)))
+            if (ActivationState.ProductFlags.AttachNote && (note.Length > ValueTable.GetInt(0x5F18)))
             {
-                SetStatusCode(ActivationState.ProductFlags.NoteCode);
+                SetStatusCode(ActivationState.ProductFlags.StatusCode);
                 bool submitted;
-                Submit(ValueTable.GetInt(0x5F1C) != 0, note, out submitted);
+                ApplyState(ValueTable.GetInt(0x5F1C) != 0, note, out submitted);
             }
             // For two report modes the coordinates are sent again under their own command, but
             // only after the earlier commands succeeded.
@@ -193,9 +193,9 @@ namespace Dialogs
                 // threshold; its result is not kept in ok.
                 if (NumberParser.ParseDouble(Category) >= ValueTable.GetDouble(0x5F2C))
                 {
-                    if (ActivationState.Client.UseRange)
+                    if (ActivationState.Client.FlagEnabled)
                     {
-                        string[] rangeParts = new string[] { StringTable.Get(0x5348), unitId, StringTable.Get(0x41A3), ActivationState.Client.RangeStart.ToString(), StringTable.Get(0x25FC), ActivationState.Client.RangeText };
+                        string[] rangeParts = new string[] { StringTable.Get(0x5348), unitId, StringTable.Get(0x41A3), ActivationState.Client.FlagValue.ToString(), StringTable.Get(0x25FC), ActivationState.Client.FlagText };
                         bool rangeSent = ParseResponse(string.Concat(rangeParts));
                     }
                     else
@@ -203,19 +203,19 @@ namespace Dialogs
                         bool emptyRangeSent = ParseResponse(StringTable.Get(0x5348) + unitId + StringTable.Get(0x41AA));
                     }
                 }
-                string values = ActivationState.Client.ValueList;
+                string values = ActivationState.Client.payload;
                 char[] separators = new char[] { ((char) ValueTable.GetInt(0x5F58)) };
                 // Split keeps empty entries, so a trailing separator gives an empty item that is
                 // still counted and parsed.
                 string[] items = values.Split(separators);
-                short listId = ActivationState.Client.ListId;
-                short lower = ActivationState.Client.LowerLimit;
-                short upper = ActivationState.Client.UpperLimit;
+                short listId = ActivationState.Client.RecordId;
+                short lower = ActivationState.Client.Lower;
+                short upper = ActivationState.Client.Upper;
                 string[] listParts = new string[] { 
                     StringTable.Get(0x4FBC), unitId, StringTable.Get(0x25FC), listId.ToString(), StringTable.Get(0x25FC)
                  };
                 string list = string.Concat(listParts);
-                if (ActivationState.Client.IsEnabled)
+                if (ActivationState.Client.Enabled)
                 {
                     list = list + StringTable.Get(0x4FE5);
                 }

@@ -103,7 +103,7 @@ namespace Dialogs {
 			IsLoaded = OpenPort(info);
 			if (IsLoaded) {
 				modemInfo = info;
-				protocol.Reset = ValueTable.ReadWord(20012) != 0;
+				protocol.ParseAllSentences = ValueTable.ReadWord(20012) != 0;
 				IsDirty = ValueTable.ReadWord(20016) != 0;
 				// Pause runs before the SIM read so other traffic does not interleave with the
 				// identity reply.
@@ -126,7 +126,7 @@ namespace Dialogs {
 		private void ParseSimIdentity()
         {
 			string text;
-			if (TryRead(StringTable.Get(15986), out text))
+			if (ParseResponse(StringTable.Get(15986), out text))
             {
 				// Builds the separator set from table values: an array of the given length with
 				// one character written at the given index.
@@ -356,7 +356,7 @@ namespace Dialogs {
 		{
 			if (displayMessages)
             {
-				showHideMessage(StringTable.Get(16404), ValueTable.ReadWord(20180) != 0);
+				OnMessageLogged(StringTable.Get(16404), ValueTable.ReadWord(20180) != 0);
 			}
 		}
 	}

@@ -38,6 +38,23 @@ namespace Dialogs
         public List<Tile> Satellites => satellites;
 
         /// <summary>
+        /// A heading and a distance the driver is told from outside the sentences, each with
+        /// whether it holds.
+        /// </summary>
+        public bool HasBearing;
+        public double Bearing;
+        public bool HasDistance;
+        public double Distance;
+
+        public void Write(bool hasBearing, double bearing, bool hasDistance, double distance)
+        {
+            HasBearing = hasBearing;
+            Bearing = bearing;
+            HasDistance = hasDistance;
+            Distance = distance;
+        }
+
+        /// <summary>
         /// Forgets the fix and every reading, as before the first sentence.
         /// </summary>
         public void ResetState()

@@ -12,6 +12,8 @@ namespace Dialogs
         public Measurement MeasureRange;
         public Placement PlacementData;
         public DataRecord Client => Position;
+        public DataRecord CurrentClient => Position;
+        public ProductOptions ProductFlags;
 
         public CharacterRecord(bool primaryMode)
         {
@@ -85,6 +87,7 @@ namespace Dialogs
                 Mode = Mode,
                 Title = Title,
                 Status = Status,
+                ProductFlags = ProductFlags,
                 Position = Position.Clone(),
                 MeasureRange = MeasureRange,
                 PlacementData = PlacementData,

@@ -17,6 +17,11 @@ namespace Dialogs
         public short Tier;
         public string Note;
 
+        /// <summary>
+        /// The kind of the service, under the name the receiver drivers use.
+        /// </summary>
+        public CorrectionService Status => Kind;
+
         public ExtendedLookupKey()
         {
             Reset();

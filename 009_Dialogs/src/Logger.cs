@@ -221,12 +221,34 @@ namespace Dialogs
         /// </summary>
         public bool TryConfigure(string command, out string response, out byte[] data)
         {
+            return Exchange(encoding.GetBytes(command), out response, out data);
+        }
+
+        /// <summary>
+        /// Sends bytes as they are and waits for the reply, as TryConfigure does for a command.
+        /// </summary>
+        public bool TrySend(byte[] bytes, ref string response)
+        {
+            byte[] data;
+            return Exchange(bytes, out response, out data);
+        }
+
+        /// <summary>
+        /// Sends bytes as they are, such as a correction stream, without waiting for a reply.
+        /// </summary>
+        public bool TrySend(byte[] bytes)
+        {
+            return Send(bytes);
+        }
+
+        private bool Exchange(byte[] bytes, out string response, out byte[] data)
+        {
             lock (sync)
             {
                 reply = new MemoryStream();
                 replyComplete = false;
             }
-            bool sent = Send(encoding.GetBytes(command));
+            bool sent = Send(bytes);
             lock (sync)
             {
                 Stopwatch waited = Stopwatch.StartNew();

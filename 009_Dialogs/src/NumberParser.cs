@@ -18,6 +18,11 @@ public static class NumberParser
         public static readonly IFormatProvider FormatProvider = CultureInfo.InvariantCulture;
     }
 
+    public static class CultureHolder
+    {
+        public static readonly IFormatProvider Invariant = Settings.FormatProvider;
+    }
+
     /// <summary>
     /// Radians to degrees.
     /// </summary>
@@ -59,10 +64,27 @@ public static class NumberParser
         return int.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
     }
 
+    public static int Integer(string text) => ParseInt(text);
+
+    /// <summary>
+    /// Like ParseInt, but text that holds no whole number gives 0 with valid false.
+    /// </summary>
+    public static int ParseInt(string text, out bool valid)
+    {
+        int number;
+        valid = int.TryParse(text, NumberStyles.Integer, CultureInfo.InvariantCulture, out number);
+        return number;
+    }
+
     /// <summary>
     /// The bytes a receiver sent, as ASCII text.
     /// </summary>
     public static string ToText(byte[] data) => App.TextCodec.BytesToAscii(data);
+
+    /// <summary>
+    /// The first count bytes a receiver sent, as ASCII text.
+    /// </summary>
+    public static string ToText(byte[] data, int count) => App.TextCodec.BytesToAscii(data, count);
 
     /// <summary>
     /// Reads a shown value of the axis; valid is false, and the result 0, when text holds no
