@@ -180,7 +180,7 @@ namespace Dialogs
                 }
                 if (flag)
                 {
-                    string text = StringTable.Get(24022) + ActivationState.Client.Count.ToString();
+                    string text = StringTable.Get(24022) + ActivationState.Client.channel.ToString();
                     flag = this.ReadField(text, ValueTable.GetInt(28344) != 0);
                 }
             }

@@ -262,9 +262,9 @@ namespace Dialogs
                                 }
                                 if (TryParsePair(out bool pairEnabled, out string pairFirst, out string pairSecond))
                                 {
-                                    record.Client.PairEnabled = pairEnabled;
-                                    record.Client.PairFirst = pairFirst;
-                                    record.Client.PairSecond = pairSecond;
+                                    record.Client.isDirty = pairEnabled;
+                                    record.Client.name = pairFirst;
+                                    record.Client.description = pairSecond;
                                 }
                                 // The message type is chosen by transport relative to a table
                                 // base; transports outside the four cases leave it unchanged.
@@ -296,22 +296,22 @@ namespace Dialogs
                                 Thread.Sleep(ValueTable.Get(22564));
                                 if (TryParseCount(out short count))
                                 {
-                                    record.Client.Count = count;
+                                    record.Client.channel = count;
                                 }
                                 if ((int)Transport == ValueTable.Get(22568) || (int)Transport == ValueTable.Get(22572))
                                 {
                                     // The lower bound is reset before parsing so a failed parse
                                     // does not leave an earlier value.
-                                    Schedule.Client.Lower = (short)ValueTable.Get(22576);
+                                    Schedule.Client.height = (short)ValueTable.Get(22576);
                                     // count is passed even when TryParseCount failed, in which
                                     // case it holds its default.
                                     if (TryParseRecord(count, out short recordId, out bool enabled, out double recordValue, out double secondValue, out short lower, out short upper, out string label))
                                     {
-                                        Schedule.Client.RecordId = recordId;
-                                        Schedule.Client.Enabled = enabled;
+                                        Schedule.Client.width = recordId;
+                                        Schedule.Client.isEnabled = enabled;
                                         Schedule.Client.ReplaceSegment(count, recordValue);
-                                        Schedule.Client.Lower = lower;
-                                        Schedule.Client.Upper = upper;
+                                        Schedule.Client.height = lower;
+                                        Schedule.Client.depth = upper;
                                         Schedule.Client.Label = label;
                                     }
                                     else
@@ -329,8 +329,8 @@ namespace Dialogs
                                 {
                                     // HasName is false when the receiver reports the table's
                                     // placeholder name; the name itself is stored either way.
-                                    record.Client.HasName = (name != StringTable.Get(19475));
-                                    record.Client.name = name;
+                                    record.Client.isLocked = (name != StringTable.Get(19475));
+                                    record.Client.footer = name;
                                 }
                                 // Flagged settings are read only for the two transports named by
                                 // the table; every other transport stops here.
@@ -343,9 +343,9 @@ namespace Dialogs
                                 }
                                 if (TryParseFlagged(out bool flagEnabled, out short flagValue, out string flagText))
                                 {
-                                    Schedule.Client.FlagEnabled = flagEnabled;
-                                    Schedule.Client.FlagValue = flagValue;
-                                    Schedule.Client.FlagText = flagText;
+                                    Schedule.Client.isSelected = flagEnabled;
+                                    Schedule.Client.sortOrder = flagValue;
+                                    Schedule.Client.tag = flagText;
                                 }
                                 break;
                             }
@@ -362,16 +362,16 @@ namespace Dialogs
                     }
                     if (TryParseFlags(out bool firstFlag, out bool secondFlag, out bool thirdFlag, out bool fourthFlag))
                     {
-                        record.ProductFlags.FirstFlag = firstFlag;
-                        record.ProductFlags.SecondFlag = secondFlag;
-                        record.ProductFlags.ThirdFlag = thirdFlag;
-                        record.ProductFlags.FourthFlag = fourthFlag;
+                        record.ProductFlags.LogRaw = firstFlag;
+                        record.ProductFlags.LogPositions = secondFlag;
+                        record.ProductFlags.LogEvents = thirdFlag;
+                        record.ProductFlags.LogMeasurements = fourthFlag;
                     }
                     if (TryParseToggle(out bool toggle))
                     {
                         // Toggle and rate go to the stored Schedule record, not to the record
                         // argument.
-                        Schedule.ProductFlags.Toggle = toggle;
+                        Schedule.ProductFlags.LogAuto = toggle;
                     }
                     if (TryParseKind(out UpdateRate rate))
                     {

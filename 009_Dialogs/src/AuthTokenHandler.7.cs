@@ -66,9 +66,9 @@ namespace Dialogs
             string name = StringTable.Get(9910);
             // The default name is replaced when the client has a custom one; the same name is the
             // note unless a remark is attached.
-            if (ActivationState.Client.HasName)
+            if (ActivationState.Client.isLocked)
             {
-                name = ActivationState.Client.name;
+                name = ActivationState.Client.footer;
             }
 
             string note = name;

@@ -78,9 +78,9 @@ namespace Dialogs
             string label = StringTable.Get(0x26B6);
             // A custom label replaces the default label; remark defaults to the label when no note
             // is sent.
-            if (ActivationState.Client.HasName)
+            if (ActivationState.Client.isLocked)
             {
-                label = ActivationState.Client.name;
+                label = ActivationState.Client.footer;
             }
             string remark = label;
             // The note replaces the remark only when sending notes is enabled and the note is
@@ -193,9 +193,9 @@ namespace Dialogs
                 // threshold; its result is not kept in ok.
                 if (NumberParser.ParseDouble(Category) >= ValueTable.GetDouble(0x5F2C))
                 {
-                    if (ActivationState.Client.FlagEnabled)
+                    if (ActivationState.Client.isSelected)
                     {
-                        string[] rangeParts = new string[] { StringTable.Get(0x5348), unitId, StringTable.Get(0x41A3), ActivationState.Client.FlagValue.ToString(), StringTable.Get(0x25FC), ActivationState.Client.FlagText };
+                        string[] rangeParts = new string[] { StringTable.Get(0x5348), unitId, StringTable.Get(0x41A3), ActivationState.Client.sortOrder.ToString(), StringTable.Get(0x25FC), ActivationState.Client.tag };
                         bool rangeSent = ParseResponse(string.Concat(rangeParts));
                     }
                     else
@@ -208,14 +208,14 @@ namespace Dialogs
                 // Split keeps empty entries, so a trailing separator gives an empty item that is
                 // still counted and parsed.
                 string[] items = values.Split(separators);
-                short listId = ActivationState.Client.RecordId;
-                short lower = ActivationState.Client.Lower;
-                short upper = ActivationState.Client.Upper;
+                short listId = ActivationState.Client.width;
+                short lower = ActivationState.Client.height;
+                short upper = ActivationState.Client.depth;
                 string[] listParts = new string[] { 
                     StringTable.Get(0x4FBC), unitId, StringTable.Get(0x25FC), listId.ToString(), StringTable.Get(0x25FC)
                  };
                 string list = string.Concat(listParts);
-                if (ActivationState.Client.Enabled)
+                if (ActivationState.Client.isEnabled)
                 {
                     list = list + StringTable.Get(0x4FE5);
                 }

@@ -13,7 +13,9 @@ namespace Dialogs
         public Placement PlacementData;
         public DataRecord Client => Position;
         public DataRecord CurrentClient => Position;
-        public ProductOptions ProductFlags;
+        public DataRecord Correction => Position;
+        public OutputSettings ProductFlags = new OutputSettings();
+        public OutputSettings Output => ProductFlags;
 
         public CharacterRecord(bool primaryMode)
         {
@@ -87,7 +89,6 @@ namespace Dialogs
                 Mode = Mode,
                 Title = Title,
                 Status = Status,
-                ProductFlags = ProductFlags,
                 Position = Position.Clone(),
                 MeasureRange = MeasureRange,
                 PlacementData = PlacementData,

@@ -1,9 +1,9 @@
 namespace Dialogs
 {
     /// <summary>
-    /// The correction link settings a receiver driver reads from the receiver and sends back to
-    /// it. The fix mode, correction format and service entry are this record's own fields under
-    /// the names the drivers use; the rest of the settings are kept here.
+    /// The correction link settings under the names the receiver drivers use: the fix mode, the
+    /// correction format and the service entry are this record's own fields; the settings below
+    /// them are kept here.
     /// </summary>
     public partial class DataRecord
     {
@@ -31,50 +31,23 @@ namespace Dialogs
         public short Method;
 
         /// <summary>
-        /// The receiver's id in the position report.
+        /// The receiver's id in the position report, and the revision and the interval it sends
+        /// with it.
         /// </summary>
         public short DeviceId;
 
         public short Revision;
 
-        /// <summary>
-        /// The number of the radio channel list, and the list record itself: its id, whether it is
-        /// in use, its frequency limits and its name. The list's values are held in payload.
-        /// </summary>
-        public short Count;
-
-        public short RecordId;
-
-        public bool Enabled;
-
-        public short Lower;
-
-        public short Upper;
-
-        public string Label = "";
-
         public short Interval;
 
         /// <summary>
-        /// A pair of settings with its switch, and a flagged value with its text.
+        /// The name of the radio channel list's record.
         /// </summary>
-        public bool PairEnabled;
-
-        public string PairFirst = "";
-
-        public string PairSecond = "";
-
-        public bool FlagEnabled;
-
-        public short FlagValue;
-
-        public string FlagText = "";
+        public string Label = "";
 
         /// <summary>
-        /// Whether name holds a name of its own rather than the receiver's placeholder.
+        /// A note the receiver is given with its correction settings.
         /// </summary>
-        public bool HasName;
-
         public string Note = "";
     }
 }
