@@ -296,6 +296,34 @@ namespace Dialogs
         }
 
         /// <summary>
+        /// The receiver's name and its rate, read from it the first time they are asked for after
+        /// a connect.
+        /// </summary>
+        public override string DeviceName
+        {
+            get
+            {
+                if (Tag == null)
+                {
+                    ReadTitle();
+                }
+                return Tag;
+            }
+        }
+
+        public override string RateText
+        {
+            get
+            {
+                if (Label == null)
+                {
+                    ReadVersion();
+                }
+                return Label;
+            }
+        }
+
+        /// <summary>
         /// The caster's correction data goes to the receiver, over the correction link when one
         /// is open and else over the command link.
         /// </summary>
