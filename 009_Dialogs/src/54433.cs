@@ -109,6 +109,17 @@ namespace Dialogs
         ChecksumError,
         Overflow,
         Unknown,
+        S1,
+        S2,
+        S3,
+        S4,
+        S5,
+        S1G1,
+        DEV,
+        PREVIEW,
+        QA,
+        VALIDATION,
+        PROD,
         New,
     }
     public enum TrackingState
@@ -157,6 +168,8 @@ namespace Dialogs
     {
         Disabled,
         Enabled,
+        Off = Disabled,
+        On = Enabled,
     }
     public delegate void AntennaHeightHandler(double dAntennaHeight);
     public delegate void StartHandler();

@@ -12,6 +12,7 @@ namespace Dialogs
         public Measurement MeasureRange;
         public Placement PlacementData;
         public DataRecord Client => Position;
+        public DataRecord CurrentClient => Position;
         public DataRecord Correction => Position;
         public OutputSettings ProductFlags = new OutputSettings();
         public OutputSettings Output => ProductFlags;

@@ -18,6 +18,11 @@ namespace Dialogs
         public string Note;
         public string c5e2bde53ea28e3cedffc031fe57e2121 => Key;
 
+        /// <summary>
+        /// The kind of the service, under the name the receiver drivers use.
+        /// </summary>
+        public CorrectionService Status => Kind;
+
         public ExtendedLookupKey()
         {
             Reset();
