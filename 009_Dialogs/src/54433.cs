@@ -40,6 +40,9 @@ namespace Dialogs
         GoogleDrive,
         DropBox,
         SkyDrive,
+        MyComputer = LocalFile,
+        Google = GoogleDrive,
+        OneDrive = SkyDrive,
     }
     public delegate void ConnectedHandler();
     public enum EnableState
@@ -85,6 +88,11 @@ namespace Dialogs
         Busy,
         Warning,
         Faulted,
+        Original = Unknown,
+        DateDescending = Faulted,
+        DateAscending = Warning,
+        FileSizeDescending = Busy,
+        FileSizeAscending = Ready,
     }
     public enum PrecisionClass
     {
@@ -121,6 +129,8 @@ namespace Dialogs
         VALIDATION,
         PROD,
         New,
+        Usb,
+        Serial,
     }
     public enum TrackingState
     {
@@ -160,7 +170,11 @@ namespace Dialogs
         LeicaProprietary,
         NovatelX,
         ZalnoLixX,
-        RTCM3MSM
+        RTCM3MSM,
+        None,
+        Absolute,
+        Percent,
+        Relative,
     }
     public delegate void Rtcm1021Handler(SimulationSettings rtcm1021);
     public delegate void DataReceivedHandler(byte[] data);
@@ -189,6 +203,8 @@ namespace Dialogs
     {
         Client,
         Server,
+        All = Client,
+        JPEGNRW = Server,
     }
     public enum ActivityState
     {
@@ -294,7 +310,20 @@ namespace Dialogs
         public bool IsRunning;
         public double Latitude;
         public double Longitude;
+        public double Altitude;
         public bool IsAltitudeValid;
+
+        // The names the profile wizard reads the status by: its satellite options and base position.
+        public short Amount => Day;
+        public short Rate => Hour;
+        public bool Published => IsReady;
+        public bool Locked => IsLocked;
+        public bool Visible => IsAlive;
+        public bool Enabled => IsValid;
+        public bool Overwrite => HasFix;
+        public double FileKey => Latitude;
+        public double PathKey => Longitude;
+        public double Reference => Altitude;
     }
     public delegate void DisconnectHandler();
     public delegate void EpochHandler(short iEpoch);

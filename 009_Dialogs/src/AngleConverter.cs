@@ -16,6 +16,11 @@ namespace Dialogs
         }
 
         /// <summary>
+        /// Whether two values are equal within a tolerance that grows with their size.
+        /// </summary>
+        public static bool IsApproximately(double value, double other) => Geometry.MathHelper.CompareWithTolerance(value, other) == 0;
+
+        /// <summary>
         /// An angle in radians in a unit: radians, grads, or degrees for the degree units (degrees,
         /// minutes and seconds are held as decimal degrees until they are written out).
         /// </summary>

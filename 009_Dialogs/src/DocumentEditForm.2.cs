@@ -82,24 +82,24 @@ namespace Dialogs {
 			} else {
 				this.documentText = "";
 			}
-			this.notesBinding.Options.ValueList = this.account.Notes;
-			this.notesBinding.Options.KeyList = this.account.NoteKeys;
+			this.notesBinding.Properties.Unit = this.account.UnitsDistance;
+			this.notesBinding.Properties.DecimalPlaces = this.account.DigitsHeight;
 			// This is a placeholder value; it is replaced by the document's note reference further
 			// down.
 			this.notesBinding.EditValue = ValueTable.GetText( 41367 );
 
-			this.fileBinding.Options.AllowEmpty = ValueTable.GetInt( 41375 ) != 0;
-			this.fileBinding.Options.ItemList = this.account.Files;
-			this.fileBinding.Options.ValueList = this.account.FileKeys;
+			this.fileBinding.Properties.AllowNullInput = ValueTable.GetInt( 41375 ) != 0 ? DefaultBoolean.True : DefaultBoolean.False;
+			this.fileBinding.Properties.Precision = this.account.DigitsLatLong;
+			this.fileBinding.Properties.Unit = this.account.FormatLatLong;
 			this.fileBinding.EditValue = ValueTable.GetText( 41379 );
 
-			this.pathBinding.Options.AllowEmpty = ValueTable.GetInt( 41387 ) != 0;
-			this.pathBinding.Options.ItemList = this.account.Files;
-			this.pathBinding.Options.ValueList = this.account.FileKeys;
+			this.pathBinding.Properties.AllowNullInput = ValueTable.GetInt( 41387 ) != 0 ? DefaultBoolean.True : DefaultBoolean.False;
+			this.pathBinding.Properties.Precision = this.account.DigitsLatLong;
+			this.pathBinding.Properties.Unit = this.account.FormatLatLong;
 			this.pathBinding.EditValue = ValueTable.GetText( 41391 );
 
-			this.attachmentBinding.Options.KeyList = this.account.NoteKeys;
-			this.attachmentBinding.Options.ValueList = this.account.Notes;
+			this.attachmentBinding.Properties.DecimalPlaces = this.account.DigitsHeight;
+			this.attachmentBinding.Properties.Unit = this.account.UnitsDistance;
 			this.attachmentBinding.EditValue = ValueTable.GetText( 41399 );
 
 			// In the matching mode, the publish switch's enabled state and position come from the

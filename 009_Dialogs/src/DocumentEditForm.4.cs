@@ -479,7 +479,7 @@ namespace Dialogs
             try
             {
                 // on affiche le dialogue
-                tResult = new LookupForm2(appContext, GetLookupTitle(null), pathEdit.Text, linkRecords);
+                tResult = new LookupForm2(appContext, CreateWorkingCopy(document), pathEdit.Text, linkRecords);
                 if (tResult.ShowDialog() == DialogResult.OK)
                 {
                     // Récupération des entrées choisies

@@ -179,7 +179,7 @@ namespace Dialogs
                         // type, so they are rebuilt after the text changes. The alignment is then
                         // selected again from the document format.
                         this.FillNumberedItems(this.alignCombo,
-                            this.appContext.Transport == TransportType.Usb || this.appContext.Transport == TransportType.Serial);
+                            this.appContext.Transport == ErrorKind.Usb || this.appContext.Transport == ErrorKind.Serial);
 
                         this.alignCombo.SelectedIndex = (int)this.document.Format.Alignment;
                         // If the stored alignment does not match an item, the first entry is
@@ -328,8 +328,8 @@ namespace Dialogs
             // serial, and the parsed device version is at least 2.0. For example, version "1.9"
             // keeps it hidden and version "2.0" shows it.
             int result = (this.InputControl07.Checked
-                && (this.appContext.Transport == TransportType.Usb || this.appContext.Transport == TransportType.Serial)
-                && NumberParser.ParseDouble(this.appContext.Version) >= 2.0) ? 0x1 : 0x0;
+                && (this.appContext.Transport == ErrorKind.Usb || this.appContext.Transport == ErrorKind.Serial)
+                && NumberParser.ParseDouble(this.appContext.FirmwareVersion) >= 2.0) ? 0x1 : 0x0;
 
             this.bottomPanel.Visible = (result == 1);
             if (result == 0x1) // Show group...
@@ -455,7 +455,7 @@ namespace Dialogs
         private void ValidateChanging(object sender, ChangingEventArgs e)
         {
             // With no transport, every change to the editor is rejected, so its value stays fixed.
-            if (this.appContext.Transport == TransportType.None)
+            if (this.appContext.Transport == ErrorKind.None)
             {
                 e.Cancel = true;
             }

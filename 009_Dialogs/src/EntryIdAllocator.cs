@@ -13,6 +13,11 @@ namespace Dialogs
         public static string NextKey(List<ExtendedLookupKey> entries) => Next(entries.Select(entry => entry.Key));
 
         /// <summary>
+        /// The per-user data folder of the program, where the files it imports are looked for.
+        /// </summary>
+        public static string GetFolder() => PathProvider.GetUserProfilePath();
+
+        /// <summary>
         /// The keys are numbers written out: the next key is one above the highest of them, and
         /// keys that are not numbers are passed over.
         /// </summary>

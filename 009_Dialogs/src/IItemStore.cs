@@ -7,7 +7,7 @@ namespace Dialogs
     /// the stored profile of the same title. It also keeps the lists of correction sources the
     /// drivers have met: Save replaces a list, Load gives a copy of it.
     /// </summary>
-    public class IItemStore
+    public partial class IItemStore
     {
         private static readonly List<LabelPanel> profiles = new List<LabelPanel>();
         private static readonly List<LookupKey> sources = new List<LookupKey>();

@@ -119,8 +119,7 @@ namespace Dialogs
 
         private void BtSalvar_Click(object sender, EventArgs e)
         {
-            // Confirming gives DialogResult.Yes, not OK, so callers must test for Yes.
-            DialogResult = DialogResult.Yes;
+            DialogResult = DialogResult.OK;
             Close();
         }
 

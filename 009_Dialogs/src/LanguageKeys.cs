@@ -5,6 +5,7 @@ namespace Dialogs
     /// </summary>
     public enum LanguageKeys
     {
-        InputBox
+        InputBox,
+        DocumentEdit
     }
 }

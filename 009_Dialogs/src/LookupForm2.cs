@@ -312,7 +312,7 @@ namespace Dialogs
                     // Whether the read is told to do its extra work depends on which answer the
                     // confirm dialog returned, so the one dialog both confirms and picks the
                     // refresh mode.
-                    var bRefesh = _TSF.TryReadSegments(_Model.Connection, true, _SortedSGFiles, (int)answer == ValueTable.GetInt(51283), ShowLog);
+                    var bRefesh = _TSF.TryReadSegments(_Model.Position, true, _SortedSGFiles, (int)answer == ValueTable.GetInt(51283), ShowLog);
 
                     // The wait cursor is reset here so the result message is not shown under it;
                     // the finally block resets it again in case the read throws.

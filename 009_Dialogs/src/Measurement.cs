@@ -44,5 +44,8 @@ namespace Dialogs
 		public double maximum;
 
 		private double currentValue;
+
+		// The name the profile wizard reads the value by.
+		public double Reference => Value;
 	}
 }

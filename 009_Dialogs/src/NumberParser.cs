@@ -65,6 +65,20 @@ public static class NumberParser
 
     public static double Parse(string text) => ParseNumber(text);
 
+    public static double ToDouble(string text) => ParseNumber(text);
+
+    /// <summary>
+    /// Reads a number; failed is true, and the result 0, when text holds none.
+    /// </summary>
+    public static double ToDouble(string text, out bool failed)
+    {
+        double number;
+        failed = !double.TryParse(text, NumberStyles.Float, Settings.FormatProvider, out number);
+        return number;
+    }
+
+    public static double Parse(string text, out bool failed) => ToDouble(text, out failed);
+
     public static int ParseInt(string text)
     {
         return int.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);

@@ -18,10 +18,10 @@ namespace Dialogs
         internal static float GetFloat(int offset) => App.Localization.ConstantPool.GetSingle(offset);
         internal static float GetSingle(int offset) => App.Localization.ConstantPool.GetSingle(offset);
         internal static float cbbdf86c4de4a8621fc333acce8b32454(int offset) => App.Localization.ConstantPool.GetSingle(offset);
-        internal static string GetText(int offset) => App.Localization.StringPool.GetString(offset);
         /// <summary>
-        /// Its caller reads 8-byte entries under this name (the entry after it is 8 further on).
+        /// Their callers read 8-byte entries under these names (the entry after each is 8 further on).
         /// </summary>
+        internal static double GetText(int offset) => App.Localization.ConstantPool.GetDouble(offset);
         internal static double ReadString(int offset) => App.Localization.ConstantPool.GetDouble(offset);
     }
 }

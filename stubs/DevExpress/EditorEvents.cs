@@ -74,6 +74,8 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton Button { get; }
     }
 
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
     /// <summary>
     /// An item of a combo box: the value it stands for, shown by its text.
     /// </summary>

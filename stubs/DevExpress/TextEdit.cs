@@ -2,7 +2,7 @@
 // An editor holds an edit value; its repository item (the one registered for the control's class)
 // turns the value into the display text, shown while the editor has no focus, and into the edit text,
 // shown while it has; typed text becomes the edit value, and is converted back when the editor is
-// validated (on leaving it).
+// validated (on leaving it). A button editor shows a button beside the text that raises ButtonClick.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -190,7 +190,19 @@ namespace DevExpress.XtraEditors
 
     public class ButtonEdit : TextEdit
     {
+        public ButtonEdit()
+        {
+            Button button = new Button { Dock = DockStyle.Right, Width = 24, Text = "..." };
+            button.Click += (sender, e) => ButtonClick?.Invoke(this, new ButtonPressedEventArgs(Properties.Buttons.Count > 0 ? Properties.Buttons[0] : new EditorButton(ButtonPredefines.Ellipsis)));
+            Controls.Add(button);
+        }
+
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
+
+        /// <summary>
+        /// Raised when the editor's button is clicked, with its first button.
+        /// </summary>
+        public event ButtonPressedEventHandler ButtonClick;
 
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemButtonEdit();
     }
