@@ -154,8 +154,9 @@ namespace Dialogs
         {
             if (watchdog != null)
             {
-                watchdog.Dispose();
+                Timer stopped = watchdog;
                 watchdog = null;
+                stopped.Dispose();
             }
             if (serialPort != null)
             {
@@ -303,6 +304,11 @@ namespace Dialogs
 
         private void OnWatchdog(object state)
         {
+            // A tick already queued when Close disposed the timer reports nothing.
+            if (watchdog == null)
+            {
+                return;
+            }
             if (!dataSeen)
             {
                 DisconnectHandler handler = PinChanged;
