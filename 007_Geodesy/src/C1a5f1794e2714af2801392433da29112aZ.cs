@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 namespace Geodesy
 {
+  [System.Serializable]
   public class Placement
   {
     public int Lane;

@@ -289,6 +289,7 @@ namespace Dialogs
     /// Fields added or reordered here change the layout of a value type that is copied whenever it
     /// is passed, so every reader must handle the new shape.
     /// </summary>
+    [System.Serializable]
     public struct ReceiverStatus
     {
         public short Week;

@@ -5,6 +5,7 @@ namespace Dialogs
     /// Holds receiver status, a measurement range and placement for one record; every starting
     /// value is read from ValueTable, so defaults change there, not here.
     /// </summary>
+    [System.Serializable]
     public partial class CharacterRecord : LabelPanel
     {
         public ReceiverStatus Status;

@@ -6,6 +6,7 @@ namespace Dialogs
 	/// Settings for one output stream. Every numeric default, separator and return flag comes from
 	/// ValueTable lookups, so behaviour depends on those table entries.
 	/// </summary>
+	[System.Serializable]
 	public partial class DataRecord
 	{
 		public DataRecord()

@@ -4,6 +4,7 @@ namespace Dialogs
     /// A wider key record; MatchesKey compares every field, so a field added here must also be
     /// added to CopyFrom, Reset and MatchesKey.
     /// </summary>
+    [System.Serializable]
     public class ExtendedLookupKey
     {
         public string Key;

@@ -4,17 +4,15 @@ namespace Dialogs
 {
     public partial class IItemStore
     {
-        private static readonly Dictionary<string, List<NameBundle>> records = new Dictionary<string, List<NameBundle>>();
-
         /// <summary>
         /// The saved receiver profiles; the list handed out is a list of its own.
         /// </summary>
-        public void Load(out List<LabelPanel> items) => items = Copy(profiles);
+        public void Load(out List<LabelPanel> items) => items = Copy(stored.Profiles);
 
         /// <summary>
         /// The given list becomes the saved profiles.
         /// </summary>
-        public void Save(List<LabelPanel> items) => Replace(profiles, items);
+        public void Save(List<LabelPanel> items) => Replace(stored.Profiles, items);
 
         // The page list and the layout list (correction sources and services) under the names the
         // profile wizard uses.
@@ -30,18 +28,19 @@ namespace Dialogs
         /// </summary>
         public static void Parse(string layout, out List<NameBundle> entries)
         {
-            lock (records)
+            lock (stored)
             {
                 List<NameBundle> saved;
-                entries = records.TryGetValue(layout, out saved) ? new List<NameBundle>(saved) : new List<NameBundle>();
+                entries = stored.Records.TryGetValue(layout, out saved) ? new List<NameBundle>(saved) : new List<NameBundle>();
             }
         }
 
         public static void SaveRecords(string layout, List<NameBundle> entries)
         {
-            lock (records)
+            lock (stored)
             {
-                records[layout] = new List<NameBundle>(entries);
+                stored.Records[layout] = new List<NameBundle>(entries);
+                Write();
             }
         }
     }

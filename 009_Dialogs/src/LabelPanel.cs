@@ -4,6 +4,7 @@ namespace Dialogs
     /// One entry of a list of receiver profiles: its title, its names, its place in the list,
     /// whether it is in use and the role it gives the receiver.
     /// </summary>
+    [System.Serializable]
     public class LabelPanel
     {
         public string Title = "";

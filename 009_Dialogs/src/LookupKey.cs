@@ -3,6 +3,7 @@ namespace Dialogs
     /// <summary>
     /// A string key record that can be reset, copied and compared field by field.
     /// </summary>
+    [System.Serializable]
     public class LookupKey
     {
         public string Key;

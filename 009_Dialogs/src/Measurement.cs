@@ -3,6 +3,7 @@ namespace Dialogs
 	/// <summary>
 	/// A struct, so copies keep their own IsSet flag and value.
 	/// </summary>
+	[System.Serializable]
 	public struct Measurement
 	{
 		public bool IsSet

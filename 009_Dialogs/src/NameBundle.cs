@@ -3,6 +3,7 @@ namespace Dialogs
     /// <summary>
     /// Five string name parts, all starting empty, never null.
     /// </summary>
+    [System.Serializable]
     public class NameBundle
     {
         public string Key;

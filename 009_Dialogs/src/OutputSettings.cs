@@ -6,6 +6,7 @@ namespace Dialogs
     /// receiver's modem type, the level and status code it reports, whether a note goes with a
     /// position report, and whether the receiver's own options are applied.
     /// </summary>
+    [System.Serializable]
     public class OutputSettings
     {
         public string FileName = "";
