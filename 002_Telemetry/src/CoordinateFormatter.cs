@@ -1,15 +1,10 @@
-using System;
-
 namespace Telemetry
 {
     /// <summary>
-    /// Angle conversion of the sentence parser.
+    /// Angle conversion of the sentence parser; it hands on to the geodesy part's.
     /// </summary>
     internal static class CoordinateFormatter
     {
-        internal static double DegreesToRadians(double degrees)
-        {
-            return degrees * Math.PI / 180.0;
-        }
+        internal static double DegreesToRadians(double degrees) => Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees);
     }
 }
