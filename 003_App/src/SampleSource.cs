@@ -34,13 +34,17 @@ namespace App
             }
         }
 
-        /// <summary>Stops ticking; a tick already running ends without a next one.</summary>
+        /// <summary>Stops ticking; a tick already running ends without a next one. A source
+        /// already stopped or released is left as it is.</summary>
         public void cf9d825a51479584424061be52563498a()
         {
             lock (timer)
             {
-                running = false;
-                timer.Change(Timeout.Infinite, Timeout.Infinite);
+                if (running)
+                {
+                    running = false;
+                    timer.Change(Timeout.Infinite, Timeout.Infinite);
+                }
             }
         }
 
