@@ -194,12 +194,13 @@ public class ControlRecordsTests
             files.Sort(new FileSortComparer(order));
             return files.ToArray();
         };
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Unknown));
+        // The file manager's sort choices, and the name order it does not offer.
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Original));
         Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Initializing));
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Ready));
-        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Busy));
-        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Warning));
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Faulted));
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.FileSizeAscending));
+        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.FileSizeDescending));
+        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.DateAscending));
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.DateDescending));
         Assert.Equal(0, new FileSortComparer((DeviceState)99).Compare(a, b));
     }
 

@@ -1,39 +1,16 @@
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Dialogs;
 using Xunit;
 
 /// <summary>
-/// What the file manager, the profile wizard and the profile picker rest on and can reach without
-/// the program's pools: the file manager's sort choices and the store of the wizard's and the
-/// picker's lists. The forms themselves read the pools in their constructors (BaseForm), so they
-/// are not built here.
+/// What the profile wizard and the profile picker rest on and can reach without the program's
+/// pools: the store of their lists. The forms themselves read the pools in their constructors
+/// (BaseForm), so they are not built here; the file manager's sort choices are tested with the
+/// file records (ControlRecordsTests).
 /// </summary>
 public class Forms1Tests
 {
-    private static string[] Sorted(DeviceState order)
-    {
-        ArrayList files = new ArrayList
-        {
-            new FileEntry("B.JPG", "300", "2020-01-02 10:00:00"),
-            new FileEntry("A.NRW", "100", "2020-01-03 10:00:00"),
-            new FileEntry("C.JPG", "200", "2020-01-01 10:00:00"),
-        };
-        files.Sort(new FileSortComparer(order));
-        return files.Cast<FileEntry>().Select(file => file.FileName).ToArray();
-    }
-
-    [Fact]
-    public void FileManagerSortChoicesOrderTheFiles()
-    {
-        Assert.Equal(new[] { "A.NRW", "B.JPG", "C.JPG" }, Sorted(DeviceState.Original));
-        Assert.Equal(new[] { "A.NRW", "B.JPG", "C.JPG" }, Sorted(DeviceState.DateDescending));
-        Assert.Equal(new[] { "C.JPG", "B.JPG", "A.NRW" }, Sorted(DeviceState.DateAscending));
-        Assert.Equal(new[] { "B.JPG", "C.JPG", "A.NRW" }, Sorted(DeviceState.FileSizeDescending));
-        Assert.Equal(new[] { "A.NRW", "C.JPG", "B.JPG" }, Sorted(DeviceState.FileSizeAscending));
-    }
-
     [Fact]
     public void StoreKeepsEachLayoutsEntriesAndTheProfiles()
     {
