@@ -78,6 +78,6 @@ namespace DevExpress.XtraEditors
     {
         public new RepositoryItemGridLookUpEdit Properties => (RepositoryItemGridLookUpEdit)base.Properties;
 
-        protected override RepositoryItem CreateRepositoryItem() => base.CreateRepositoryItem() ?? new RepositoryItemGridLookUpEdit();
+        protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemGridLookUpEdit();
     }
 }
