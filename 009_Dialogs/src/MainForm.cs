@@ -142,8 +142,8 @@ namespace Dialogs
 
         /// <summary>
         /// Opens the receiver on the last port or device used; without one, the first serial port
-        /// or the first Bluetooth device found is taken, and kept for the next time when the link
-        /// opens.
+        /// or the first Bluetooth device found is taken, and kept for the next time whether or not
+        /// the link opens.
         /// </summary>
         private void Connect(ConnectionType connection)
         {
