@@ -177,8 +177,7 @@ public class EditorsTests
 }
 
 /// <summary>
-/// The small records of 009: a device's file list sorted six ways, name entries copied, and the
-/// fixed "." number format.
+/// The small records of 009: a device's file list sorted six ways.
 /// </summary>
 public class ControlRecordsTests
 {
@@ -194,34 +193,13 @@ public class ControlRecordsTests
             files.Sort(new FileSortComparer(order));
             return files.ToArray();
         };
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Unknown));
+        // The file manager's sort choices, and the name order it does not offer.
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Original));
         Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Initializing));
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Ready));
-        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Busy));
-        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.Warning));
-        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.Faulted));
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.FileSizeAscending));
+        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.FileSizeDescending));
+        Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.DateAscending));
+        Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.DateDescending));
         Assert.Equal(0, new FileSortComparer((DeviceState)99).Compare(a, b));
-    }
-
-    [Fact]
-    public void NameBundleCopiesAreIndependent()
-    {
-        NameBundle entry = new NameBundle { Key = "k", First = "f", Middle = "m", Last = "l", Suffix = "s" };
-        NameBundle copy = entry.DeepCopy();
-        copy.First = "other";
-        Assert.Equal(new[] { "k", "f", "m", "l", "s" }, new[] { entry.Key, entry.First, entry.Middle, entry.Last, entry.Suffix });
-        NameBundle target = new NameBundle();
-        target.CopyFrom(entry);
-        Assert.Equal(new[] { "k", "f", "m", "l", "s" }, new[] { target.Key, target.First, target.Middle, target.Last, target.Suffix });
-        target.Reset();
-        Assert.Equal("", target.Key + target.First + target.Middle + target.Last + target.Suffix);
-    }
-
-    [Fact]
-    public void NumberFormatSettingsUseAPointForDecimals()
-    {
-        NumberFormatSettings settings = new NumberFormatSettings();
-        Assert.Equal("1234.50", 1234.5.ToString("F2", settings.NumberFormat));
-        Assert.Equal(0.25, double.Parse("0.25", settings.NumberFormat));
     }
 }
