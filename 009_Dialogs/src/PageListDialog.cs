@@ -36,7 +36,7 @@ namespace Dialogs
             recordParser.dlcFolderPath(out string content);
             if (content.Length > 0)
             {
-                // Splitting on every character of endLine means a two-character line ending leaves
+                // Splitting on every character of the delimiter means a two-character line ending leaves
                 // an empty entry between lines, which the step of 2 below skips.
                 string[] paths = content.Split(Separators.Delimiter.ToCharArray());
                 // A single entry is ignored, so content with no line ending shows an empty list.
