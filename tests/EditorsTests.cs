@@ -177,7 +177,8 @@ public class EditorsTests
 }
 
 /// <summary>
-/// The small records of 009: a device's file list sorted six ways.
+/// The small records of 009: a device's file list sorted six ways, name entries copied, and the
+/// fixed "." number format.
 /// </summary>
 public class ControlRecordsTests
 {
@@ -201,5 +202,27 @@ public class ControlRecordsTests
         Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.DateAscending));
         Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.DateDescending));
         Assert.Equal(0, new FileSortComparer((DeviceState)99).Compare(a, b));
+    }
+
+    [Fact]
+    public void NameBundleCopiesAreIndependent()
+    {
+        NameBundle entry = new NameBundle { Key = "k", First = "f", Middle = "m", Last = "l", Suffix = "s" };
+        NameBundle copy = entry.DeepCopy();
+        copy.First = "other";
+        Assert.Equal(new[] { "k", "f", "m", "l", "s" }, new[] { entry.Key, entry.First, entry.Middle, entry.Last, entry.Suffix });
+        NameBundle target = new NameBundle();
+        target.CopyFrom(entry);
+        Assert.Equal(new[] { "k", "f", "m", "l", "s" }, new[] { target.Key, target.First, target.Middle, target.Last, target.Suffix });
+        target.Reset();
+        Assert.Equal("", target.Key + target.First + target.Middle + target.Last + target.Suffix);
+    }
+
+    [Fact]
+    public void NumberFormatSettingsUseAPointForDecimals()
+    {
+        NumberFormatSettings settings = new NumberFormatSettings();
+        Assert.Equal("1234.50", 1234.5.ToString("F2", settings.NumberFormat));
+        Assert.Equal(0.25, double.Parse("0.25", settings.NumberFormat));
     }
 }
