@@ -500,7 +500,7 @@ namespace Dialogs
                                                 bool exists;
                                                 DialogResult inputResult;
                                                 // Keeps asking until the entered name is free in the
-                                                // target folder or the user stops answering OK. The
+                                                // target folder or the user stops confirming. The
                                                 // original extension is always reapplied to the name
                                                 // that was typed.
                                                 do
@@ -509,13 +509,13 @@ namespace Dialogs
                                                     inputResult = inputDialog.ShowDialog();
                                                     newName = inputDialog.InputText;
                                                     exists = File.Exists(Path.Combine(targetFolder, Path.ChangeExtension(newName, extension)));
-                                                } while (inputResult == DialogResult.OK && exists);
+                                                } while (inputResult == DialogResult.Yes && exists);
 
                                                 // The file is copied only if the dialog was
                                                 // confirmed with a name that does not exist.
                                                 // Cancelling the dialog skips this file without
                                                 // ending the whole download.
-                                                copyFile = inputResult == DialogResult.OK && !exists;
+                                                copyFile = inputResult == DialogResult.Yes && !exists;
                                                 targetFile = Path.Combine(targetFolder, Path.ChangeExtension(newName, extension));
                                             }
                                         }
@@ -668,7 +668,7 @@ namespace Dialogs
                                                 bool exists;
                                                 DialogResult inputResult;
                                                 // Keeps asking until the folder name is free or the
-                                                // user stops answering OK. On OK, the group is saved
+                                                // user stops confirming. On confirming, the group is saved
                                                 // under the new folder name.
                                                 do
                                                 {
@@ -676,9 +676,9 @@ namespace Dialogs
                                                     inputResult = inputDialog.ShowDialog();
                                                     folderName = inputDialog.InputText;
                                                     exists = Directory.Exists(Path.Combine(targetFolder, folderName));
-                                                } while (inputResult == DialogResult.OK && exists);
+                                                } while (inputResult == DialogResult.Yes && exists);
 
-                                                copyFiles = inputResult == DialogResult.OK && !exists;
+                                                copyFiles = inputResult == DialogResult.Yes && !exists;
                                                 groupFolder = Path.Combine(targetFolder, folderName);
                                             }
                                         }

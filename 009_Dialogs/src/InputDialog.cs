@@ -119,7 +119,8 @@ namespace Dialogs
 
         private void BtSalvar_Click(object sender, EventArgs e)
         {
-            DialogResult = DialogResult.OK;
+            // Confirming gives DialogResult.Yes, not OK, so callers must test for Yes.
+            DialogResult = DialogResult.Yes;
             Close();
         }
 
