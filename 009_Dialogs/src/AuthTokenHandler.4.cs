@@ -30,9 +30,9 @@ namespace Dialogs
             bool loadSuccess = base.TryGetInfo(out point, out hasPoint, out flags);
             if (ReadFile(SensitivePath.confidencialityKeyFileName, out string stringToDecrypt))
             {
-                // The key file's sentences go through the parser before the channel read,
-                // because the read gives the position they set.
-                protocol.ParseDelimitedSentences(stringToDecrypt);
+                // The decryption has to happen before the channel read, because the read that
+                // follows depends on the state it sets up.
+                protocol.DecryptWithPersonalPassword(stringToDecrypt);
                 loadSuccess = Channel.TryRead(out point, out hasPoint, out flags);
             }
             return loadSuccess;
