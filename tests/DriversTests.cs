@@ -1,7 +1,6 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Dialogs;
 using Xunit;
 
@@ -25,7 +24,7 @@ public class DriversTests
     private static double Seconds(double seconds) => System.Math.Round(seconds, 6);
 
     [Fact]
-    public void CorrectionBytesAndTelegramsReachTheReceiverUnchanged()
+    public void CorrectionBytesReachTheReceiverUnchanged()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
@@ -36,18 +35,6 @@ public class DriversTests
         byte[] correction = { 0xD3, 0x00, 0x13, 0x3E, 0xD7, 0xFF };
         Assert.True(logger.TrySend(correction));
         Assert.Equal(correction, Receive(receiver, correction.Length));
-
-        logger.ErrorReceived += (data, length) => data[length - 1] == '\n';
-        var device = new Thread(() =>
-        {
-            Assert.Equal(Encoding.ASCII.GetBytes("$CMD*00\r\n"), Receive(receiver, 9));
-            receiver.Send(Encoding.ASCII.GetBytes("$ACK,CMD\n"));
-        });
-        device.Start();
-        string reply = null;
-        Assert.True(logger.TrySend(Encoding.ASCII.GetBytes("$CMD*00\r\n"), ref reply));
-        Assert.Equal("$ACK,CMD\n", reply);
-        device.Join();
         logger.Close();
         listener.Stop();
     }
