@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -9,6 +10,29 @@ using Xunit;
 
 public class DriverBaseTests
 {
+    // A made-up RTCM 3 payload after a one-byte header: message number 1025 (12 bits), a signed
+    // -3 (8 bits), a signed +5 (8 bits), an unsigned 32-bit 0xFFFFFFFE, then 4 bits of padding.
+    private static byte[] Payload()
+    {
+        string bits = Convert.ToString(1025, 2).PadLeft(12, '0') + "11111101" + "00000101"
+            + Convert.ToString(0xFFFFFFFEL, 2).PadLeft(32, '0') + "0000";
+        return new byte[] { 0xD3 }.Concat(Enumerable.Range(0, bits.Length / 8)
+            .Select(i => Convert.ToByte(bits.Substring(i * 8, 8), 2))).ToArray();
+    }
+
+    [Fact]
+    public void BitReaderReadsTheFieldsOfAnRtcmPayloadMostSignificantBitFirst()
+    {
+        byte[] data = Payload();
+        var bits = BitReader.ToBitArray(data, 1, data.Length);
+        Assert.Equal(64, bits.Length);
+        Assert.Equal(1025, BitReader.ReadUnsigned(bits, 0, 12));
+        Assert.Equal(1025, BitReader.ReadInt(bits, 0, 12));
+        Assert.Equal(-3, BitReader.ReadSigned(bits, 12, 8));
+        Assert.Equal(5, BitReader.ReadSigned(bits, 20, 8));
+        Assert.Equal(0xFFFFFFFEL, BitReader.ReadLong(bits, 28, 32));
+    }
+
     [Fact]
     public void ChannelContextReportsOnlyChangesOfTheFixAndDropsSatellitesNoLongerInView()
     {
