@@ -5,20 +5,18 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraEditors
 {
-    public class XtraOpenFileDialog : Component
+    public abstract class XtraFileDialogBase<T> : Component where T : FileDialog, new()
     {
-        private readonly OpenFileDialog dialog = new OpenFileDialog();
+        protected readonly T dialog = new T();
 
-        public XtraOpenFileDialog(IContainer container)
+        protected XtraFileDialogBase(IContainer container)
         {
             container?.Add(this);
         }
 
         public string FileName { get => dialog.FileName; set => dialog.FileName = value; }
-        public string[] FileNames => dialog.FileNames;
         public string Filter { get => dialog.Filter; set => dialog.Filter = value; }
         public string InitialDirectory { get => dialog.InitialDirectory; set => dialog.InitialDirectory = value; }
-        public bool Multiselect { get => dialog.Multiselect; set => dialog.Multiselect = value; }
         public int FilterIndex { get => dialog.FilterIndex; set => dialog.FilterIndex = value; }
 
         public DialogResult ShowDialog() => dialog.ShowDialog();
@@ -33,29 +31,20 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    public class XtraSaveFileDialog : Component
+    public class XtraOpenFileDialog : XtraFileDialogBase<OpenFileDialog>
     {
-        private readonly SaveFileDialog dialog = new SaveFileDialog();
-
-        public XtraSaveFileDialog(IContainer container)
+        public XtraOpenFileDialog(IContainer container) : base(container)
         {
-            container?.Add(this);
         }
 
-        public string FileName { get => dialog.FileName; set => dialog.FileName = value; }
-        public string Filter { get => dialog.Filter; set => dialog.Filter = value; }
-        public string InitialDirectory { get => dialog.InitialDirectory; set => dialog.InitialDirectory = value; }
-        public int FilterIndex { get => dialog.FilterIndex; set => dialog.FilterIndex = value; }
+        public string[] FileNames => dialog.FileNames;
+        public bool Multiselect { get => dialog.Multiselect; set => dialog.Multiselect = value; }
+    }
 
-        public DialogResult ShowDialog() => dialog.ShowDialog();
-
-        protected override void Dispose(bool disposing)
+    public class XtraSaveFileDialog : XtraFileDialogBase<SaveFileDialog>
+    {
+        public XtraSaveFileDialog(IContainer container) : base(container)
         {
-            if (disposing)
-            {
-                dialog.Dispose();
-            }
-            base.Dispose(disposing);
         }
     }
 }
