@@ -140,6 +140,17 @@ public class EditorsTests
     }
 
     [Fact]
+    public void VolumeEditHandsOnNaNForTextThatIsNoNumber()
+    {
+        VolumeEditControl edit = new VolumeEditControl();
+        edit.Properties.Precision = 1;
+        double reported = 0;
+        edit.Properties.ValueChanged += value => reported = value;
+        edit.Text = "1,2,3";
+        Assert.True(double.IsNaN(reported));
+    }
+
+    [Fact]
     public void LookUpValueEditShowsOnlyTheDisplayColumn()
     {
         LookUpValueEditControl edit = new LookUpValueEditControl();

@@ -194,13 +194,14 @@ namespace Tests
         }
 
         [Fact]
-        public void MathHelper_OrientationSumIsPositiveForClockwise()
+        public void MathHelper_IsCounterClockwiseTellsTheOrientation()
         {
-            var ccw = new List<Point3D> { new Point3D(0, 0), new Point3D(1, 0), new Point3D(1, 1), new Point3D(0, 1) };
-            Assert.False(MathHelper.IsCounterClockwise(ccw));
-            ccw.Reverse();
+            var ccw = new List<Point3D> { new Point3D(0, 0), new Point3D(10, 0), new Point3D(10, 10), new Point3D(0, 10) };
             Assert.True(MathHelper.IsCounterClockwise(ccw));
             Assert.True(MathHelper.IsCounterClockwise(ccw.Select(p => new FlaggedPoint3D(p)).ToList()));
+            ccw.Reverse();
+            Assert.False(MathHelper.IsCounterClockwise(ccw));
+            Assert.False(MathHelper.IsCounterClockwise(ccw.Select(p => new FlaggedPoint3D(p)).ToList()));
         }
 
         [Fact]

@@ -44,7 +44,7 @@ public class UpdateTests
     /// Serves the given body to each of a fixed number of requests on 127.0.0.1 and returns the
     /// base address.
     /// </summary>
-    private static string Serve(byte[] body, int requests)
+    private static string Serve(byte[] body, int requests, int announced = -1)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -58,7 +58,7 @@ public class UpdateTests
             for (int i = 0; i < requests; i++)
             {
                 HttpListenerContext context = listener.GetContext();
-                context.Response.ContentLength64 = body.Length;
+                context.Response.ContentLength64 = announced < 0 ? body.Length : announced;
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
             }
@@ -73,12 +73,21 @@ public class UpdateTests
         byte[] body = new byte[10000];
         new Random(1).NextBytes(body);
         string profile = NewFolder();
-        int lastReceived = 0;
-        ActivityState state = UpdateManager.DownloadUpdate("Dialogs", profile, Serve(body, 1), progress => lastReceived = progress.BytesReceived);
+        int mostReceived = 0;
+        ActivityState state = UpdateManager.DownloadUpdate("Dialogs", profile, Serve(body, 1), progress => mostReceived = Math.Max(mostReceived, progress.BytesReceived));
         Assert.Equal(ActivityState.OK, state);
         Assert.Equal(body, File.ReadAllBytes(Path.Combine(profile, "Update", "update.exe")));
         Assert.True(File.Exists(Path.Combine(profile, "Update", "update.ctr")));
-        Assert.True(lastReceived >= body.Length);
+        Assert.Equal(body.Length, mostReceived);
+    }
+
+    [Fact]
+    public void AShortDownloadStoresNothing()
+    {
+        string profile = NewFolder();
+        ActivityState state = UpdateManager.DownloadUpdate("Dialogs", profile, Serve(new byte[5000], 1, 10000));
+        Assert.Equal(ActivityState.Checksum, state);
+        Assert.False(File.Exists(Path.Combine(profile, "Update", "update.exe")));
     }
 
     [Fact]

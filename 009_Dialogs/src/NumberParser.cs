@@ -61,7 +61,14 @@ public static class NumberParser
 
     public static double c7c4271f14539608e1a13ef4c273d0f63(string text) => ParseNumber(text);
 
-    public static double ParseDouble(string text) => ParseNumber(text);
+    /// <summary>
+    /// Reads a number; NaN when text holds none.
+    /// </summary>
+    public static double ParseDouble(string text)
+    {
+        double number = ToDouble(text, out bool failed);
+        return failed ? double.NaN : number;
+    }
 
     public static double Parse(string text) => ParseNumber(text);
 

@@ -216,7 +216,7 @@ namespace Dialogs
                 {
                     DownloadProgress(progress);
                 }
-                bool complete = true;
+                bool complete = false;
                 MemoryStream received = new MemoryStream();
                 do
                 {
@@ -228,7 +228,7 @@ namespace Dialogs
                             complete = true;
                         }
 
-                        progress.BytesReceived = (progress.BytesReceived + totalLength);
+                        progress.BytesReceived = (int)received.Length;
                         progress.TotalBytes = totalLength;
                         if (DownloadProgress != null)
                         {

@@ -173,10 +173,9 @@ namespace Geometry
                 area += (v_i_p.X - v_i.X) * (v_i_p.Y + v_i.Y);
             }
 
-            // Counter-clockwise polygons give a negative sum under this formula, so the sign test
-            // here yields true for clockwise order in a Y-up system. An empty or collinear list
-            // returns false.
-            return area > 0.0;
+            // Counter-clockwise polygons give a negative sum under this formula. An empty or
+            // collinear list returns false.
+            return area < 0.0;
         }
 
         /// <summary>
@@ -196,7 +195,7 @@ namespace Geometry
                 i += 1;
             }
 
-            return area > 0.0;
+            return area < 0.0;
         }
 
         /// <summary>
