@@ -280,7 +280,7 @@ public static class NumberParser
     /// <summary>
     /// Reads a typed distance; NaN when the text is no number.
     /// </summary>
-    public static double ConvertDistanceToMetricDegrees(string text) => double.TryParse((text ?? "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out double value) ? value : double.NaN;
+    public static double ConvertDistanceToMetricDegrees(string text) => ParseDouble((text ?? "").Trim());
 
     public static string ConvertMetricDegreeToDistance(double value, MeasureUnit unit, int decimals, bool showUnit) => Format(ConvertMetricDegreeToDistance(value, unit), unit, decimals, showUnit);
 
