@@ -49,6 +49,18 @@ public class AppTests
     }
 
     [Fact]
+    public void FileLoggerWritesReportFalseWhenNothingIsSent()
+    {
+        var logger = new FileLogger();
+        Assert.False(logger.TryWrite("x"));
+        Assert.False(logger.TryWriteBytes(new byte[] { 1 }, 0, 1));
+        logger.Options = (sender, x, y, z, status, count, tier, vx, vy) => { };
+        Assert.True(logger.TryOpen(NewSink(), default(LogSink.SourceInfo), "AB", new object(), 0, false));
+        Assert.False(logger.TryWrite("x"));
+        Assert.False(logger.TryWriteBytes(new byte[] { 1 }, 0, 1));
+    }
+
+    [Fact]
     public void LogSinkHandsOnOnlyWholePacketsOfARegisteredIdWhileRunning()
     {
         var sink = NewSink();
@@ -87,6 +99,21 @@ public class AppTests
         Assert.Empty(names);
         Assert.Empty(addresses);
         Assert.Throws<InvalidOperationException>(() => SerialLink.ShutdownManager());
+    }
+
+    [Fact]
+    public void SerialLinkReportsAQueuedWriteAndIsNotConnectedAfterDisconnect()
+    {
+        // Behind the licence check: the link is given a connected stream as Connect would leave it.
+        var link = new SerialLink();
+        var stream = new MemoryStream();
+        typeof(SerialLink).GetField("streamBluetooth", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(link, stream);
+        typeof(SerialLink).GetField("bPortConnected", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(link, true);
+        Assert.True(link.Write(new byte[] { 1, 2, 3 }, 3));
+        Assert.True(System.Threading.SpinWait.SpinUntil(() => stream.ToArray().Length == 3, 5000));
+        Assert.Equal(new byte[] { 1, 2, 3 }, stream.ToArray());
+        link.Disconnect();
+        Assert.False(link.IsConnected);
     }
 
     [Fact]

@@ -51,6 +51,10 @@ public class EditorsTests
         Assert.Equal("90.0°", edit.Text);
         Type(edit, "-90");
         Assert.Equal("270.0°", edit.Text);
+        // An azimuth is wrapped by one turn of the shown unit.
+        edit.Properties.Unit = AngleUnit.Grads;
+        edit.EditValue = Radians(45);
+        Assert.Equal("350.0g", edit.Text);
 
         // A trailing N reads degrees whatever the unit; grads are read in grads.
         edit.Properties.Mode = AngleMode.Normal;
@@ -148,6 +152,9 @@ public class EditorsTests
         edit.Properties.ValueChanged += value => reported = value;
         edit.Text = "1,2,3";
         Assert.True(double.IsNaN(reported));
+        Type(edit, "2.5");
+        Assert.Equal(2.5, reported, 12);
+        Assert.Equal(2.5, (double)edit.EditValue, 12);
     }
 
     [Fact]

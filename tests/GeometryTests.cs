@@ -286,13 +286,14 @@ namespace Tests
         public void GeometryTools_IsPointInPolygonCountsProbeCrossings()
         {
             var square = new List<PointRecord> { new PointRecord(0, 0, 0, true), new PointRecord(10, 0, 0, true), new PointRecord(10, 10, 0, true), new PointRecord(0, 10, 0, true) };
-            // An even number of crossings on the probe segment (here none) gives true, one gives false.
-            Assert.True(GeometryTools.IsPointInPolygon(square, new PointRecord(5, 5, 0, true)));
-            Assert.False(GeometryTools.IsPointInPolygon(square, new PointRecord(9.5, 5, 0, true)));
-            Assert.True(GeometryTools.IsPointInPolygon(square, new PointRecord(-3, 5, 0, true), 20.0));
+            // An odd number of crossings on the probe segment means inside, an even one outside.
+            Assert.True(GeometryTools.IsPointInPolygon(square, new PointRecord(5, 5, 0, true), 100.0));
+            Assert.False(GeometryTools.IsPointInPolygon(square, new PointRecord(15, 5, 0, true), 100.0));
+            Assert.False(GeometryTools.IsPointInPolygon(square, new PointRecord(-3, 5, 0, true), 20.0));
             // The closing edge is tested when the outline is open, and not repeated when it is closed.
+            Assert.True(GeometryTools.IsPointInPolygon(square, new PointRecord(-0.5, 5, 0, true)));
             square.Add(square[0]);
-            Assert.False(GeometryTools.IsPointInPolygon(square, new PointRecord(-0.5, 5, 0, true)));
+            Assert.True(GeometryTools.IsPointInPolygon(square, new PointRecord(-0.5, 5, 0, true)));
         }
     }
 

@@ -127,9 +127,7 @@ namespace App
 		/// </param>
 		public bool TryWrite(string message)
 		{
-			// The initial result is false only when the source is a BufferedSerialPort, so for
-			// other sources a skipped write still returns true.
-			bool result = (source is BufferedSerialPort) ? false : true;
+			bool result = false;
 			try
 			{
 				if (syncRoot != null) 
@@ -187,9 +185,7 @@ namespace App
 		/// </param>
 		public bool TryWriteBytes(byte[] buffer, int offset, int count)
 		{
-			// The initial result is false only when the source is a BufferedSerialPort, so for
-			// other sources an empty buffer or closed connection still returns true.
-			bool result = (source is BufferedSerialPort) ? false : true;
+			bool result = false;
 			try
 			{
 				byte[] packetData;

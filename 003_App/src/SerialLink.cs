@@ -271,12 +271,11 @@ namespace App
         /* Closes the serial port */
         public void Disconnect()
         {
-            // This method leaves bPortConnected true. It is the null stream that stops ReadStream
-            // and Write, so IsConnected can still report true after a disconnect.
             if (streamBluetooth != null)
                 streamBluetooth.Close();
 
             streamBluetooth = null;
+            bPortConnected = false;
         }
 
 
@@ -367,7 +366,7 @@ namespace App
 
                                 // set the flag indicating we are writing to the stream and so forth...
                                 bWriteStreamInProgress = true;
-                                bPortConnected = true;
+                                bResult = true;
                             }
                         }
                         catch (Exception)
@@ -383,8 +382,6 @@ namespace App
                 bResult = false;
             }
 
-            // bResult is never set to true anywhere, so callers cannot use this value to tell
-            // whether the write was queued.
             return bResult;
 
         } // Write

@@ -252,11 +252,11 @@ namespace Dialogs
 				{
 					value = AngleConverter.ToDisplayUnit(value, unit);
 				}
-				// Here normalisation comes after conversion to display units, so it is done in
-				// degrees rather than radians.
+				// Here normalisation comes after conversion to display units, so it is done by one
+				// turn of the shown unit.
 				if (mode == AngleMode.Azimuth)
 				{
-					value = AngleConverter.Normalize(AngleConverter.ToAzimuth(value), AngleUnit.Degree);
+					value = AngleConverter.Normalize(AngleConverter.ToAzimuth(value), unit);
 				}
 				e.DisplayText = NumberParser.FormatAngle(value, unit, mode, decimalPlaces, useSymbol, true);
 			}

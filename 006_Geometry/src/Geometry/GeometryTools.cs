@@ -218,8 +218,7 @@ namespace Geometry
         }
         /// <summary>
         /// Counts crossings of the line through add and add.X + direction against each polygon
-        /// edge; an even count returns true, so true means an even number of crossings and false an
-        /// odd one.
+        /// edge; an odd count means add lies inside and returns true, an even count returns false.
         /// </summary>
         public static bool IsPointInPolygon(List<PointRecord> LnList, PointRecord add, double direction)
         {
@@ -255,7 +254,7 @@ namespace Geometry
                         tc = tc + 1;
                     }
                 }
-                if (tc % 2 == 0)
+                if (tc % 2 == 1)
                 {
                     return true;
                 }
