@@ -97,6 +97,11 @@ namespace Telemetry
                         else
                         {
                             handled = (byte)DataReader.ReadInt(7136) != 0;
+                            if (textLength > DataReader.ReadInt(7068))
+                            {
+                                string text = System.Text.Encoding.GetEncoding(DataReader.ReadInt(7072)).GetString(buffer, textStart, textLength);
+                                Logger.Write(text);
+                            }
                         }
                         // When handled is set, the bytes from index onward are kept as a partial
                         // frame for the next call and the scan stops. Otherwise the scan goes on.
