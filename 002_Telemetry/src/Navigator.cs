@@ -459,8 +459,8 @@ namespace Telemetry
 				{
 					// Longitude difference is scaled by the cosine of the mean latitude, which
 					// shrinks east-west steps toward the poles before the distance is measured.
-					deltaLongitude *= Math.Cos((latitude + this.fixState.Secondary.Latitude) / DataReader.ReadDouble(1724));
-					if (Math.Abs(Math.Sqrt(deltaLongitude * deltaLongitude + deltaLatitude * deltaLatitude) * DataReader.ReadDouble(1732)) >= DataReader.ReadDouble(1740))
+					double scaledLongitude = deltaLongitude * Math.Cos((latitude + this.fixState.Secondary.Latitude) / DataReader.ReadDouble(1724));
+					if (Math.Abs(Math.Sqrt(scaledLongitude * scaledLongitude + deltaLatitude * deltaLatitude) * DataReader.ReadDouble(1732)) >= DataReader.ReadDouble(1740))
 					{
 						this.fixState.IsRepeating = DataReader.ReadInt(1748) != 0;
 						// Computes the initial great-circle bearing from the stored reference
@@ -817,9 +817,9 @@ namespace Telemetry
 		/// </summary>
 		private void AccumulateSample(GeoPoint sample)
 		{
-			// Samples are ignored once Priority passes Count, while disarmed, or while the landed
+			// Samples are ignored once Priority reaches Count, while disarmed, or while the landed
 			// flag is set.
-			if (!this.history.IsMuted && this.history.Priority <= this.thresholds.Count && this.IsArmed && !this.thresholds.IsEdgeTriggered)
+			if (!this.history.IsMuted && this.history.Priority < this.thresholds.Count && this.IsArmed && !this.thresholds.IsEdgeTriggered)
 			{
 				this.history.IsMuted = DataReader.ReadInt(2068) != 0;
 				this.history.Priority = (short)(this.history.Priority + DataReader.ReadInt(2072));
