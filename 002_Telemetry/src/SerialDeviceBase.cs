@@ -246,12 +246,16 @@ namespace Telemetry
 				opened = this.Port.Open(new PositionSimulator.PositionCallback(this.OnSimulatedPosition), this.message, (byte)DataReader.ReadInt(2240), DataReader.ReadInt(2244) != 0);
 				if (opened && this.Transport != null)
 				{
+					this.Transport.Updated -= new ShutdownHandler(this.OnNavigatorUpdated);
 					this.Transport.Updated += new ShutdownHandler(this.OnNavigatorUpdated);
 				}
 				break;
 			}
 			if (this.Port != null)
 			{
+				this.Port.DataReceived -= new SessionToken(this.OnDataReceived);
+				this.Port.DataFiltering -= new ProgressHandler2(this.FilterData);
+				this.Port.ErrorOccurred -= new ErrorHandler(this.OnError);
 				this.Port.DataReceived += new SessionToken(this.OnDataReceived);
 				this.Port.DataFiltering += new ProgressHandler2(this.FilterData);
 				this.Port.ErrorOccurred += new ErrorHandler(this.OnError);
@@ -1236,6 +1240,10 @@ namespace Telemetry
 					{
 						int length = BitReader.ReadUnsigned(bits, bitPosition + DataReader.ReadInt(2564) + DataReader.ReadInt(2568), DataReader.ReadInt(2572));
 						int messageType = BitReader.ReadUnsigned(bits, bitPosition + DataReader.ReadInt(2576) + DataReader.ReadInt(2580) + DataReader.ReadInt(2584), DataReader.ReadInt(2588));
+						if (bytePosition + DataReader.ReadInt(2676) + length + DataReader.ReadInt(2680) > buffer.Length)
+						{
+							break;
+						}
 						if (messageType == DataReader.ReadInt(2592))
 						{
 							int size = DataReader.ReadInt(2596) + length + DataReader.ReadInt(2600);
@@ -1617,6 +1625,9 @@ namespace Telemetry
 			if (this.Recorder == null)
 			{
 				this.Recorder = new DataRecorder();
+				this.Recorder.DataWritten += new DataReceived(this.OnRecordData);
+				this.Recorder.NameRequested += new NameProvider(this.GetRecordName);
+				this.Recorder.Finished += new VoidHandler(this.OnRecordEnd);
 			}
 			this.Recorder.Configure(this.Config.History.Extra.Directory, this.Config.History.Extra.Version, this.Config.History.Extra.Interval, this.Config.History.Extra.Format);
 			this.Recorder.WriteRecords(records);
