@@ -62,7 +62,7 @@ namespace App
             {
                 // Logs larger than the size threshold are streamed from disk rather than copied
                 // into memory.
-                this.logReader = new BinaryReader(new FileStream(this.logFilePath, (FileMode)DataBlobReader.ReadInt32(372)));
+                this.logReader = new BinaryReader(new FileStream(this.logFilePath, (FileMode)DataBlobReader.ReadInt32(372), FileAccess.Read, FileShare.ReadWrite));
             }
         }
 
