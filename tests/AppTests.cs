@@ -121,8 +121,8 @@ public class AppTests
     {
         Assert.Equal(new short[] { 8, 12 }, ConfigTables.ShortValues);
         Assert.Equal(new[] { 9600, 14400, 19200, 38400, 57600, 115200 }, new List<int>(ConfigTables.IntValues).GetRange(1, 6));
-        Assert.Equal(new[] { "None", "One", "Two" }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.Name));
-        Assert.Equal(new[] { StopBits.None, StopBits.One, StopBits.Two }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.StopBits));
+        Assert.Equal(new[] { "OnePointFive", "One", "Two" }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.Name));
+        Assert.Equal(new[] { StopBits.OnePointFive, StopBits.One, StopBits.Two }, Array.ConvertAll(ConfigTables.StopBitsOptions, e => e.StopBits));
         Assert.Equal(new[] { "None", "Even", "Odd" }, Array.ConvertAll(ConfigTables.ParityOptions, e => e.Name));
         Assert.Equal(new[] { Parity.None, Parity.Even, Parity.Odd }, Array.ConvertAll(ConfigTables.ParityOptions, e => e.Parity));
     }

@@ -66,9 +66,8 @@ namespace App
             ShortValues = packetLength;
 
             StopBitsEntry[] stopBitsOptions = new StopBitsEntry[3];
-            // StopBits.None is listed here, but System.IO.Ports.SerialPort rejects None as a
-            // StopBits value, so this entry cannot be applied to a SerialPort.
-            stopBitsOptions[0] = new StopBitsEntry("None", StopBits.None);
+            // Only values that System.IO.Ports.SerialPort accepts as StopBits are listed here.
+            stopBitsOptions[0] = new StopBitsEntry("OnePointFive", StopBits.OnePointFive);
             stopBitsOptions[1] = new StopBitsEntry("One", StopBits.One);
             stopBitsOptions[2] = new StopBitsEntry("Two", StopBits.Two);
 
