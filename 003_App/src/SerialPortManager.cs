@@ -97,7 +97,7 @@ namespace App
                             // end the loop early.
                             detectedPort = "";
                             int timeout = DataBlobReader.ReadInt32(460);
-                            string probeText = String.Format(StringTable.ReadString(167), productName == null ? "".Replace(StringTable.ReadString(200), "").ToUpperInvariant() : productName);
+                            string probeText = String.Format(StringTable.ReadString(167), (productName ?? "").Replace(StringTable.ReadString(200), "").ToUpperInvariant());
                             foreach (string portName in portNames)
                             {
                                 if (String.IsNullOrEmpty(detectedPort))
