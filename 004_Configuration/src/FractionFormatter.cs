@@ -38,6 +38,11 @@ namespace Configuration
                 // decimal.ToString keeps trailing zeros of the scale, so they enlarge both
                 // numerator and denominator until the common divisor below cancels them.
                 string digits = fraction.ToString().Remove(ConstantLookup.GetInt32(68), ConstantLookup.GetInt32(72));
+                // Digits past what the denominator can hold are dropped.
+                while (digits.Length > 1 && Math.Pow(ConstantLookup.GetDouble(76), digits.Length) > uint.MaxValue)
+                {
+                    digits = digits.Substring(0, digits.Length - 1);
+                }
                 uint digitCount = (uint)digits.Length;
                 denominator = (uint)Math.Pow(ConstantLookup.GetDouble(76), digitCount);
                 bool parsed = uint.TryParse(digits, out numerator);
