@@ -256,7 +256,7 @@ namespace Configuration
 					bool searching = (byte)ConstantLookup.c60edb5428a18f710e295da473bf33906(3278) != 0;
 					while (searching)
 					{
-						double ringReach = cellSize / ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3282) + ring * cellSize;
+						double ringReach = double.MaxValue;
 						int minColumn = column - ring;
 						int maxColumn = column + ring;
 						int minRow = row - ring;
@@ -276,6 +276,24 @@ namespace Configuration
 						if (maxRow >= rowCount)
 						{
 							maxRow = rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3310);
+						}
+						// ringReach is the distance from the location to the nearest cell not yet
+						// scanned. Sides of the square lying on the grid edge leave nothing beyond.
+						if (minColumn > 0)
+						{
+							ringReach = Math.Min(ringReach, x - (originX + minColumn * cellSize));
+						}
+						if (maxColumn < columnCount - 1)
+						{
+							ringReach = Math.Min(ringReach, originX + (maxColumn + 1) * cellSize - x);
+						}
+						if (minRow > 0)
+						{
+							ringReach = Math.Min(ringReach, y - (originY + minRow * cellSize));
+						}
+						if (maxRow < rowCount - 1)
+						{
+							ringReach = Math.Min(ringReach, originY + (maxRow + 1) * cellSize - y);
 						}
 						for (int r = minRow; r <= maxRow; r += ConstantLookup.c60edb5428a18f710e295da473bf33906(3338))
 						{
