@@ -306,6 +306,7 @@ namespace Tests
             Assert.Equal(5.0, segment.Length);
             Assert.Equal(new[] { 3.0, 4 }, LineSegment2D.GetDirection(segment).ToArray());
             Assert.Equal(new[] { 0.6, 0.8 }, segment.GetUnitDirection().ToArray().Select(v => Math.Round(v, 12)));
+            Assert.Equal(new[] { -3.0, -4 }, segment.FlippedDirection.ToArray());
             var copy = (LineSegment2D)segment.Clone();
             copy.Start.X = 9;
             Assert.Equal(1.0, segment.Start.X);

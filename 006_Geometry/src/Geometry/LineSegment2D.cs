@@ -87,7 +87,7 @@ double y2)
         {
             get
             {
-                return new Vector2D(-(End.X - Start.X), (End.Y - Start.Y));
+                return new Vector2D(-(End.X - Start.X), -(End.Y - Start.Y));
             }
         }
 
