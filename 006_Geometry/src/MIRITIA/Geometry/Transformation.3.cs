@@ -103,9 +103,9 @@ namespace MIRITIA.Geometry
         /// <returns>true if the transformation is degenerate, false otherwise</returns>
         public bool IsDegenerate()
         {
-            // The signed determinant is compared, not its absolute value, so every mirroring
-            // transformation, with a negative determinant, counts as degenerate.
-            return MatrixOperations.Determinant3x3(Matrix) < Point3D.EPSILON;
+            // The absolute value of the determinant is compared, so a mirroring transformation,
+            // with a negative determinant, is not counted as degenerate.
+            return System.Math.Abs(MatrixOperations.Determinant3x3(Matrix)) < Point3D.EPSILON;
         }
 
         /// <summary>
