@@ -201,7 +201,7 @@ namespace Geodesy
               // Estimates go back only to unlocked observations, and locked ones keep their given
               // values.
               StoreEstimates(solution);
-              ComputeDeviations(design, solution, observed, weights, normal);
+              ComputeDeviations(design, solution, observed, useWeights ? weights : null, normal);
 
               result = EmbeddedData.ReadInt32(2776) != 0;
             }
