@@ -243,7 +243,7 @@ namespace Geodesy {
 				if (index >= EmbeddedData.ReadInt32(4080))
 				{
 					// Unary minus binds to the first term only, so just the scaled whole part is
-					// negated. The trailing part is still added as parsed.
+					// negated. The trailing part is subtracted, so the whole value is negative.
 					value =
 						-
 						NumberParser.ToAxisUnits
@@ -251,7 +251,7 @@ namespace Geodesy {
 							text.Substring(
 								EmbeddedData.ReadInt32(4084),
 								index)) * EmbeddedData.ReadDouble(4088),
-							axis) +
+							axis) -
 						NumberParser.ParseValue(
 							text.Substring(
 								index + EmbeddedData.ReadInt32(4096)),
@@ -305,7 +305,7 @@ namespace Geodesy {
 						text.Substring(
 							EmbeddedData.ReadInt32(4132),
 							index)) * EmbeddedData.ReadDouble(4136),
-						axis) +
+						axis) -
 					NumberParser.ParseValue(
 						text.Substring(
 							index +
