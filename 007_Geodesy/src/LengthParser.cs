@@ -102,11 +102,10 @@ namespace Geodesy
 									{
 										degrees = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits));
 									}
-									// The sign was already applied to the degrees through the
-									// parsed value, so it is reapplied only to the minute and
-									// second parts. This keeps all three parts on the same side of
-									// zero.
-									result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees + minutes / EmbeddedData.ReadDouble(3860) * sign + seconds / EmbeddedData.ReadDouble(3868) * sign);
+									// The digit groups are unsigned, so the sign is applied to the
+									// degree, minute and second parts alike. This keeps all three
+									// parts on the same side of zero.
+									result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees * sign + minutes / EmbeddedData.ReadDouble(3860) * sign + seconds / EmbeddedData.ReadDouble(3868) * sign);
 								}
 								else
 								{
