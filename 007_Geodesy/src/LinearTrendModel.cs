@@ -107,6 +107,7 @@ namespace Geodesy
         public bool FitModel(out bool _bDir, out double _dTrgPos, out double _a, out double _b)
         {
             bool blRtn = EmbeddedData.ReadInt32(3044) != 0;
+            bool bUseSlope = tManual;
             tSlope = EmbeddedData.ReadDouble(3048);
             _bDir = EmbeddedData.ReadInt32(3056) != 0;
             _dTrgPos = EmbeddedData.ReadDouble(3060);
@@ -126,7 +127,7 @@ namespace Geodesy
                     tSlope = tXValProf[EmbeddedData.ReadInt32(3108)].Confidence - tXValProf[EmbeddedData.ReadInt32(3112)].Weight;
                     blRtn = EmbeddedData.ReadInt32(3116) != 0;
                 }
-                else if (tXValProf.Count == EmbeddedData.ReadInt32(3120) || !tManual)
+                else if (tXValProf.Count == EmbeddedData.ReadInt32(3120) || !bUseSlope)
                 {
                     tSlope = EmbeddedData.ReadDouble(3124);
                     for (int i = EmbeddedData.ReadInt32(3132); i < tXValProf.Count; i += EmbeddedData.ReadInt32(3136))
