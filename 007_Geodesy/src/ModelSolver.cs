@@ -130,8 +130,10 @@ namespace Geodesy
 			for (int i = EmbeddedData.ReadInt32(3556); i < secondaryNodes.Count; i += EmbeddedData.ReadInt32(3576))
 			{
 				Node node = secondaryNodes[i];
-				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, EmbeddedData.ReadInt32(3560), -node.c186a8e0b8af2a8ecffe0fac87d370436);
-				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, EmbeddedData.ReadInt32(3564), EmbeddedData.ReadDouble(3568));
+				Node primary;
+				int index = FindPrimary(node.cb10e1a28517edf929c0cc46f16393315, out primary);
+				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3560), -node.c186a8e0b8af2a8ecffe0fac87d370436);
+				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3564), EmbeddedData.ReadDouble(3568));
 			}
 			return result;
 		}
