@@ -60,8 +60,8 @@ namespace Tests
         [Fact]
         public void MatrixRefusesWhatTheSolversCatch()
         {
-            // A point set on one spot gives a singular normal matrix; OrbitPropagator's weighted
-            // path inverts a non-square one.
+            // A point set on one spot gives a singular normal matrix; a non-square one has no
+            // inverse.
             Assert.Throws<InvalidOperationException>(() => new Matrix(2, 2, 1.0).Inverse());
             Assert.Throws<InvalidOperationException>(() => new Matrix(2, 3).Inverse());
             Assert.Throws<ArgumentException>(() => new Matrix(2, 3).Multiply(new Matrix(2, 3)));

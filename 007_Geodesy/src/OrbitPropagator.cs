@@ -119,7 +119,7 @@ namespace Geodesy
               // optionally using the weight matrix. They are changes to the current parameters,
               // not the parameters themselves.
               transposed = design.Transpose();
-              normal = !useWeights ? transposed.Multiply(design) : transposed.Multiply(weights);
+              normal = !useWeights ? transposed.Multiply(design) : transposed.Multiply(weights).Multiply(design);
               normalInverse = normal.Inverse().Multiply(transposed);
               if (useWeights)
                 normalInverse = normalInverse.Multiply(weights);
