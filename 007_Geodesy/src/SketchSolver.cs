@@ -73,10 +73,10 @@ namespace Geodesy {
         }
 
         /// <summary>
-        /// Only the deviation is passed through NumberParser.RangeAngle here. The direction value
-        /// is stored as given.
+        /// Both the direction and the deviation are passed through NumberParser.RangeAngle here.
         /// </summary>
         public SketchConstraint AddConstraint2(int fromIndex, int toIndex, double direction, double deviation) {
+            direction = NumberParser.RangeAngle(direction);
             deviation = NumberParser.RangeAngle(deviation);
             SketchConstraint observation = new SketchConstraint((CoordinateOrder)EmbeddedData.ReadInt32(204), EmbeddedData.ReadInt32(208), fromIndex, toIndex, direction, deviation);
             Observations.Add(observation);
@@ -386,7 +386,16 @@ namespace Geodesy {
                     if (clRow >= EmbeddedData.ReadInt32(800) && crRow >= EmbeddedData.ReadInt32(804)) {
                         a = Math.Atan2(crPointData.Easting - clPointData.Easting, crPointData.Northing - clPointData.Northing);
                         a = AngleConversions.RangeAngle(a, (AngleUnit)EmbeddedData.ReadInt32(808));
-                        rightSide.SetElement(ii, EmbeddedData.ReadInt32(812), (observation.Value - a) * EmbeddedData.ReadDouble(816));
+                        observed = observation.Value;
+                        computed = a;
+                        if (Math.Abs(observed - computed) > EmbeddedData.ReadDouble(740)) {
+                            if (observed > EmbeddedData.ReadDouble(748)) {
+                                observed -= EmbeddedData.ReadDouble(756);
+                            } else if (computed > EmbeddedData.ReadDouble(764)) {
+                                computed -= EmbeddedData.ReadDouble(772);
+                            }
+                        }
+                        rightSide.SetElement(ii, EmbeddedData.ReadInt32(812), (observed - computed) * EmbeddedData.ReadDouble(816));
                     } else {
                         suc = EmbeddedData.ReadInt32(824) != 0;
                         break;
