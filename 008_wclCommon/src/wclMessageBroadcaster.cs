@@ -789,7 +789,8 @@ namespace wclCommon
 
                     wclUser32.PostMessage(FWnd, wclUser32.WM_CLOSE, IntPtr.Zero, IntPtr.Zero);
 
-                    FThread.Join();
+                    if (Thread.CurrentThread != FThread)
+                        FThread.Join();
                     FThread = null;
                 }
 
