@@ -76,9 +76,9 @@ namespace Dialogs
                                     int nState = buffer[i + 5];
 
                                     // Byte i+4 gives the body length and byte i+5 a trailing
-                                    // count. For example, nLen 10 with nState 2 needs i+17 <=
+                                    // count. For example, nLen 10 with nState 2 needs i+18 <=
                                     // length.
-                                    if (i + nLen + nState + 5 <= length)
+                                    if (i + nLen + nState + 6 <= length)
                                     {
                                         // Only type 0x01 frames are handed to ReadVector; other
                                         // types are skipped whole.
