@@ -49,6 +49,7 @@ namespace Dialogs {
                     // A reply whose block-count field is not numeric throws a FormatException
                     // here. It is not reported as a failed download.
                     int blockCount = Convert.ToInt32(fields[ValueTable.GetInteger(21048)]);
+                    bool blockFailed = false;
                     using (FileStream fileStream = new FileStream(fileName, (FileMode)ValueTable.GetInteger(21052), (FileAccess)ValueTable.GetInteger(21056))) {
                         // Scales the block index to a progress value. For example, with a
                         // numerator of 100 and 50 blocks, each block adds 2.
@@ -80,9 +81,8 @@ namespace Dialogs {
                             blockCommandParts[ValueTable.GetInteger(21108)] = ValueTable.GetInteger(21112).ToString();
                             blockCommandParts[ValueTable.GetInteger(21116)] = StringTable.Get(9724);
                             blockCommandParts[ValueTable.GetInteger(21120)] = i.ToString();
-                            // If a block request fails, that block is skipped without notice, but
-                            // the counters still advance. The result can be a short file that is
-                            // still reported as complete.
+                            // If a block request fails, the loop stops and the download is
+                            // reported as failed.
                             if (SendCommand(String.Concat(blockCommandParts), out response, out responseBytes)) {
                                 string blockResponse = response;
                                 char[] separator2 = new char[ValueTable.GetInteger(21124)];
@@ -93,6 +93,9 @@ namespace Dialogs {
                                 // length changes with the field values.
                                 dataOffset = response.IndexOf(header) + header.Length;
                                 binaryWriter.Write(responseBytes, dataOffset, Convert.ToInt32(fields[ValueTable.GetInteger(21144)]));
+                            } else {
+                                blockFailed = true;
+                                break;
                             }
                             blocksDone += ValueTable.GetInteger(21148);
                             // The time per block is measured once, after a fixed number of blocks,
@@ -161,6 +164,13 @@ namespace Dialogs {
                             File.Delete(fileName);
                         }
                         return ValueTable.GetInteger(21228) != 0;
+                    }
+                    // A failed block request leaves no partial file behind.
+                    if (blockFailed) {
+                        if (File.Exists(fileName)) {
+                            File.Delete(fileName);
+                        }
+                        return ValueTable.GetInteger(21236) != 0;
                     }
                     return ValueTable.GetInteger(21232) != 0;
                 }
