@@ -14,7 +14,7 @@ namespace Dialogs
     /// <summary>
     /// Implements Distance Button Edit
     /// </summary>
-    [UserRepositoryItem("RegisterDistanceButtonEdit")]
+    [UserRepositoryItem("RegisterEditor")]
     public partial class DistanceButtonEdit : ButtonEditBase2
     {
         #region Members
@@ -348,11 +348,11 @@ namespace Dialogs
             {
                 ticks = (double)brick.TextValue;
             }
-            // Conversion and rounding happen before the offset is added, so for printing the
-            // offset is added in displayed units and is not rounded.
-            ticks = Math.Round(NumberParser.ConvertMetricDegreeToDistance(ticks, Unit), _DecimalPlaces);
-
+            // The offset is added in stored metric units before conversion and rounding, as in
+            // DoFormatEditValue.
             ticks += _DistanceDegreeOffset.Offset;
+
+            ticks = Math.Round(NumberParser.ConvertMetricDegreeToDistance(ticks, Unit), _DecimalPlaces);
 
             brick.TextValue = ticks;
             // The format string is built from a table prefix plus the decimal count, so that the
