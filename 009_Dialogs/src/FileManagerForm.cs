@@ -353,7 +353,7 @@ namespace Dialogs
                         var imgFile = (FileEntry)file;
                         foreach (FileEntry lsCapImageFile in lsCapturingImages)
                         {
-                            if (Path.GetFileNameWithoutExtension(imgFile.FileName).ToUpper() == Path.GetFileNameWithoutExtension(lsCapImageFile.FileName).ToUpper())
+                            if (imgFile.FileName.ToUpper() == Path.GetFileNameWithoutExtension(lsCapImageFile.FileName).ToUpper())
                             {
                                 lstImage.Add(lsCapImageFile.FileName);
                             }
@@ -623,7 +623,7 @@ namespace Dialogs
                                 // without regard to case, using the full, ungrouped device list.
                                 foreach (FileEntry lsCapImageFile in lsCapturingImages)
                                 {
-                                    if (Path.GetFileNameWithoutExtension(imgFile.FileName).ToUpper() == Path.GetFileNameWithoutExtension(lsCapImageFile.FileName).ToUpper())
+                                    if (imgFile.FileName.ToUpper() == Path.GetFileNameWithoutExtension(lsCapImageFile.FileName).ToUpper())
                                     {
                                         groupFiles.Add(lsCapImageFile.FileName);
                                     }
@@ -708,8 +708,13 @@ namespace Dialogs
                                                 }
                                                 UpdateProgress("", 0);
                                                 pnlProgress.Visible = true;
-                                                captureDevice.DownloadFile(fileName, Path.Combine(groupFolder, fileName),
-                                                    ValueTable.GetInt(57227) != 0, new ProgressHandler(UpdateProgress));
+                                                if (!captureDevice.DownloadFile(fileName, Path.Combine(groupFolder, fileName),
+                                                    ValueTable.GetInt(57227) != 0, new ProgressHandler(UpdateProgress))
+                                                    && !captureDevice.IsEnabled)
+                                                {
+                                                    hasError = true;
+                                                    copyFiles = false;
+                                                }
                                             }
                                         }
                                         catch
@@ -824,7 +829,7 @@ namespace Dialogs
                 {
                     // The base-name comparison here is case-sensitive, while the download and
                     // delete paths compare base names in upper case.
-                    if (previous == null || Path.GetFileNameWithoutExtension(previous.FileName) != Path.GetFileNameWithoutExtension(file.FileName))
+                    if (previous == null || previous.FileName != Path.GetFileNameWithoutExtension(file.FileName))
                     {
                         // The row keeps only the base name. For example, "A.JPG" (1000 bytes)
                         // followed by "A.NRW" (2000 bytes) becomes one row "A" with size "3000".
