@@ -220,6 +220,8 @@ public class ControlRecordsTests
         Assert.Equal(new object[] { c, a, b }, sorted(DeviceState.DateAscending));
         Assert.Equal(new object[] { b, a, c }, sorted(DeviceState.DateDescending));
         Assert.Equal(0, new FileSortComparer((DeviceState)99).Compare(a, b));
+        // A file above 2 GB still has a size to compare.
+        Assert.Equal(1, new FileSortComparer(DeviceState.FileSizeAscending).Compare(new FileEntry("d.jpg", "3000000000", ""), c));
     }
 
     [Fact]

@@ -45,10 +45,9 @@ namespace Dialogs
             }            
             else if (eOrder == DeviceState.Ready || eOrder == DeviceState.Busy)
             {
-                // Sizes are parsed as Int32, so a size above 2,147,483,647 bytes throws
-                // OverflowException.
-                int nFileASize = Convert.ToInt32(FileA.FileSize);
-                int nFileBSize = Convert.ToInt32(FileB.FileSize);
+                // Sizes are parsed as Int64, so files larger than 2 GB compare correctly.
+                long nFileASize = Convert.ToInt64(FileA.FileSize);
+                long nFileBSize = Convert.ToInt64(FileB.FileSize);
 
                 int nResult = 0;
                 if (nFileASize < nFileBSize)
