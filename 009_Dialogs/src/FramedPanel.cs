@@ -29,13 +29,13 @@ namespace Dialogs {
                             ValueTable.c60edb5428a18f710e295da473bf33906(14368),
                             ValueTable.c60edb5428a18f710e295da473bf33906(14372)
                         )), args.ClipRectangle);
-            // Inset is measured from the clip rectangle, not the client area, so a partial repaint
-            // draws the frame relative to the invalidated region.
+            // Inset is measured from the client area, so a partial repaint draws the same frame
+            // as a full one.
             Rectangle e = new Rectangle(
                         ValueTable.c60edb5428a18f710e295da473bf33906(14376),
                         ValueTable.c60edb5428a18f710e295da473bf33906(14380),
-                        args.ClipRectangle.Width - ValueTable.c60edb5428a18f710e295da473bf33906(14384),
-                        args.ClipRectangle.Height - ValueTable.c60edb5428a18f710e295da473bf33906(14388));
+                        ClientRectangle.Width - ValueTable.c60edb5428a18f710e295da473bf33906(14384),
+                        ClientRectangle.Height - ValueTable.c60edb5428a18f710e295da473bf33906(14388));
             args.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14392), ValueTable.c60edb5428a18f710e295da473bf33906(14396), ValueTable.c60edb5428a18f710e295da473bf33906(14400))), e);
         }
     }
