@@ -147,7 +147,7 @@ namespace Dialogs
 				string _Inhalt = File.ReadAllText("Sony_Corporation_SettingFile.txt", System.Text.Encoding.ASCII);
 				// Takes the text after the first "C:\" up to the next '<'. If either is missing,
 				// Substring throws, and the catch leaves the result empty.
-				string _temp = _Inhalt.Substring(_Inhalt.IndexOf(@"C:\") + 3);
+				string _temp = _Inhalt.Substring(_Inhalt.IndexOf(@"C:\"));
 				myReturn = _temp.Substring(0, _temp.IndexOf(char.ConvertFromUtf32(0x003c)));
 				if (!Directory.Exists(myReturn))
 				{
