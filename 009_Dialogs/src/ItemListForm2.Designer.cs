@@ -51,6 +51,7 @@ namespace Dialogs {
             // panel3
             // 
             panel3.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(226)))), ((int)(((byte)(243)))), ((int)(((byte)(255)))));
+            panel3.Controls.Add(panel7);
             panel3.Controls.Add(panel4);
             panel3.Dock = System.Windows.Forms.DockStyle.Fill;
             panel3.Location = new System.Drawing.Point(0, 0);
@@ -158,7 +159,7 @@ namespace Dialogs {
             btnRemove.Size = new System.Drawing.Size(90, 40);
             btnRemove.TabIndex = 16;
             btnRemove.Text = "Add New";
-            btnRemove.Click += new System.EventHandler(btnRemove_Click);
+            btnRemove.Click += new System.EventHandler(btnAdd_Click);
             // 
             // panel12
             // 
@@ -192,7 +193,7 @@ namespace Dialogs {
             btnEdit.Size = new System.Drawing.Size(109, 40);
             btnEdit.TabIndex = 19;
             btnEdit.Text = "Remove";
-            btnEdit.Click += new System.EventHandler(btnEdit_Click);
+            btnEdit.Click += new System.EventHandler(btnRemove_Click);
             // 
             // panel15
             // 
@@ -226,7 +227,7 @@ namespace Dialogs {
             btnAdd.Size = new System.Drawing.Size(71, 40);
             btnAdd.TabIndex = 18;
             btnAdd.Text = "Edit";
-            btnAdd.Click += new System.EventHandler(btnAdd_Click);
+            btnAdd.Click += new System.EventHandler(btnEdit_Click);
             // 
             // panel7
             // 
@@ -262,7 +263,6 @@ namespace Dialogs {
             this.AutoScaleDimensions = new System.Drawing.SizeF(120F, 120F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
             this.ClientSize = new System.Drawing.Size(301, 398);
-            this.Controls.Add(panel7);
             this.Controls.Add(panel3);
             this.Name = "ItemListForm2";
             this.Text = "Sensors";
