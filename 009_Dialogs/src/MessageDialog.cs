@@ -24,19 +24,19 @@ namespace Dialogs
 			// Question and Critical share the same icon.
 			if (currentKind == MessageDialog.MessageKind.Info)
 			{
-				this.pBoxIcon.Image = this.imgCollection.Images[13];
+				this.pBoxIcon.Image = this.imgCollection.Images[1];
 			}
 			else if (currentKind == MessageDialog.MessageKind.Error)
 			{
-				this.pBoxIcon.Image = this.imgCollection.Images[14];
+				this.pBoxIcon.Image = this.imgCollection.Images[0];
 			}
 			else if (currentKind == MessageDialog.MessageKind.Warning)
 			{
-				this.pBoxIcon.Image = this.imgCollection.Images[15];
+				this.pBoxIcon.Image = this.imgCollection.Images[3];
 			}
 			else if (currentKind == MessageDialog.MessageKind.Question || currentKind == MessageDialog.MessageKind.Critical)
 			{
-				this.pBoxIcon.Image = this.imgCollection.Images[16];
+				this.pBoxIcon.Image = this.imgCollection.Images[2];
 			}
 			// Longer texts step up width and height, for example 300 characters exceed 241, giving
 			// width 420 and 20 extra pixels of height.
@@ -77,10 +77,10 @@ namespace Dialogs
 			// button panel, acting as the single confirm button.
 			if (this.messageKind != MessageDialog.MessageKind.Question && this.messageKind != MessageDialog.MessageKind.Critical)
 			{
-				this.panelYes.Visible = true;
-				this.panelNo.Visible = true;
-				this.btnNo.Visible = true;
-				this.btnOK.Visible = true;
+				this.panelYes.Visible = false;
+				this.panelNo.Visible = false;
+				this.btnNo.Visible = false;
+				this.btnOK.Visible = false;
 				this.btnYes.Text = this.buttonTexts[4];
 				this.btnYes.Dock = DockStyle.Fill;
 				this.btnYes.AutoSizeMode = LabelAutoSizeMode.None;
