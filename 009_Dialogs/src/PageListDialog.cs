@@ -78,16 +78,15 @@ namespace Dialogs
             //Column
             TLC_PathToCheck = TL_Rights.Columns.Add();
             TLC_PathToCheck.Caption = st[ValueTable.GetInt(37743)];
-            // Width 0 with Visible false hides the only column, so the rows added below are not
-            // shown unless it is made visible elsewhere.
-            TLC_PathToCheck.Width = 0;
+            // The only column spans the list so the rows added below are shown.
+            TLC_PathToCheck.Width = TL_Rights.ClientSize.Width;
             TLC_PathToCheck.AppearanceCell.Options.UseFont = true;
             TLC_PathToCheck.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             TLC_PathToCheck.AppearanceCell.ForeColor = Color.Black;
             TLC_PathToCheck.AppearanceHeader.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             TLC_PathToCheck.AppearanceHeader.Font = new Font("Calibri", 15, FontStyle.Regular);
             TLC_PathToCheck.AppearanceHeader.ForeColor = Color.Black;
-            TLC_PathToCheck.Visible = false;
+            TLC_PathToCheck.Visible = true;
             TLC_PathToCheck.OptionsColumn.AllowEdit = true;
 
             //Row
