@@ -281,8 +281,6 @@ namespace Dialogs
 
         public override bool TryGetInfo(out Point3 position, out bool valid, out ProfileFlags flags)
         {
-            Channel.TryRead(out position, out valid, out flags);
-
             return Channel.TryRead(out position, out valid, out flags);
         }
 
