@@ -21,10 +21,9 @@ namespace Dialogs
         public event DoubleChangedHandler ValueChanged;
 
         /// <summary>
-        /// A null type name leaves this item without a lookup name of its own among registered
-        /// editors.
+        /// The type name is this item's lookup name among registered editors.
         /// </summary>
-        public override string EditorTypeName => null;
+        public override string EditorTypeName => SlopeButtonEditName;
 
         /// <summary>
         /// Registration runs once per type, before the first instance or static member is used, so
@@ -37,7 +36,7 @@ namespace Dialogs
 
         public static void RegisterSlopeButtonEditor()
         {
-            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(null, typeof(SlopeButtonEditControl), typeof(SlopeButtonRepositoryItem), typeof(ButtonEditViewInfo), new ButtonEditPainter(), true, null, typeof(ButtonEditAccessible)));
+            EditorRegistrationInfo.Default.Editors.Add(new EditorClassInfo(SlopeButtonEditName, typeof(SlopeButtonEditControl), typeof(SlopeButtonRepositoryItem), typeof(ButtonEditViewInfo), new ButtonEditPainter(), true, null, typeof(ButtonEditAccessible)));
         }
 
         public SlopeButtonRepositoryItem()
