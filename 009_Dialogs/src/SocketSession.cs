@@ -122,7 +122,7 @@ namespace Dialogs
                 // while the worker is being shut down.
                 this.sendTimer.Enabled = (ValueTable.GetInt(15544) != 0);
                 this.stopRequested = (ValueTable.GetInt(15548) != 0);
-                if (this.workerThread != null)
+                if (this.workerThread != null && this.workerThread != global::System.Threading.Thread.CurrentThread)
                 {
                     this.WriteLog(StringTable.Get(7936));
                     // Shutting the socket down before joining unblocks a worker that is waiting
@@ -188,7 +188,7 @@ namespace Dialogs
                 this.socket = null;
             }
             // Authenticate calls Disconnect again. With the socket already null, that call only
-            // acts on the timer, the stop flag and the stored worker thread.
+            // acts on the timer and the stop flag; it leaves the calling worker thread alone.
             return this.Authenticate(this.mountPoint, this.outgoingText, (ValueTable.GetInt(15568) != 0), ValueTable.GetInt(15572));
         }
 
@@ -260,13 +260,13 @@ namespace Dialogs
                         // collected, the first empty poll ends the read.
                         while (waited < ValueTable.GetInt(15640))
                         {
-                            if (this.socket.Available > ValueTable.GetInt(15612) && this.socket.Receive(buffer) > ValueTable.GetInt(15616))
+                            int received;
+                            if (this.socket.Available > ValueTable.GetInt(15612) && (received = this.socket.Receive(buffer)) > ValueTable.GetInt(15616))
                             {
-                                // The whole buffer is decoded, not just the received count, so
-                                // bytes left over from a longer earlier read can follow the new
-                                // data. The Trim below removes the NUL padding from the unused
-                                // tail.
-                                string chunk = Encoding.ASCII.GetString(buffer, ValueTable.GetInt(15620), buffer.Length);
+                                // Only the received count is decoded, so bytes left over from a
+                                // longer earlier read never follow the new data. The Trim below
+                                // removes any NUL characters at the ends.
+                                string chunk = Encoding.ASCII.GetString(buffer, ValueTable.GetInt(15620), received);
                                 // The array passed to Trim is zero-filled, so only '\0' characters
                                 // are trimmed.
                                 response.Append(chunk.Trim(new char[ValueTable.GetInt(15624)]));
