@@ -14,7 +14,7 @@ namespace Dialogs
 	/// Repository item for volumes: the edit value is in the standard unit, while text is shown and
 	/// typed in the unit set by Unit.
 	/// </summary>
-	[UserRepositoryItem("RegisterVolumeEdit")]
+	[UserRepositoryItem("RegisterEditor")]
 	public class VolumeEdit : NumericEditBase
 	{
 
