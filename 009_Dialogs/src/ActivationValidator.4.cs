@@ -115,6 +115,12 @@ namespace Dialogs
                         else
                         {
                             checkShutdown = true;
+                            if (nTextSize > 0)
+                            {
+                                string Terminalstr = System.Text.Encoding.GetEncoding("ksc5601").GetString(buffer, nTextStart, nTextSize);
+
+                                protocol.ParseDelimitedSentences(Terminalstr);
+                            }
                         }
 
                         if (!checkShutdown)
