@@ -76,11 +76,14 @@ namespace Dialogs
         {
             if (record != null)
             {
-                // A session created here has no data, handshake or closing handlers attached; it
-                // only serves the entry request.
+                // A session created here gets the same handlers as in TryOpen, which attaches them
+                // only to a session it creates itself.
                 if (Binding == null)
                 {
                     Binding = new SocketSession();
+                    Binding.DataReceived += OnData;
+                    Binding.TextRequested += GetHandshake;
+                    Binding.Closing += OnDisconnected;
                 }
 
                 Binding.Configure(record.accumulator.Group, record.accumulator.Label, record.accumulator.Locale, record.accumulator.Value);
