@@ -42,8 +42,7 @@ namespace Dialogs
 
 		/// <summary>
 		/// Shallow copy: counter, accumulator and the strings are shared with the source, not
-		/// duplicated. isDirty, name and description are not copied and keep the constructor
-		/// defaults.
+		/// duplicated.
 		/// </summary>
 		public DataRecord Clone()
 		{
@@ -68,6 +67,9 @@ namespace Dialogs
 				retryCount = this.retryCount,
 				isHidden = this.isHidden,
 				marker = this.marker,
+				isDirty = this.isDirty,
+				name = this.name,
+				description = this.description,
 				isReadOnly = this.isReadOnly,
 				channel = this.channel,
 				isSelected = this.isSelected,
