@@ -7,8 +7,8 @@ namespace Telemetry
         /// <summary>
         /// Downloads a stored receiver file into targetDirectory under the same name. The first
         /// reply carries the chunk count and the first chunk's payload, and each later chunk is
-        /// requested by index. Returns whatever the trailing constant reads, whether or not every
-        /// later chunk arrived.
+        /// requested by index. A failed chunk request stops the download, deletes the file and
+        /// returns the failure result.
         /// </summary>
         public override bool SaveChunksToFile(string fileName, string targetDirectory, bool useAlternateCommand)
         {
@@ -50,6 +50,7 @@ namespace Telemetry
                     // This is the number of chunks in the file, read from the first reply's
                     // fields.
                     int chunkCount = Convert.ToInt32(fields[DataReader.ReadInt(10880)]);
+                    bool chunkFailed = false;
                     using (FileStream stream = new FileStream(Path.Combine(targetDirectory, fileName), (FileMode)DataReader.ReadInt(10884), (FileAccess)DataReader.ReadInt(10888)))
                     {
                         BinaryWriter writer = new BinaryWriter((Stream)stream);
@@ -58,8 +59,7 @@ namespace Telemetry
                         // throw.
                         writer.Write(data, dataStart, Convert.ToInt32(fields[DataReader.ReadInt(10892)]));
                         // The loop bound is inclusive, so chunkCount itself is requested too. A
-                        // failed chunk reply is skipped without retry, which leaves a gap in the
-                        // written file.
+                        // failed chunk reply stops the loop.
                         for (int chunkIndex = DataReader.ReadInt(10896); chunkIndex <= chunkCount; chunkIndex += DataReader.ReadInt(10964))
                         {
                             object[] chunkRequest = new object[DataReader.ReadInt(10900)];
@@ -82,11 +82,22 @@ namespace Telemetry
                                 dataStart = response.IndexOf(string.Concat(fields[DataReader.ReadInt(10952)], StringTable.GetString(13541))) + string.Concat(fields[DataReader.ReadInt(10956)], StringTable.GetString(13541)).Length;
                                 writer.Write(data, dataStart, Convert.ToInt32(fields[DataReader.ReadInt(10960)]));
                             }
+                            else
+                            {
+                                chunkFailed = true;
+                                break;
+                            }
                         }
                         // The using block closes the stream as well. The explicit Close calls make
                         // sure the writer is flushed before the stream is disposed.
                         writer.Close();
                         stream.Close();
+                    }
+                    // A failed chunk request leaves no partial file behind.
+                    if (chunkFailed)
+                    {
+                        File.Delete(Path.Combine(targetDirectory, fileName));
+                        return DataReader.ReadInt(10972) != 0;
                     }
                     return DataReader.ReadInt(10968) != 0;
                 }
