@@ -148,8 +148,7 @@ namespace Geodesy {
                     if (useWeights) {
                         weightMatrix = new Matrix(Observations.Count, Observations.Count, EmbeddedData.ReadDouble(248));
                         // A zero or negative deviation switches weighting off for the normal
-                        // equations. weightMatrix stays non-null, though, and CorrectPointDataBy
-                        // tests the matrix rather than this flag.
+                        // equations and for CorrectPointDataBy.
                         useWeights = GetVarianceVector(weightMatrix);
                     }
                     Matrix leftSide = new Matrix(Observations.Count, PointCount * EmbeddedData.ReadInt32(256));
@@ -180,7 +179,7 @@ namespace Geodesy {
                         }
                         solution = solution.Multiply(rightSide);
                         if (EstimatedPointDataOK(solution)) {
-                            suc = CorrectPointDataBy(leftSide, solution, rightSide, weightMatrix, normalMatrix);
+                            suc = CorrectPointDataBy(leftSide, solution, rightSide, useWeights ? weightMatrix : null, normalMatrix);
                             Iterations = i + EmbeddedData.ReadInt32(268);
                             break;
                         }
