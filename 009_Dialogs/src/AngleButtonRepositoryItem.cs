@@ -18,7 +18,7 @@ namespace Dialogs
   /// Editing repositry element ButtonEdit for the display and specifying angles.
   /// </summary>
   //////////////////////////////////////////////////////////////////////////
-  [UserRepositoryItem("RepositoryItemAngleButtonEdit")]
+  [UserRepositoryItem("RegisterEditor")]
   public class AngleButtonRepositoryItem : RepositoryItemButtonEdit
   {
     ///////////////////////////////////////////////////////////////////////

@@ -16,7 +16,7 @@ namespace Dialogs
 	/// Repository item for angles: the stored value is in radians, and display, parsing and
 	/// printing follow Unit, Mode and UseSymbol.
 	/// </summary>
-	[UserRepositoryItem("RepositoryItemAngleEdit")]
+	[UserRepositoryItem("RegisterEditor")]
 	public class AngleEdit : RepositoryItemTextEdit
 	{
 		public const string EditorName = "AngleEdit";

@@ -12,7 +12,7 @@ namespace Dialogs
     /// <summary>
     /// Implements AreaEdit
     /// </summary>
-    [UserRepositoryItem("RegisterAreaEdit")]
+    [UserRepositoryItem("RegisterEditor")]
     public class AreaEdit : NumericEditBase
     {
         #region Members

@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace Dialogs
 {
-    [UserRepositoryItem("RegisterCustomEdit")]
+    [UserRepositoryItem("RegisterLatLonEditor")]
     public class LatLonRepositoryItem : AngleEdit
     {
         public const string LatLonEditName = "LatLonEdit";

@@ -6,7 +6,7 @@ using DevExpress.XtraEditors.ViewInfo;
 
 namespace Dialogs
 {
-	[UserRepositoryItem("RegisterLookUpValueEdit")]
+	[UserRepositoryItem("RegisterEditor")]
 	public class LookUpValueEdit : RepositoryItemGridLookUpEdit
 	{
 		#region • variables

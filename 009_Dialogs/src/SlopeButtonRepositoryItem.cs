@@ -11,7 +11,7 @@ using DevExpress.XtraPrinting;
 
 namespace Dialogs
 {
-    [UserRepositoryItem("RepositoryItemSlopeButtonEdit")]
+    [UserRepositoryItem("RegisterSlopeButtonEditor")]
     public class SlopeButtonRepositoryItem : RepositoryItemButtonEdit
     {
         public const string SlopeButtonEditName = "SlopeButtonEdit";

@@ -18,7 +18,7 @@ namespace Dialogs
   /// Editing repositry element for the display and specifying slopes.
   /// </summary>
   //////////////////////////////////////////////////////////////////////////
-  [UserRepositoryItem("RepositoryItemSlopeEdit")]
+  [UserRepositoryItem("RegisterEditor")]
   public class SlopeEditRepositoryItem : RepositoryItemTextEdit
   {
     ///////////////////////////////////////////////////////////////////////

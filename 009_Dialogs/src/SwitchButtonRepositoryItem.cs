@@ -6,7 +6,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace Dialogs
 {
-    [UserRepositoryItem("RegisterCustomEdit")]
+    [UserRepositoryItem("RegisterSwitchButtonEditor")]
     public class SwitchButtonRepositoryItem : RepositoryItemToggleSwitch
     {
         private AppearanceObject buttonAppearance;
