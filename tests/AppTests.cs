@@ -37,13 +37,13 @@ public class AppTests
         var second = new FileLogger { Options = logger.Options };
         Assert.False(second.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
 
-        sink.ce877d32addc97502c92a4d3e732b15cd();
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1.0));
+        sink.StartReceiving();
+        sink.DispatchPacket(Packet("AB", 1.0));
         Assert.Equal(new[] { 36.0 }, received);
 
         logger.Close();
         Assert.Null(logger.Writer);
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1.0));
+        sink.DispatchPacket(Packet("AB", 1.0));
         Assert.Single(received);
         Assert.True(second.TryOpen(sink, default(LogSink.SourceInfo), "AB", new object(), 0, false));
     }
@@ -68,21 +68,21 @@ public class AppTests
         sink.Connect("AB", (s, x, y, z, st, c, t, vx, vy) => received.Add("AB" + x), default(LogSink.SourceInfo), 0, false);
         sink.Connect("CD", (s, x, y, z, st, c, t, vx, vy) => received.Add("CD" + x), default(LogSink.SourceInfo), 0, false);
 
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 1));
-        sink.ce877d32addc97502c92a4d3e732b15cd();
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("CD", 2));
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("EF", 3));
+        sink.DispatchPacket(Packet("AB", 1));
+        sink.StartReceiving();
+        sink.DispatchPacket(Packet("CD", 2));
+        sink.DispatchPacket(Packet("EF", 3));
         byte[] cut = Packet("AB", 4);
         Array.Resize(ref cut, cut.Length - 1);
-        sink.c16437d2a61a2486b7e622830abf6a1ec(cut);
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 5));
-        Assert.Null(sink.c9ba91f434499da79db5849b684df7f5e(Encoding.ASCII.GetBytes("A")));
+        sink.DispatchPacket(cut);
+        sink.DispatchPacket(Packet("AB", 5));
+        Assert.Null(sink.FindDescriptor(Encoding.ASCII.GetBytes("A")));
 
-        sink.cb257ea6d666a11bde3ff855ee7427fe2();
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 6));
-        sink.ce877d32addc97502c92a4d3e732b15cd();
-        sink.c9e73dbd3400cd1da8f22d3adb82851ad();
-        sink.c16437d2a61a2486b7e622830abf6a1ec(Packet("AB", 7));
+        sink.CloseLink();
+        sink.DispatchPacket(Packet("AB", 6));
+        sink.StartReceiving();
+        sink.DisconnectAll();
+        sink.DispatchPacket(Packet("AB", 7));
         Assert.Equal(new[] { "CD2", "AB5" }, received);
     }
 

@@ -80,9 +80,9 @@ namespace Tests
         [Fact]
         public void LengthParserUnitsConvertToRadiansAndMetres()
         {
-            Assert.Equal(Math.PI, AngleConversions.c90381acfa09da45962c348e8f4078ebb(200), 12);
-            Assert.Equal(Math.PI, AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(180), 12);
-            Assert.Equal(3.048, NumberParser.c6125c5af1236ccdbb32b572b79d1de23(10), 12);
+            Assert.Equal(Math.PI, AngleConversions.GradiansToRadians(200), 12);
+            Assert.Equal(Math.PI, AngleConversions.DegreesToRadians(180), 12);
+            Assert.Equal(3.048, NumberParser.FeetToMeters(10), 12);
         }
 
         [Fact]

@@ -5,6 +5,6 @@ namespace Telemetry
     /// </summary>
     internal static class CoordinateFormatter
     {
-        internal static double DegreesToRadians(double degrees) => Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees);
+        internal static double DegreesToRadians(double degrees) => Geodesy.AngleConversions.DegreesToRadians(degrees);
     }
 }

@@ -40,7 +40,7 @@ namespace App
 
             // Detaches the base class DataReceived handler, so live port data does not feed the
             // same handlers as the replayed records.
-            this.DataReceived -= c4d50d10d751dc7fd8dcbebc2491b5ddc;
+            this.DataReceived -= OnPortDataReceived;
         }
 
         private void OpenLogReader()
@@ -73,8 +73,8 @@ namespace App
             {
                 try
                 {
-                    this.sampleSource.c2ab71167b33dcc12be9550e2a0ca4dcc -= this.OnSampleTick;
-                    this.sampleSource.c5958580c1d5d6d7ba0d3b29070ab8f3d();
+                    this.sampleSource.Tick -= this.OnSampleTick;
+                    this.sampleSource.Release();
                     this.sampleSource = null;
                     this.isProcessing = (DataBlobReader.ReadInt32(376) != 0);
                 }
@@ -125,8 +125,8 @@ namespace App
                     this.sampleSource = new SampleSource(interval);
 
                     this.isProcessing = (DataBlobReader.ReadInt32(392) != 0);
-                    this.sampleSource.c2ab71167b33dcc12be9550e2a0ca4dcc += OnSampleTick;
-                    this.sampleSource.c883b8f5ee39f12573c853bd275789d54();
+                    this.sampleSource.Tick += OnSampleTick;
+                    this.sampleSource.Start();
                 }
                 catch (Exception)
                 {
@@ -157,17 +157,17 @@ namespace App
                             var kind = (LogSink.RecordKind)this.logReader.ReadInt32();
                             switch (kind)
                             {
-                                case LogSink.RecordKind.c3de87e01d7911267a821422a864158ee:
+                                case LogSink.RecordKind.RawPacket:
                                     int length = this.logReader.ReadInt32();
                                     // A length below the threshold skips the payload read, so the
                                     // stream stays at the next field.
                                     if (length >= DataBlobReader.ReadInt32(408))
                                     {
                                         byte[] payload = this.logReader.ReadBytes(length);
-                                        this.c16437d2a61a2486b7e622830abf6a1ec(payload);
+                                        this.DispatchPacket(payload);
                                     }
                                     break;
-                                case LogSink.RecordKind.c78b443ece39b6abcd679fb7186bdb8e3:
+                                case LogSink.RecordKind.DecodedRecord:
                                     int marker = this.logReader.ReadInt32();
                                     // If the marker does not match, the rest of the record is left
                                     // unread. The following reads then come from the wrong offset
@@ -185,11 +185,11 @@ namespace App
                                         Single floatValueA = this.logReader.ReadSingle();
                                         Single floatValueB = this.logReader.ReadSingle();
 
-                                        LogSink.RecordDescriptor descriptor = this.c9ba91f434499da79db5849b684df7f5e(id);
+                                        LogSink.RecordDescriptor descriptor = this.FindDescriptor(id);
                                         if (descriptor != null)
                                         {
-                                            if (descriptor.cd509a68caae324a8fdf1e2dd402cb60b != null)
-                                                descriptor.cd509a68caae324a8fdf1e2dd402cb60b(this, valueA, valueB, valueC, intValue, shortValueA, shortValueB, floatValueA, floatValueB);
+                                            if (descriptor.Handler != null)
+                                                descriptor.Handler(this, valueA, valueB, valueC, intValue, shortValueA, shortValueB, floatValueA, floatValueB);
                                         }
                                     }
                                     break;
@@ -198,7 +198,7 @@ namespace App
                             // Every record ends with a UInt32 that is passed to the source as its
                             // next value. A truncated record or end of file throws, and the catch
                             // marks replay as faulted.
-                            source.ccfbc0f71631273b8c0f2e0d59fea68a5 = this.logReader.ReadUInt32();
+                            source.Interval = this.logReader.ReadUInt32();
                             return;
                         }
                         catch (Exception)
@@ -206,7 +206,7 @@ namespace App
                             // After a fault, every later tick does nothing until the log reader is
                             // released and the header is read again.
                             this.isFaulted = (DataBlobReader.ReadInt32(416) != 0);
-                            source.cf9d825a51479584424061be52563498a();
+                            source.Stop();
                         }
                         finally
                         {
@@ -236,7 +236,7 @@ namespace App
             {
             }
 
-            this.ce877d32addc97502c92a4d3e732b15cd();
+            this.StartReceiving();
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace App
                 // Replay resources are released in the finally block, so they are freed even when
                 // base.Close throws.
                 this.ReleaseLogReader();
-                this.c1debca843f027998dba2f328b459838e();
+                this.StopReceiving();
             }
         }
 

@@ -41,7 +41,7 @@ namespace App
             if (args.Name.StartsWith(resourceName))
             {
                 Stream resourceStream = executingAssembly.GetManifestResourceStream(resourceName);
-                byte[] rawAssembly = ResourceDecoder.ca3183b190450b12fbd46b498b21130b4(97L, resourceStream);
+                byte[] rawAssembly = App.Localization.StreamDecoder.Decode(97L, resourceStream);
                 return Assembly.Load(rawAssembly);
             }
             return null;

@@ -19,8 +19,8 @@ namespace App
         /// </summary>
         public enum RecordKind
         {
-            c3de87e01d7911267a821422a864158ee,
-            c78b443ece39b6abcd679fb7186bdb8e3
+            RawPacket,
+            DecodedRecord
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace App
         public class RecordDescriptor
         {
             public byte[] Id;
-            public ByteHandler cd509a68caae324a8fdf1e2dd402cb60b;
+            public ByteHandler Handler;
         }
 
         // Bytes of a position record: three doubles, an int, two shorts and two floats.
@@ -54,19 +54,19 @@ namespace App
             base(portName, baudRate, parity, dataBits, stopBits)
         {
             this.Handshake = handshake;
-            this.DataReceived += c4d50d10d751dc7fd8dcbebc2491b5ddc;
+            this.DataReceived += OnPortDataReceived;
         }
 
         public virtual new void Open()
         {
             base.Open();
-            this.ce877d32addc97502c92a4d3e732b15cd();
+            this.StartReceiving();
         }
 
         public virtual new void Close()
         {
             base.Close();
-            this.c1debca843f027998dba2f328b459838e();
+            this.StopReceiving();
         }
 
         public virtual new void WriteLine(String text)
@@ -93,11 +93,11 @@ namespace App
             byte[] id = Encoding.ASCII.GetBytes(prefix);
             lock (descriptors)
             {
-                if (this.c9ba91f434499da79db5849b684df7f5e(id) != null)
+                if (this.FindDescriptor(id) != null)
                 {
                     return false;
                 }
-                descriptors.Add(new RecordDescriptor { Id = id, cd509a68caae324a8fdf1e2dd402cb60b = handler });
+                descriptors.Add(new RecordDescriptor { Id = id, Handler = handler });
                 return true;
             }
         }
@@ -107,7 +107,7 @@ namespace App
             byte[] id = Encoding.ASCII.GetBytes(prefix);
             lock (descriptors)
             {
-                descriptors.Remove(this.c9ba91f434499da79db5849b684df7f5e(id));
+                descriptors.Remove(this.FindDescriptor(id));
             }
         }
 
@@ -129,7 +129,7 @@ namespace App
         /// <summary>
         /// Returns the descriptor registered for the id, or null.
         /// </summary>
-        protected internal RecordDescriptor c9ba91f434499da79db5849b684df7f5e(byte[] id)
+        protected internal RecordDescriptor FindDescriptor(byte[] id)
         {
             lock (descriptors)
             {
@@ -141,7 +141,7 @@ namespace App
         /// Hands a received packet to the handler of its id. Packets of no registered id, too
         /// short ones and those received while the link is stopped are dropped.
         /// </summary>
-        protected internal void c16437d2a61a2486b7e622830abf6a1ec(byte[] payload)
+        protected internal void DispatchPacket(byte[] payload)
         {
             if (!receiving)
             {
@@ -152,13 +152,13 @@ namespace App
             {
                 descriptor = descriptors.Find(d => StartsWith(payload, d.Id));
             }
-            if (descriptor == null || descriptor.cd509a68caae324a8fdf1e2dd402cb60b == null || payload.Length < descriptor.Id.Length + RecordLength)
+            if (descriptor == null || descriptor.Handler == null || payload.Length < descriptor.Id.Length + RecordLength)
             {
                 return;
             }
             using (var reader = new BinaryReader(new MemoryStream(payload, descriptor.Id.Length, RecordLength)))
             {
-                descriptor.cd509a68caae324a8fdf1e2dd402cb60b(this, reader.ReadDouble(), reader.ReadDouble(), reader.ReadDouble(), reader.ReadInt32(),
+                descriptor.Handler(this, reader.ReadDouble(), reader.ReadDouble(), reader.ReadDouble(), reader.ReadInt32(),
                     reader.ReadInt16(), reader.ReadInt16(), reader.ReadSingle(), reader.ReadSingle());
             }
         }
@@ -166,7 +166,7 @@ namespace App
         /// <summary>
         /// Starts handing on received packets; called once the port is open.
         /// </summary>
-        protected internal void ce877d32addc97502c92a4d3e732b15cd()
+        protected internal void StartReceiving()
         {
             receiving = true;
         }
@@ -174,7 +174,7 @@ namespace App
         /// <summary>
         /// Stops handing on received packets; called once the port is closed.
         /// </summary>
-        protected internal void c1debca843f027998dba2f328b459838e()
+        protected internal void StopReceiving()
         {
             receiving = false;
         }
@@ -182,7 +182,7 @@ namespace App
         /// <summary>
         /// Removes every registered handler.
         /// </summary>
-        public void c9e73dbd3400cd1da8f22d3adb82851ad()
+        public void DisconnectAll()
         {
             lock (descriptors)
             {
@@ -193,19 +193,19 @@ namespace App
         /// <summary>
         /// Closes the port through the overridable Close, so a replay port releases its log too.
         /// </summary>
-        public void cb257ea6d666a11bde3ff855ee7427fe2()
+        public void CloseLink()
         {
             this.Close();
         }
 
-        protected void c4d50d10d751dc7fd8dcbebc2491b5ddc(object sender, SerialDataReceivedEventArgs e)
+        protected void OnPortDataReceived(object sender, SerialDataReceivedEventArgs e)
         {
             try
             {
                 byte[] data = new byte[this.BytesToRead];
                 int count = this.Read(data, 0, data.Length);
                 Array.Resize(ref data, count);
-                this.c16437d2a61a2486b7e622830abf6a1ec(data);
+                this.DispatchPacket(data);
             }
             catch (Exception)
             {

@@ -13,30 +13,30 @@ namespace App
         private bool running = false;
 
         /// <summary>Interval before the next tick, in milliseconds.</summary>
-        public uint ccfbc0f71631273b8c0f2e0d59fea68a5;
+        public uint Interval;
 
         /// <summary>Raised on each tick.</summary>
-        public event EventHandler<SampleEventArgs> c2ab71167b33dcc12be9550e2a0ca4dcc;
+        public event EventHandler<SampleEventArgs> Tick;
 
         public SampleSource(uint interval)
         {
-            this.ccfbc0f71631273b8c0f2e0d59fea68a5 = interval;
+            this.Interval = interval;
             this.timer = new Timer(OnTimer);
         }
 
         /// <summary>Starts ticking.</summary>
-        public void c883b8f5ee39f12573c853bd275789d54()
+        public void Start()
         {
             lock (timer)
             {
                 running = true;
-                timer.Change((long)ccfbc0f71631273b8c0f2e0d59fea68a5, Timeout.Infinite);
+                timer.Change((long)Interval, Timeout.Infinite);
             }
         }
 
         /// <summary>Stops ticking; a tick already running ends without a next one. A source
         /// already stopped or released is left as it is.</summary>
-        public void cf9d825a51479584424061be52563498a()
+        public void Stop()
         {
             lock (timer)
             {
@@ -49,7 +49,7 @@ namespace App
         }
 
         /// <summary>Stops ticking and releases the timer.</summary>
-        public void c5958580c1d5d6d7ba0d3b29070ab8f3d()
+        public void Release()
         {
             lock (timer)
             {
@@ -60,7 +60,7 @@ namespace App
 
         private void OnTimer(object state)
         {
-            var handler = c2ab71167b33dcc12be9550e2a0ca4dcc;
+            var handler = Tick;
             if (handler != null)
             {
                 handler(this, new SampleEventArgs());
@@ -69,7 +69,7 @@ namespace App
             {
                 if (running)
                 {
-                    timer.Change((long)ccfbc0f71631273b8c0f2e0d59fea68a5, Timeout.Infinite);
+                    timer.Change((long)Interval, Timeout.Infinite);
                 }
             }
         }

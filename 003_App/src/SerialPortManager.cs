@@ -195,8 +195,8 @@ namespace App
                     Monitor.Enter(syncRoot, ref lockTaken);
                     try
                     {
-                        ActivePort.c9e73dbd3400cd1da8f22d3adb82851ad();
-                        ActivePort.cb257ea6d666a11bde3ff855ee7427fe2();
+                        ActivePort.DisconnectAll();
+                        ActivePort.CloseLink();
                         ActivePort.Dispose();
                     }
                     catch (Exception)

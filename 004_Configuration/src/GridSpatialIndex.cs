@@ -22,7 +22,7 @@ namespace Configuration
 
 		public GridSpatialIndex()
 		{
-			isBuilt = ConstantLookup.c60edb5428a18f710e295da473bf33906(3370) != 0;
+			isBuilt = ConstantLookup.GetInt32(3370) != 0;
 		}
 
 		/// <summary>
@@ -35,15 +35,15 @@ namespace Configuration
 			try
 			{
 				int count = GetPointCount();
-				if (count > ConstantLookup.c60edb5428a18f710e295da473bf33906(2986))
+				if (count > ConstantLookup.GetInt32(2986))
 				{
-					double minX = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(2990);
-					double minY = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(2998);
-					double maxX = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3006);
-					double maxY = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3014);
+					double minX = ConstantLookup.GetDouble(2990);
+					double minY = ConstantLookup.GetDouble(2998);
+					double maxX = ConstantLookup.GetDouble(3006);
+					double maxY = ConstantLookup.GetDouble(3014);
 					double x;
 					double y;
-					for (int index = ConstantLookup.c60edb5428a18f710e295da473bf33906(3022); index < count; index += ConstantLookup.c60edb5428a18f710e295da473bf33906(3026))
+					for (int index = ConstantLookup.GetInt32(3022); index < count; index += ConstantLookup.GetInt32(3026))
 					{
 						if (TryGetPoint(index, out x, out y))
 						{
@@ -59,36 +59,36 @@ namespace Configuration
 					minY = Math.Floor(minY);
 					maxX = Math.Ceiling(maxX);
 					maxY = Math.Ceiling(maxY);
-					double cellWidth = (maxX - minX) / ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3030);
-					double cellHeight = (maxY - minY) / ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3038);
+					double cellWidth = (maxX - minX) / ConstantLookup.GetDouble(3030);
+					double cellHeight = (maxY - minY) / ConstantLookup.GetDouble(3038);
 					// Taking the larger of the two cell sizes keeps cells square. The shorter axis
 					// then needs fewer cells.
 					cellSize = Math.Max(cellWidth, cellHeight);
 					rowCount = (int)Math.Ceiling((maxY - minY) / cellSize);
 					columnCount = (int)Math.Ceiling((maxX - minX) / cellSize);
-					if (rowCount <= ConstantLookup.c60edb5428a18f710e295da473bf33906(3046))
+					if (rowCount <= ConstantLookup.GetInt32(3046))
 					{
-						rowCount = ConstantLookup.c60edb5428a18f710e295da473bf33906(3050);
+						rowCount = ConstantLookup.GetInt32(3050);
 					}
-					if (columnCount <= ConstantLookup.c60edb5428a18f710e295da473bf33906(3054))
+					if (columnCount <= ConstantLookup.GetInt32(3054))
 					{
-						columnCount = ConstantLookup.c60edb5428a18f710e295da473bf33906(3058);
+						columnCount = ConstantLookup.GetInt32(3058);
 					}
 					originX = minX;
 					originY = minY;
 					cells = new LinkedList<int>[rowCount][];
-					for (int row = ConstantLookup.c60edb5428a18f710e295da473bf33906(3062); row < rowCount; row += ConstantLookup.c60edb5428a18f710e295da473bf33906(3066))
+					for (int row = ConstantLookup.GetInt32(3062); row < rowCount; row += ConstantLookup.GetInt32(3066))
 					{
 						cells[row] = new LinkedList<int>[columnCount];
 					}
-					for (int row = ConstantLookup.c60edb5428a18f710e295da473bf33906(3070); row < rowCount; row += ConstantLookup.c60edb5428a18f710e295da473bf33906(3082))
+					for (int row = ConstantLookup.GetInt32(3070); row < rowCount; row += ConstantLookup.GetInt32(3082))
 					{
-						for (int column = ConstantLookup.c60edb5428a18f710e295da473bf33906(3074); column < columnCount; column += ConstantLookup.c60edb5428a18f710e295da473bf33906(3078))
+						for (int column = ConstantLookup.GetInt32(3074); column < columnCount; column += ConstantLookup.GetInt32(3078))
 						{
 							cells[row][column] = new LinkedList<int>();
 						}
 					}
-					for (int index = ConstantLookup.c60edb5428a18f710e295da473bf33906(3086); index < count; index += ConstantLookup.c60edb5428a18f710e295da473bf33906(3114))
+					for (int index = ConstantLookup.GetInt32(3086); index < count; index += ConstantLookup.GetInt32(3114))
 					{
 						if (TryGetPoint(index, out x, out y))
 						{
@@ -97,26 +97,26 @@ namespace Configuration
 							// columnCount is 4, so it is clamped to 3.
 							int column = (int)((x - originX) / cellSize);
 							int row = (int)((y - originY) / cellSize);
-							if (column < ConstantLookup.c60edb5428a18f710e295da473bf33906(3090))
+							if (column < ConstantLookup.GetInt32(3090))
 							{
-								column = ConstantLookup.c60edb5428a18f710e295da473bf33906(3094);
+								column = ConstantLookup.GetInt32(3094);
 							}
 							if (column >= columnCount)
 							{
-								column = columnCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3098);
+								column = columnCount - ConstantLookup.GetInt32(3098);
 							}
-							if (row < ConstantLookup.c60edb5428a18f710e295da473bf33906(3102))
+							if (row < ConstantLookup.GetInt32(3102))
 							{
-								row = ConstantLookup.c60edb5428a18f710e295da473bf33906(3106);
+								row = ConstantLookup.GetInt32(3106);
 							}
 							if (row >= rowCount)
 							{
-								row = rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3110);
+								row = rowCount - ConstantLookup.GetInt32(3110);
 							}
 							cells[row][column].AddLast(index);
 						}
 					}
-					isBuilt = ConstantLookup.c60edb5428a18f710e295da473bf33906(3118) != 0;
+					isBuilt = ConstantLookup.GetInt32(3118) != 0;
 				}
 			}
 			catch (Exception)
@@ -128,9 +128,9 @@ namespace Configuration
 		{
 			if (cells != null)
 			{
-				for (int row = ConstantLookup.c60edb5428a18f710e295da473bf33906(3122); row < rowCount; row += ConstantLookup.c60edb5428a18f710e295da473bf33906(3134))
+				for (int row = ConstantLookup.GetInt32(3122); row < rowCount; row += ConstantLookup.GetInt32(3134))
 				{
-					for (int column = ConstantLookup.c60edb5428a18f710e295da473bf33906(3126); column < columnCount; column += ConstantLookup.c60edb5428a18f710e295da473bf33906(3130))
+					for (int column = ConstantLookup.GetInt32(3126); column < columnCount; column += ConstantLookup.GetInt32(3130))
 					{
 						cells[row][column].Clear();
 					}
@@ -138,11 +138,11 @@ namespace Configuration
 				}
 			}
 			cells = null;
-			rowCount = ConstantLookup.c60edb5428a18f710e295da473bf33906(3138);
-			columnCount = ConstantLookup.c60edb5428a18f710e295da473bf33906(3142);
-			cellSize = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3146);
-			originX = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3154);
-			originY = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3162);
+			rowCount = ConstantLookup.GetInt32(3138);
+			columnCount = ConstantLookup.GetInt32(3142);
+			cellSize = ConstantLookup.GetDouble(3146);
+			originX = ConstantLookup.GetDouble(3154);
+			originY = ConstantLookup.GetDouble(3162);
 		}
 
 		/// <summary>
@@ -152,7 +152,7 @@ namespace Configuration
 		/// </summary>
 		public int FindPointAt(double x, double y, double tolerance)
 		{
-			int result = ConstantLookup.c60edb5428a18f710e295da473bf33906(3170);
+			int result = ConstantLookup.GetInt32(3170);
 			if (isBuilt)
 			{
 				// The cast truncates toward zero, so x = originX - 0.5 with cellSize 2.5 still
@@ -160,9 +160,9 @@ namespace Configuration
 				// below the origin fails the range check.
 				int column = (int)((x - originX) / cellSize);
 				int row = (int)((y - originY) / cellSize);
-				column = Math.Min(column, columnCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3174));
-				row = Math.Min(row, rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3178));
-				if (column >= ConstantLookup.c60edb5428a18f710e295da473bf33906(3182) && column < columnCount && row >= ConstantLookup.c60edb5428a18f710e295da473bf33906(3186) && row < rowCount)
+				column = Math.Min(column, columnCount - ConstantLookup.GetInt32(3174));
+				row = Math.Min(row, rowCount - ConstantLookup.GetInt32(3178));
+				if (column >= ConstantLookup.GetInt32(3182) && column < columnCount && row >= ConstantLookup.GetInt32(3186) && row < rowCount)
 				{
 					LinkedListNode<int> node = cells[row][column].First;
 					while (node != null)
@@ -197,13 +197,13 @@ namespace Configuration
 				double y;
 				if (TryGetPoint(index, out x, out y))
 				{
-					return SearchNearestRing(x, y, index, ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3190), out distance);
+					return SearchNearestRing(x, y, index, ConstantLookup.GetDouble(3190), out distance);
 				}
-				distance = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3198);
-				return ConstantLookup.c60edb5428a18f710e295da473bf33906(3206);
+				distance = ConstantLookup.GetDouble(3198);
+				return ConstantLookup.GetInt32(3206);
 			}
-			distance = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3210);
-			return ConstantLookup.c60edb5428a18f710e295da473bf33906(3218);
+			distance = ConstantLookup.GetDouble(3210);
+			return ConstantLookup.GetInt32(3218);
 		}
 
 		/// <summary>
@@ -213,35 +213,35 @@ namespace Configuration
 		/// </summary>
 		public int SearchNearestRing(double x, double y, int excludeIndex, double maxDistance, out double distance)
 		{
-			int result = ConstantLookup.c60edb5428a18f710e295da473bf33906(3222);
-			distance = ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3226);
+			int result = ConstantLookup.GetInt32(3222);
+			distance = ConstantLookup.GetDouble(3226);
 			if (isBuilt)
 			{
 				int column;
 				int row;
 				column = (int)((x - originX) / cellSize);
 				row = (int)((y - originY) / cellSize);
-				if (column < ConstantLookup.c60edb5428a18f710e295da473bf33906(3234))
+				if (column < ConstantLookup.GetInt32(3234))
 				{
-					column = ConstantLookup.c60edb5428a18f710e295da473bf33906(3238);
+					column = ConstantLookup.GetInt32(3238);
 				}
-				if (row < ConstantLookup.c60edb5428a18f710e295da473bf33906(3242))
+				if (row < ConstantLookup.GetInt32(3242))
 				{
-					row = ConstantLookup.c60edb5428a18f710e295da473bf33906(3246);
+					row = ConstantLookup.GetInt32(3246);
 				}
 				if (column >= columnCount)
 				{
-					column = columnCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3250);
+					column = columnCount - ConstantLookup.GetInt32(3250);
 				}
 				if (row >= rowCount)
 				{
-					row = rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3254);
+					row = rowCount - ConstantLookup.GetInt32(3254);
 				}
-				if (column >= ConstantLookup.c60edb5428a18f710e295da473bf33906(3258) && column < columnCount && row >= ConstantLookup.c60edb5428a18f710e295da473bf33906(3262) && row < rowCount)
+				if (column >= ConstantLookup.GetInt32(3258) && column < columnCount && row >= ConstantLookup.GetInt32(3262) && row < rowCount)
 				{
-					int ring = ConstantLookup.c60edb5428a18f710e295da473bf33906(3266);
+					int ring = ConstantLookup.GetInt32(3266);
 					int maxRing;
-					if (maxDistance > ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3270))
+					if (maxDistance > ConstantLookup.GetDouble(3270))
 					{
 						// For example, maxDistance 7 with cellSize 2.5 allows ceil(2.8) = 3 rings.
 						maxRing = (int)Math.Ceiling((maxDistance / cellSize));
@@ -253,7 +253,7 @@ namespace Configuration
 						maxRing = Math.Max(columnCount, rowCount);
 					}
 					maxRing = Math.Max(ring, maxRing);
-					bool searching = (byte)ConstantLookup.c60edb5428a18f710e295da473bf33906(3278) != 0;
+					bool searching = (byte)ConstantLookup.GetInt32(3278) != 0;
 					while (searching)
 					{
 						double ringReach = double.MaxValue;
@@ -261,21 +261,21 @@ namespace Configuration
 						int maxColumn = column + ring;
 						int minRow = row - ring;
 						int maxRow = row + ring;
-						if (minColumn < ConstantLookup.c60edb5428a18f710e295da473bf33906(3290))
+						if (minColumn < ConstantLookup.GetInt32(3290))
 						{
-							minColumn = ConstantLookup.c60edb5428a18f710e295da473bf33906(3294);
+							minColumn = ConstantLookup.GetInt32(3294);
 						}
 						if (maxColumn >= columnCount)
 						{
-							maxColumn = columnCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3298);
+							maxColumn = columnCount - ConstantLookup.GetInt32(3298);
 						}
-						if (minRow < ConstantLookup.c60edb5428a18f710e295da473bf33906(3302))
+						if (minRow < ConstantLookup.GetInt32(3302))
 						{
-							minRow = ConstantLookup.c60edb5428a18f710e295da473bf33906(3306);
+							minRow = ConstantLookup.GetInt32(3306);
 						}
 						if (maxRow >= rowCount)
 						{
-							maxRow = rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3310);
+							maxRow = rowCount - ConstantLookup.GetInt32(3310);
 						}
 						// ringReach is the distance from the location to the nearest cell not yet
 						// scanned. Sides of the square lying on the grid edge leave nothing beyond.
@@ -295,14 +295,14 @@ namespace Configuration
 						{
 							ringReach = Math.Min(ringReach, originY + (maxRow + 1) * cellSize - y);
 						}
-						for (int r = minRow; r <= maxRow; r += ConstantLookup.c60edb5428a18f710e295da473bf33906(3338))
+						for (int r = minRow; r <= maxRow; r += ConstantLookup.GetInt32(3338))
 						{
-							for (int c = minColumn; c <= maxColumn; c += ConstantLookup.c60edb5428a18f710e295da473bf33906(3334))
+							for (int c = minColumn; c <= maxColumn; c += ConstantLookup.GetInt32(3334))
 							{
 								// Cells inside the edge of the clamped square were already visited
 								// in earlier rings, so only edge cells are scanned after the first
 								// rings.
-								if (ring <= ConstantLookup.c60edb5428a18f710e295da473bf33906(3314) || r <= minRow || r >= maxRow || c <= minColumn || c >= maxColumn)
+								if (ring <= ConstantLookup.GetInt32(3314) || r <= minRow || r >= maxRow || c <= minColumn || c >= maxColumn)
 								{
 									LinkedListNode<int> node = cells[r][c].First;
 									while (node != null)
@@ -318,7 +318,7 @@ namespace Configuration
 											{
 												dx = Math.Abs(x - pointX);
 												dy = Math.Abs(y - pointY);
-												if (dx != ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3318) || dy != ConstantLookup.c433c2be4249630bc19be8be352d14a8b(3326))
+												if (dx != ConstantLookup.GetDouble(3318) || dy != ConstantLookup.GetDouble(3326))
 												{
 													// Each axis difference is a lower bound on the
 													// Euclidean distance. A point failing either test
@@ -343,22 +343,22 @@ namespace Configuration
 						// The search stops once the best match lies within ringReach. Otherwise
 						// the ring widens until the square covers the whole grid or maxRing is
 						// reached.
-						if (result >= ConstantLookup.c60edb5428a18f710e295da473bf33906(3342) && !(distance > ringReach))
+						if (result >= ConstantLookup.GetInt32(3342) && !(distance > ringReach))
 						{
-							searching = (byte)ConstantLookup.c60edb5428a18f710e295da473bf33906(3366) != 0;
+							searching = (byte)ConstantLookup.GetInt32(3366) != 0;
 						}
 						else
 						{
-							if (minColumn == 0 && maxColumn == columnCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3346) && minRow == 0 && maxRow == rowCount - ConstantLookup.c60edb5428a18f710e295da473bf33906(3350))
+							if (minColumn == 0 && maxColumn == columnCount - ConstantLookup.GetInt32(3346) && minRow == 0 && maxRow == rowCount - ConstantLookup.GetInt32(3350))
 							{
-								searching = (byte)ConstantLookup.c60edb5428a18f710e295da473bf33906(3354) != 0;
+								searching = (byte)ConstantLookup.GetInt32(3354) != 0;
 							}
 							else
 							{
-								ring += ConstantLookup.c60edb5428a18f710e295da473bf33906(3358);
+								ring += ConstantLookup.GetInt32(3358);
 								if (ring >= maxRing)
 								{
-									searching = (byte)ConstantLookup.c60edb5428a18f710e295da473bf33906(3362) != 0;
+									searching = (byte)ConstantLookup.GetInt32(3362) != 0;
 								}
 							}
 						}

@@ -11,7 +11,7 @@ namespace Geodesy
         /// <summary>
         /// Gradians (400 to the turn) to radians.
         /// </summary>
-        public static double c90381acfa09da45962c348e8f4078ebb(double gradians)
+        public static double GradiansToRadians(double gradians)
         {
             return gradians * Math.PI / 200.0;
         }
@@ -19,7 +19,7 @@ namespace Geodesy
         /// <summary>
         /// Degrees to radians.
         /// </summary>
-        public static double cbb867b099cb36d4d23a1a30765d39f30(double degrees)
+        public static double DegreesToRadians(double degrees)
         {
             return degrees * Math.PI / 180.0;
         }

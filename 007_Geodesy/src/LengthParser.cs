@@ -36,7 +36,7 @@ namespace Geodesy
 				}
 				// The sign is applied before unit scaling. The unit character then selects either
 				// a divisor or an angle conversion.
-				result = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text) * sign;
+				result = NumberParser.ParseNumber(text) * sign;
 				if (input[EmbeddedData.ReadInt32(3736)] == EmbeddedData.ReadInt32(3740))
 				{
 					result /= EmbeddedData.ReadDouble(3744);
@@ -45,19 +45,19 @@ namespace Geodesy
 				{
 					if (input[EmbeddedData.ReadInt32(3752)] == EmbeddedData.ReadInt32(3756))
 					{
-						result = NumberParser.c6125c5af1236ccdbb32b572b79d1de23(result / EmbeddedData.ReadDouble(3760));
+						result = NumberParser.FeetToMeters(result / EmbeddedData.ReadDouble(3760));
 					}
 					else
 					{
 						if (input[EmbeddedData.ReadInt32(3768)] == EmbeddedData.ReadInt32(3772))
 						{
-							result = AngleConversions.c90381acfa09da45962c348e8f4078ebb(result / EmbeddedData.ReadDouble(3776));
+							result = AngleConversions.GradiansToRadians(result / EmbeddedData.ReadDouble(3776));
 						}
 						else
 						{
 							if (input[EmbeddedData.ReadInt32(3784)] == EmbeddedData.ReadInt32(3788))
 							{
-								result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(result / EmbeddedData.ReadDouble(3792));
+								result = AngleConversions.DegreesToRadians(result / EmbeddedData.ReadDouble(3792));
 							}
 							else
 							{
@@ -75,7 +75,7 @@ namespace Geodesy
 									{
 										digits = text.Length;
 									}
-									double seconds = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits)) / EmbeddedData.ReadDouble(3820);
+									double seconds = NumberParser.ParseNumber(text.Substring(text.Length - digits, digits)) / EmbeddedData.ReadDouble(3820);
 									text = text.Substring(EmbeddedData.ReadInt32(3828), text.Length - digits);
 									if (text.Length >= EmbeddedData.ReadInt32(3832))
 									{
@@ -85,7 +85,7 @@ namespace Geodesy
 									{
 										digits = text.Length;
 									}
-									double minutes = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits));
+									double minutes = NumberParser.ParseNumber(text.Substring(text.Length - digits, digits));
 									text = text.Substring(EmbeddedData.ReadInt32(3840), text.Length - digits);
 									if (text.Length >= EmbeddedData.ReadInt32(3844))
 									{
@@ -100,12 +100,12 @@ namespace Geodesy
 									double degrees = EmbeddedData.ReadDouble(3852);
 									if (text.Length >= digits)
 									{
-										degrees = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text.Substring(text.Length - digits, digits));
+										degrees = NumberParser.ParseNumber(text.Substring(text.Length - digits, digits));
 									}
 									// The digit groups are unsigned, so the sign is applied to the
 									// degree, minute and second parts alike. This keeps all three
 									// parts on the same side of zero.
-									result = AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(degrees * sign + minutes / EmbeddedData.ReadDouble(3860) * sign + seconds / EmbeddedData.ReadDouble(3868) * sign);
+									result = AngleConversions.DegreesToRadians(degrees * sign + minutes / EmbeddedData.ReadDouble(3860) * sign + seconds / EmbeddedData.ReadDouble(3868) * sign);
 								}
 								else
 								{
@@ -117,7 +117,7 @@ namespace Geodesy
 									{
 										if (input[EmbeddedData.ReadInt32(3892)] == EmbeddedData.ReadInt32(3896))
 										{
-											result = NumberParser.c6125c5af1236ccdbb32b572b79d1de23(result / EmbeddedData.ReadDouble(3900));
+											result = NumberParser.FeetToMeters(result / EmbeddedData.ReadDouble(3900));
 										}
 										else
 										{
@@ -165,8 +165,8 @@ namespace Geodesy
 						break;
 					}
 				}
-				result = NumberParser.c7c4271f14539608e1a13ef4c273d0f63(text) * sign;
-				result = AngleConversions.c90381acfa09da45962c348e8f4078ebb(result / EmbeddedData.ReadDouble(3984));
+				result = NumberParser.ParseNumber(text) * sign;
+				result = AngleConversions.GradiansToRadians(result / EmbeddedData.ReadDouble(3984));
 			}
 			return result;
 		}

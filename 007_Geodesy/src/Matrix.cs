@@ -35,11 +35,6 @@ namespace Geodesy
             get { return values.GetLength(0); }
         }
 
-        public int cd66c0da51cce4df890ef35578becba01
-        {
-            get { return RowCount; }
-        }
-
         public double GetValue(int row, int column)
         {
             return values[row, column];
@@ -49,8 +44,6 @@ namespace Geodesy
 
         public double getValueOf(int row, int column) => GetValue(row, column);
 
-        public double c8f4ad631b012a153e0169e36aa14c0c4(int row, int column) => GetValue(row, column);
-
         public void SetValue(int row, int column, double value)
         {
             values[row, column] = value;
@@ -59,8 +52,6 @@ namespace Geodesy
         public void SetElement(int row, int column, double value) => SetValue(row, column, value);
 
         public void setValueOf(int row, int column, double value) => SetValue(row, column, value);
-
-        public void cd088b0b435bdc61c82ca8ee0b85eec84(int row, int column, double value) => SetValue(row, column, value);
 
         public Matrix Transpose()
         {
@@ -77,8 +68,6 @@ namespace Geodesy
         }
 
         public Matrix transpose() => Transpose();
-
-        public Matrix c871177d2b7f31df1a78c18fff3a2a5af() => Transpose();
 
         public Matrix Multiply(Matrix other)
         {
@@ -105,8 +94,6 @@ namespace Geodesy
 
         public Matrix calculateProduct(Matrix other) => Multiply(other);
 
-        public Matrix ce8365635076af96f2b74790a195408a5(Matrix other) => Multiply(other);
-
         public Matrix Subtract(Matrix other)
         {
             int rows = values.GetLength(0), columns = values.GetLength(1);
@@ -124,8 +111,6 @@ namespace Geodesy
             }
             return result;
         }
-
-        public Matrix c4e545da9fc6da277d7e5253fe25b7aa6(Matrix other) => Subtract(other);
 
         /// <summary>
         /// Gauss-Jordan elimination with partial pivoting.
@@ -185,8 +170,6 @@ namespace Geodesy
         public Matrix Inverted() => Inverse();
 
         public Matrix calculateInverse() => Inverse();
-
-        public Matrix c264db18f421ed8df04db6837f7650f08() => Inverse();
 
         /// <summary>
         /// Drops the elements; the matrix is not used afterwards.

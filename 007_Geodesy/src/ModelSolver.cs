@@ -72,11 +72,11 @@ namespace Geodesy
 						// Normal-equation solution, corrections = (AᵀA)⁻¹·Aᵀ·l. The normal matrix
 						// is kept so its inverse can serve as the cofactor matrix once the fit
 						// converges.
-						Matrix transposed = design.c871177d2b7f31df1a78c18fff3a2a5af();
+						Matrix transposed = design.Transpose();
 						Matrix normal = transposed;
-						normal = normal.ce8365635076af96f2b74790a195408a5(design);
-						Matrix corrections = normal.c264db18f421ed8df04db6837f7650f08().ce8365635076af96f2b74790a195408a5(transposed);
-						corrections = corrections.ce8365635076af96f2b74790a195408a5(misclosure);
+						normal = normal.Multiply(design);
+						Matrix corrections = normal.Inverse().Multiply(transposed);
+						corrections = corrections.Multiply(misclosure);
 						// Accuracy is derived only from the pass whose corrections are all small.
 						// If the iteration limit runs out first, the result keeps its initial
 						// value.
@@ -100,9 +100,9 @@ namespace Geodesy
 		private bool IsConverged(Matrix corrections)
 		{
 			bool result = EmbeddedData.ReadInt32(3496) != 0;
-			for (int i = EmbeddedData.ReadInt32(3500); i < corrections.cd66c0da51cce4df890ef35578becba01; i += EmbeddedData.ReadInt32(3520))
+			for (int i = EmbeddedData.ReadInt32(3500); i < corrections.RowCount; i += EmbeddedData.ReadInt32(3520))
 			{
-				if (Math.Abs(corrections.c8f4ad631b012a153e0169e36aa14c0c4(i, EmbeddedData.ReadInt32(3504))) >= EmbeddedData.ReadDouble(3508))
+				if (Math.Abs(corrections.GetValue(i, EmbeddedData.ReadInt32(3504))) >= EmbeddedData.ReadDouble(3508))
 				{
 					result = (EmbeddedData.ReadInt32(3516) != 0);
 					break;
@@ -117,10 +117,10 @@ namespace Geodesy
 			for (int i = EmbeddedData.ReadInt32(3524); i < primaryNodes.Count; i += EmbeddedData.ReadInt32(3548))
 			{
 				Node node = primaryNodes[i];
-				if (!node.c4d2046be0eaedaff9eaf42462f953da9)
+				if (!node.IsFixed)
 				{
-					node.c2c3a804320c5bdfd99a9e98a2c006fdc = node.c2c3a804320c5bdfd99a9e98a2c006fdc + corrections.c8f4ad631b012a153e0169e36aa14c0c4(i * EmbeddedData.ReadInt32(3528), EmbeddedData.ReadInt32(3532));
-					node.c7a58e5f90bcfc8b8a08cde1b800ab19b = node.c7a58e5f90bcfc8b8a08cde1b800ab19b + corrections.c8f4ad631b012a153e0169e36aa14c0c4(i * EmbeddedData.ReadInt32(3536) + EmbeddedData.ReadInt32(3540), EmbeddedData.ReadInt32(3544));
+					node.Easting = node.Easting + corrections.GetValue(i * EmbeddedData.ReadInt32(3528), EmbeddedData.ReadInt32(3532));
+					node.Northing = node.Northing + corrections.GetValue(i * EmbeddedData.ReadInt32(3536) + EmbeddedData.ReadInt32(3540), EmbeddedData.ReadInt32(3544));
 				}
 			}
 		}
@@ -131,9 +131,9 @@ namespace Geodesy
 			{
 				Node node = secondaryNodes[i];
 				Node primary;
-				int index = FindPrimary(node.cb10e1a28517edf929c0cc46f16393315, out primary);
-				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3560), -node.c186a8e0b8af2a8ecffe0fac87d370436);
-				design.cd088b0b435bdc61c82ca8ee0b85eec84(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3564), EmbeddedData.ReadDouble(3568));
+				int index = FindPrimary(node.Index, out primary);
+				design.SetValue(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3560), -node.Easting);
+				design.SetValue(i, index * EmbeddedData.ReadInt32(3528) + EmbeddedData.ReadInt32(3564), EmbeddedData.ReadDouble(3568));
 			}
 			return result;
 		}
@@ -144,11 +144,11 @@ namespace Geodesy
 			{
 				Node node = secondaryNodes[i];
 				Node primary;
-				FindPrimary(node.cb10e1a28517edf929c0cc46f16393315, out primary);
+				FindPrimary(node.Index, out primary);
 				// Misclosure for each secondary node is computed from the current coordinates of
 				// its matching primary node. FindPrimary leaves the node null when no id matches,
 				// and the resulting exception ends TrySolve through the catch.
-				misclosure.cd088b0b435bdc61c82ca8ee0b85eec84(i, EmbeddedData.ReadInt32(3588), primary.c2c3a804320c5bdfd99a9e98a2c006fdc * node.c186a8e0b8af2a8ecffe0fac87d370436 + primary.c7a58e5f90bcfc8b8a08cde1b800ab19b - node.c4fd5e11ef96a4efea23945f509f5ac17);
+				misclosure.SetValue(i, EmbeddedData.ReadInt32(3588), primary.Easting * node.Easting + primary.Northing - node.Northing);
 			}
 			return result;
 		}
@@ -157,15 +157,15 @@ namespace Geodesy
 			bool result = EmbeddedData.ReadInt32(3596) != 0;
 			// Residuals v = A·x − l. Their squared sum, weighted when a weight matrix is given,
 			// becomes the variance numerator.
-			Matrix residuals = design.ce8365635076af96f2b74790a195408a5(corrections).c4e545da9fc6da277d7e5253fe25b7aa6(misclosure);
+			Matrix residuals = design.Multiply(corrections).Subtract(misclosure);
 			double value;
 			if (weights != null)
 			{
-				value = residuals.c871177d2b7f31df1a78c18fff3a2a5af().ce8365635076af96f2b74790a195408a5(weights).ce8365635076af96f2b74790a195408a5(residuals).c8f4ad631b012a153e0169e36aa14c0c4(EmbeddedData.ReadInt32(3600), EmbeddedData.ReadInt32(3604));
+				value = residuals.Transpose().Multiply(weights).Multiply(residuals).GetValue(EmbeddedData.ReadInt32(3600), EmbeddedData.ReadInt32(3604));
 			}
 			else
 			{
-				value = residuals.c871177d2b7f31df1a78c18fff3a2a5af().ce8365635076af96f2b74790a195408a5(residuals).c8f4ad631b012a153e0169e36aa14c0c4(EmbeddedData.ReadInt32(3608), EmbeddedData.ReadInt32(3612));
+				value = residuals.Transpose().Multiply(residuals).GetValue(EmbeddedData.ReadInt32(3608), EmbeddedData.ReadInt32(3612));
 			}
 			// A NaN sum means the solve degenerated, so node accuracies are left untouched and the
 			// method reports failure.
@@ -182,17 +182,17 @@ namespace Geodesy
 				{
 					value = EmbeddedData.ReadDouble(3620);
 				}
-				Matrix cofactor = normal.c264db18f421ed8df04db6837f7650f08();
+				Matrix cofactor = normal.Inverse();
 				for (int i = EmbeddedData.ReadInt32(3628); i < primaryNodes.Count; i += EmbeddedData.ReadInt32(3656))
 				{
 					Node node = primaryNodes[i];
-					if (!node.c4d2046be0eaedaff9eaf42462f953da9)
+					if (!node.IsFixed)
 					{
 						// Each coordinate's deviation is σ₀ times the square root of its diagonal
 						// cofactor entry, read at the same paired row layout used when corrections
 						// are applied.
-						node.cef422d3f648c7277984141bd07560ecd = value * Math.Sqrt(cofactor.c8f4ad631b012a153e0169e36aa14c0c4(i * EmbeddedData.ReadInt32(3632), i * EmbeddedData.ReadInt32(3636)));
-						node.cca183f11e8a623f3e73173dd2593de88 = value * Math.Sqrt(cofactor.c8f4ad631b012a153e0169e36aa14c0c4(i * EmbeddedData.ReadInt32(3640) + EmbeddedData.ReadInt32(3644), i * EmbeddedData.ReadInt32(3648) + EmbeddedData.ReadInt32(3652)));
+						node.SigmaEasting = value * Math.Sqrt(cofactor.GetValue(i * EmbeddedData.ReadInt32(3632), i * EmbeddedData.ReadInt32(3636)));
+						node.SigmaNorthing = value * Math.Sqrt(cofactor.GetValue(i * EmbeddedData.ReadInt32(3640) + EmbeddedData.ReadInt32(3644), i * EmbeddedData.ReadInt32(3648) + EmbeddedData.ReadInt32(3652)));
 					}
 				}
 				result = (EmbeddedData.ReadInt32(3660) != 0);
@@ -210,7 +210,7 @@ namespace Geodesy
 			for (int i = EmbeddedData.ReadInt32(3668); i < primaryNodes.Count; i += EmbeddedData.ReadInt32(3672))
 			{
 				Node candidate = primaryNodes[i];
-				if (candidate.cb10e1a28517edf929c0cc46f16393315 == id)
+				if (candidate.Index == id)
 				{
 					node = candidate;
 					result = i;

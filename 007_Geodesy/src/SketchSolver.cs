@@ -269,7 +269,7 @@ namespace Geodesy {
                     if (clRow >= EmbeddedData.ReadInt32(384) && crRow >= EmbeddedData.ReadInt32(388)) {
                         // Points at the same coordinates make dist zero, so the divisions below
                         // give non-finite entries.
-                        dist = Geometry.GeometryTools.c017bf9ef36df24e5d19e04af7c372910(clPointData.Easting, clPointData.Northing, crPointData.Easting, crPointData.Northing);
+                        dist = Geometry.GeometryTools.Distance(clPointData.Easting, clPointData.Northing, crPointData.Easting, crPointData.Northing);
                         if (!clPointData.IsFixed) {
                             leftSide.SetElement(ii, clRow * EmbeddedData.ReadInt32(392), (clPointData.Easting - crPointData.Easting) / dist);
                             leftSide.SetElement(ii, clRow * EmbeddedData.ReadInt32(396) + EmbeddedData.ReadInt32(400), (clPointData.Northing - crPointData.Northing) / dist);
@@ -348,7 +348,7 @@ namespace Geodesy {
                     clRow = GetPointDataIndexByIndex(observation.PointCLIndex, out clPointData);
                     crRow = GetPointDataIndexByIndex(observation.PointCRIndex, out crPointData);
                     if (clRow >= EmbeddedData.ReadInt32(704) && crRow >= EmbeddedData.ReadInt32(708)) {
-                        rightSide.SetElement(ii, EmbeddedData.ReadInt32(712), observation.Value - Geometry.GeometryTools.c017bf9ef36df24e5d19e04af7c372910(clPointData.Easting, clPointData.Northing, crPointData.Easting, crPointData.Northing));
+                        rightSide.SetElement(ii, EmbeddedData.ReadInt32(712), observation.Value - Geometry.GeometryTools.Distance(clPointData.Easting, clPointData.Northing, crPointData.Easting, crPointData.Northing));
                     } else {
                         suc = EmbeddedData.ReadInt32(716) != 0;
                         break;

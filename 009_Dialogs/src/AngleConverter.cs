@@ -40,7 +40,7 @@ namespace Dialogs
         /// <summary>
         /// An angle in degrees in radians.
         /// </summary>
-        public static double ConvertAngle(double angle) => Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(angle);
+        public static double ConvertAngle(double angle) => Geodesy.AngleConversions.DegreesToRadians(angle);
 
         /// <summary>
         /// An angle given in a unit, brought within one turn of that unit: from 0 up to the full
@@ -90,6 +90,5 @@ namespace Dialogs
             }
         }
 
-        public static bool c99785a7a144622a7705c06e4997f45cc(double value, double other, double tolerance) => IsApproximately(value, other, tolerance);
     }
 }

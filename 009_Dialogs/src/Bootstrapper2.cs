@@ -6,7 +6,7 @@ namespace Dialogs
     /// </summary>
     internal static class Bootstrapper2
     {
-        public static void c9c48d3399c5cd3620552b52c97de9723()
+        public static void Initialize()
         {
         }
     }

@@ -17,7 +17,6 @@ namespace Dialogs
         public DataRecord Correction => Position;
         public OutputSettings ProductFlags = new OutputSettings();
         public OutputSettings Output => ProductFlags;
-        public DataRecord c477fcbb897694fe2288af4a2241fecf4 => Position;
 
         public CharacterRecord(bool primaryMode)
         {

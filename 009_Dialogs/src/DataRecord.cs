@@ -231,10 +231,5 @@ namespace Dialogs
 		public bool UseSecondary => isSelected;
 		public short SecondaryPort => sortOrder;
 		public string SecondaryHost => tag;
-
-		// The names the live status tree reads the record by.
-		public FixMode c66bc7cf80877a8c511bea74070e7d75e => kind;
-		public ExtendedLookupKey c4629c63ca8d229b44f2b6ed9623d13b0 => accumulator;
-		public string c54abba2938df0af8af3f6f1fcbb20a12 => title;
 	}
 }

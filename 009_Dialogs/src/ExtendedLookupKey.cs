@@ -17,7 +17,6 @@ namespace Dialogs
         public short Sequence;
         public short Tier;
         public string Note;
-        public string c5e2bde53ea28e3cedffc031fe57e2121 => Key;
 
         /// <summary>
         /// The kind of the service, under the name the receiver drivers use.

@@ -15,7 +15,7 @@ namespace Dialogs {
 
             // Control style flags come from ValueTable; changing them can alter how the panel
             // repaints on resize.
-            SetStyle((ControlStyles)ValueTable.c60edb5428a18f710e295da473bf33906(14404), ValueTable.c60edb5428a18f710e295da473bf33906(14408) != 0);
+            SetStyle((ControlStyles)ValueTable.GetInt32(14404), ValueTable.GetInt32(14408) != 0);
         }
 
         /// <summary>
@@ -25,18 +25,18 @@ namespace Dialogs {
         void OnPanelPaint(object sender, PaintEventArgs args) {
             args.Graphics.FillRectangle(new SolidBrush(
                 Color.FromArgb(
-                            ValueTable.c60edb5428a18f710e295da473bf33906(14364),
-                            ValueTable.c60edb5428a18f710e295da473bf33906(14368),
-                            ValueTable.c60edb5428a18f710e295da473bf33906(14372)
+                            ValueTable.GetInt32(14364),
+                            ValueTable.GetInt32(14368),
+                            ValueTable.GetInt32(14372)
                         )), args.ClipRectangle);
             // Inset is measured from the client area, so a partial repaint draws the same frame
             // as a full one.
             Rectangle e = new Rectangle(
-                        ValueTable.c60edb5428a18f710e295da473bf33906(14376),
-                        ValueTable.c60edb5428a18f710e295da473bf33906(14380),
-                        ClientRectangle.Width - ValueTable.c60edb5428a18f710e295da473bf33906(14384),
-                        ClientRectangle.Height - ValueTable.c60edb5428a18f710e295da473bf33906(14388));
-            args.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14392), ValueTable.c60edb5428a18f710e295da473bf33906(14396), ValueTable.c60edb5428a18f710e295da473bf33906(14400))), e);
+                        ValueTable.GetInt32(14376),
+                        ValueTable.GetInt32(14380),
+                        ClientRectangle.Width - ValueTable.GetInt32(14384),
+                        ClientRectangle.Height - ValueTable.GetInt32(14388));
+            args.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(ValueTable.GetInt32(14392), ValueTable.GetInt32(14396), ValueTable.GetInt32(14400))), e);
         }
     }
 }

@@ -15,24 +15,24 @@ namespace Dialogs {
             Cursor = System.Windows.Forms.Cursors.Hand;
             // All three states share the same font family entry from StringTable; size and style
             // come from separate ValueTable slots per state.
-            Appearance.Font = new Font(StringTable.c797427bf08bd7881241b13dd4829e829(943), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(14304), (FontStyle)ValueTable.c60edb5428a18f710e295da473bf33906(14308));
+            Appearance.Font = new Font(StringTable.GetString(943), ValueTable.GetSingle(14304), (FontStyle)ValueTable.GetInt32(14308));
             Appearance.ForeColor = Color.White;
             // Each Use* flag must be set or the control ignores the matching appearance value and
             // falls back to the skin default.
-            Appearance.Options.UseFont = ValueTable.c60edb5428a18f710e295da473bf33906(14312) != 0;
-            Appearance.Options.UseForeColor = ValueTable.c60edb5428a18f710e295da473bf33906(14316) != 0;
+            Appearance.Options.UseFont = ValueTable.GetInt32(14312) != 0;
+            Appearance.Options.UseForeColor = ValueTable.GetInt32(14316) != 0;
 
-            AppearanceDisabled.Font = new Font(StringTable.c797427bf08bd7881241b13dd4829e829(943), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(14320), (FontStyle)ValueTable.c60edb5428a18f710e295da473bf33906(14324));
+            AppearanceDisabled.Font = new Font(StringTable.GetString(943), ValueTable.GetSingle(14320), (FontStyle)ValueTable.GetInt32(14324));
             AppearanceDisabled.ForeColor = Color.Silver;
-            AppearanceDisabled.Options.UseFont = ValueTable.c60edb5428a18f710e295da473bf33906(14328) != 0;
-            AppearanceDisabled.Options.UseForeColor = ValueTable.c60edb5428a18f710e295da473bf33906(14332) != 0;
+            AppearanceDisabled.Options.UseFont = ValueTable.GetInt32(14328) != 0;
+            AppearanceDisabled.Options.UseForeColor = ValueTable.GetInt32(14332) != 0;
 
-            AppearanceHovered.Font = new Font(StringTable.c797427bf08bd7881241b13dd4829e829(943), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(14336), (FontStyle)ValueTable.c60edb5428a18f710e295da473bf33906(14340));
+            AppearanceHovered.Font = new Font(StringTable.GetString(943), ValueTable.GetSingle(14336), (FontStyle)ValueTable.GetInt32(14340));
             // Hover colour is built from three ValueTable entries as red, green and blue; each
             // must lie in 0 to 255 or FromArgb throws.
-            AppearanceHovered.ForeColor = Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14344), ValueTable.c60edb5428a18f710e295da473bf33906(14348), ValueTable.c60edb5428a18f710e295da473bf33906(14352));
-            AppearanceHovered.Options.UseFont = ValueTable.c60edb5428a18f710e295da473bf33906(14356) != 0;
-            AppearanceHovered.Options.UseForeColor = ValueTable.c60edb5428a18f710e295da473bf33906(14360) != 0;
+            AppearanceHovered.ForeColor = Color.FromArgb(ValueTable.GetInt32(14344), ValueTable.GetInt32(14348), ValueTable.GetInt32(14352));
+            AppearanceHovered.Options.UseFont = ValueTable.GetInt32(14356) != 0;
+            AppearanceHovered.Options.UseForeColor = ValueTable.GetInt32(14360) != 0;
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace Dialogs {
         void InitializeComponent() {
             SuspendLayout();
 
-            ResumeLayout(ValueTable.c60edb5428a18f710e295da473bf33906(14300) != 0);
+            ResumeLayout(ValueTable.GetInt32(14300) != 0);
         }
     }
 }

@@ -17,7 +17,6 @@ namespace Dialogs
         public static string[] Load(int group) => ResourceReader.LoadTexts(group);
         public static string[] GetStrings(int group) => ResourceReader.LoadTexts(group);
         public static string[] getMessageArray(int group) => ResourceReader.LoadTexts(group);
-        public static string[] ca69586d306f4ff3c9302f9c8ceefe8fc(int group) => ResourceReader.LoadTexts(group);
         public static string[] ReadTranslate(LanguageKeys key) => ResourceReader.LoadTexts((int)key);
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Dialogs {
 
             // The language table must be split before ApplyLanguage runs, since every label
             // indexes into it.
-            languageTexts = LineSplitter.ca69586d306f4ff3c9302f9c8ceefe8fc(ValueTable.c60edb5428a18f710e295da473bf33906(13556));
+            languageTexts = LineSplitter.GetLines(ValueTable.GetInt32(13556));
             ApplyLanguage();
             ApplyTitle();
         }
@@ -34,9 +34,9 @@ namespace Dialogs {
         /// 画面多语言
         /// </summary>
         private void ApplyLanguage() {
-            labOPInfo.Text = languageTexts[ValueTable.c60edb5428a18f710e295da473bf33906(13056)];
-            labCancel.Text = languageTexts[ValueTable.c60edb5428a18f710e295da473bf33906(13060)];
-            labOK.Text = languageTexts[ValueTable.c60edb5428a18f710e295da473bf33906(13064)];
+            labOPInfo.Text = languageTexts[ValueTable.GetInt32(13056)];
+            labCancel.Text = languageTexts[ValueTable.GetInt32(13060)];
+            labOK.Text = languageTexts[ValueTable.GetInt32(13064)];
         }
 
         private void ApplyTitle() {
@@ -66,7 +66,7 @@ namespace Dialogs {
                 Close();
             }
             else {
-                new MessageDialog(null, languageTexts[ValueTable.c60edb5428a18f710e295da473bf33906(13080)], MessageDialog.MessageKind.Error);
+                new MessageDialog(null, languageTexts[ValueTable.GetInt32(13080)], MessageDialog.MessageKind.Error);
             }
         }
 

@@ -51,15 +51,13 @@ public static class NumberParser
         {
             return value;
         }
-        return Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(value);
+        return Geodesy.AngleConversions.DegreesToRadians(value);
     }
 
     public static double ParseNumber(string text)
     {
         return Geometry.MathHelper.ParseDouble(text);
     }
-
-    public static double c7c4271f14539608e1a13ef4c273d0f63(string text) => ParseNumber(text);
 
     /// <summary>
     /// Reads a number; NaN when text holds none.
@@ -135,7 +133,7 @@ public static class NumberParser
     /// <summary>
     /// International feet to metres.
     /// </summary>
-    public static double c6125c5af1236ccdbb32b572b79d1de23(double feet)
+    public static double FeetToMeters(double feet)
     {
         return feet * 0.3048;
     }
@@ -158,7 +156,7 @@ public static class NumberParser
         {
             parsed = double.TryParse(body.TrimEnd(' ', 'g', 'o', 'n', 'r', 'a', 'd'), NumberStyles.Float, CultureInfo.InvariantCulture, out value);
             if (unit == AngleUnit.Grads)
-                value = Geodesy.AngleConversions.c90381acfa09da45962c348e8f4078ebb(value);
+                value = Geodesy.AngleConversions.GradiansToRadians(value);
         }
         else
         {
@@ -169,7 +167,7 @@ public static class NumberParser
                 parsed = double.TryParse(parts[index], NumberStyles.Float, CultureInfo.InvariantCulture, out double part);
                 value += part / Math.Pow(60.0, index);
             }
-            value = Geodesy.AngleConversions.cbb867b099cb36d4d23a1a30765d39f30(value);
+            value = Geodesy.AngleConversions.DegreesToRadians(value);
         }
         if (!parsed)
             return double.NaN;
@@ -215,8 +213,6 @@ public static class NumberParser
             return FormatAngle(degrees, unit, AngleMode.Normal, decimals, useSymbol, true);
         return FormatAngle(Math.Abs(degrees), unit, AngleMode.Normal, decimals, useSymbol, true) + (degrees < 0.0 ? "S" : "N");
     }
-
-    public static string c1dbed07dd630b90c04ebed428fa16f54(double degrees, int decimals, AngleUnit unit, bool showDirection, bool useSymbol) => FormatCoordinate(degrees, unit, decimals, showDirection, useSymbol);
 
     /// <summary>
     /// Reads a slope typed in its unit, with or without the unit's symbol; a zenith angle is typed
@@ -283,8 +279,6 @@ public static class NumberParser
     public static double ConvertDistanceToMetricDegrees(string text) => ParseDouble((text ?? "").Trim());
 
     public static string ConvertMetricDegreeToDistance(double value, MeasureUnit unit, int decimals, bool showUnit) => Format(ConvertMetricDegreeToDistance(value, unit), unit, decimals, showUnit);
-
-    public static string cc5dd1fbd548048abe9bcc05d7e371337(double value, MeasureUnit unit, int decimals, bool showUnit) => ConvertMetricDegreeToDistance(value, unit, decimals, showUnit);
 
     public static string ConvertMetricDegreeToAreaDistance(double value, MeasureUnit unit, int decimals, bool showUnit, AreaDisplayFormat format) => Format(ConvertMetricDegreeToDistance(value, unit), unit, decimals, showUnit);
 

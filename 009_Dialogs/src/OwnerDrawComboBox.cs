@@ -10,21 +10,21 @@ namespace Dialogs {
     [ToolboxItem(true)]
     class OwnerDrawComboBox : ComboBox {
         public OwnerDrawComboBox() {
-            ItemHeight = ValueTable.c60edb5428a18f710e295da473bf33906(14556);
+            ItemHeight = ValueTable.GetInt32(14556);
             // Draw mode from ValueTable must be an owner-draw value or the DrawItem and
             // MeasureItem handlers are not used.
-            DrawMode = (DrawMode)ValueTable.c60edb5428a18f710e295da473bf33906(14560);
-            MaxDropDownItems = ValueTable.c60edb5428a18f710e295da473bf33906(14564);
+            DrawMode = (DrawMode)ValueTable.GetInt32(14560);
+            MaxDropDownItems = ValueTable.GetInt32(14564);
             DrawItem += new DrawItemEventHandler(OnDrawItem);
             MeasureItem += new MeasureItemEventHandler(OnMeasureItem);
-            Font = new Font(StringTable.c797427bf08bd7881241b13dd4829e829(943), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(14568));
+            Font = new Font(StringTable.GetString(943), ValueTable.GetSingle(14568));
         }
 
         /// <summary>
         /// Every item receives the same height regardless of its content.
         /// </summary>
         void OnMeasureItem(object sender, MeasureItemEventArgs args) {
-            args.ItemHeight = ValueTable.c60edb5428a18f710e295da473bf33906(14496);
+            args.ItemHeight = ValueTable.GetInt32(14496);
         }
 
         /// <summary>
@@ -37,36 +37,36 @@ namespace Dialogs {
 
                 // Selected or focused styling applies only when the masked state exactly equals
                 // the compared value.
-                if (((int)args.State & ValueTable.c60edb5428a18f710e295da473bf33906(14500)) == ValueTable.c60edb5428a18f710e295da473bf33906(14504)) {
+                if (((int)args.State & ValueTable.GetInt32(14500)) == ValueTable.GetInt32(14504)) {
                     args.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14508),
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14512),
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14516)
+                                    ValueTable.GetInt32(14508),
+                                    ValueTable.GetInt32(14512),
+                                    ValueTable.GetInt32(14516)
                                 )), args.Bounds);
                 } else {
                     args.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14520),
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14524),
-                                    ValueTable.c60edb5428a18f710e295da473bf33906(14528)
+                                    ValueTable.GetInt32(14520),
+                                    ValueTable.GetInt32(14524),
+                                    ValueTable.GetInt32(14528)
                                 )), args.Bounds);
                 }
 
                 // Top-edge separator skipped for indices at or below the threshold, which keeps
                 // the first row without a line above it.
-                if (args.Index > ValueTable.c60edb5428a18f710e295da473bf33906(14532)) {
+                if (args.Index > ValueTable.GetInt32(14532)) {
                     args.Graphics.DrawLine(new Pen(new SolidBrush(Color.LightGray)), new Point(e.X, e.Top),
                         new Point(e.X + e.Width, e.Top));
                 }
 
                 // Copies family and size from the event font and applies a fixed style.
-                Font drawFont = new Font(args.Font.FontFamily.Name, args.Font.Size, (FontStyle)ValueTable.c60edb5428a18f710e295da473bf33906(14536));
+                Font drawFont = new Font(args.Font.FontFamily.Name, args.Font.Size, (FontStyle)ValueTable.GetInt32(14536));
                 StringFormat drawFormat = new StringFormat() {
-                    Trimming = (StringTrimming)ValueTable.c60edb5428a18f710e295da473bf33906(14540),
-                    FormatFlags = (StringFormatFlags)ValueTable.c60edb5428a18f710e295da473bf33906(14544)
+                    Trimming = (StringTrimming)ValueTable.GetInt32(14540),
+                    FormatFlags = (StringFormatFlags)ValueTable.GetInt32(14544)
                 };
                 Rectangle rectangle = args.Bounds;
-                rectangle.X += ValueTable.c60edb5428a18f710e295da473bf33906(14548);
-                rectangle.Y = rectangle.Y + ValueTable.c60edb5428a18f710e295da473bf33906(14552);
+                rectangle.X += ValueTable.GetInt32(14548);
+                rectangle.Y = rectangle.Y + ValueTable.GetInt32(14552);
                 // Bounds check guards an index of -1 or one past a shrinking Items list;
                 // background and separator are still painted in that case.
                 if (args.Index >= 0 && args.Index < Items.Count) {

@@ -131,10 +131,10 @@ namespace Dialogs {
 		public void RebuildNodes() {
 			// Nothing is built or refreshed unless a reader is attached and its flag is set; the
 			// existing nodes keep their last values otherwise.
-			if ((SettingsReader != null) && (SettingsReader.c408b129593493a912faab49ea7e989c1)) {
+			if ((SettingsReader != null) && (SettingsReader.IsOpen)) {
 				// Every label below is taken from this array by index, so its length must cover
 				// the highest index used, including the table-derived indices in the link group.
-				string[] e = LineSplitter.ca69586d306f4ff3c9302f9c8ceefe8fc(ValueTable.c60edb5428a18f710e295da473bf33906(10340));
+				string[] e = LineSplitter.GetLines(ValueTable.GetInt32(10340));
 
 				// BeginUpdate here pairs with EndUpdate in the finally block, so the tree repaints
 				// once per rebuild and is never left locked if a getter throws.
@@ -150,7 +150,7 @@ namespace Dialogs {
 
 					// One read is shared by latitude, longitude, height and mode; when it fails,
 					// all four show "N/A" rather than stale or partial values.
-					bool bt = SettingsReader.Channel.c6180bbe01353f2f03916477e5c837dac(out position);
+					bool bt = SettingsReader.Channel.TryGetPosition(out position);
 
 					if (latitudeNode == null) {
 						latitudeNode = positionRootNode.Nodes.Add();
@@ -162,11 +162,11 @@ namespace Dialogs {
 					// and format settings; only the two table flags differ between them.
 					if (bt) {
 						latitudeNode.SetValue(valueColumn,
-																	NumberParser.c1dbed07dd630b90c04ebed428fa16f54(position.X,
-																			 								source.DigitsLatLong,
-																											source.FormatLatLong,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10356) != 0,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10360) != 0));
+																	NumberParser.FormatCoordinate(position.X,
+																			 								source.FormatLatLong,
+																											source.DigitsLatLong,
+																											ValueTable.GetInt32(10356) != 0,
+																											ValueTable.GetInt32(10360) != 0));
 					}
 					else {
 						latitudeNode.SetValue(valueColumn, "N/A");
@@ -180,11 +180,11 @@ namespace Dialogs {
 
 					if (bt) {
 						longitudeNode.SetValue(valueColumn,
-																	NumberParser.c1dbed07dd630b90c04ebed428fa16f54(position.Y,
-																											source.DigitsLatLong,
+																	NumberParser.FormatCoordinate(position.Y,
 																											source.FormatLatLong,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10372) != 0,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10376) != 0));
+																											source.DigitsLatLong,
+																											ValueTable.GetInt32(10372) != 0,
+																											ValueTable.GetInt32(10376) != 0));
 					}
 					else {
 						longitudeNode.SetValue(valueColumn, "N/A");
@@ -200,10 +200,10 @@ namespace Dialogs {
 						// Height goes through the distance formatter, so it follows the distance
 						// unit but the height digit count.
 						heightNode.SetValue(valueColumn,
-																	NumberParser.cc5dd1fbd548048abe9bcc05d7e371337(position.Z,
+																	NumberParser.ConvertMetricDegreeToDistance(position.Z,
 																											source.UnitsDistance,
 																											source.DigitsHeight,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10388) != 0));
+																											ValueTable.GetInt32(10388) != 0));
 					}
 					else {
 						heightNode.SetValue(valueColumn, "N/A");
@@ -222,7 +222,7 @@ namespace Dialogs {
 
 					if (bt) {
 						modeNode.SetValue(valueColumn,
-																        ChannelContext.c48a190866c655472fb3fdba2c2ac476e(SettingsReader.Channel.c0397caba06f22b11b725e7ea08e309aa));
+																        ChannelContext.DescribeQuality(SettingsReader.Channel.Quality));
 					}
 					else {
 						modeNode.SetValue(valueColumn, "N/A");
@@ -237,11 +237,11 @@ namespace Dialogs {
 					// Distance, height offset and the numeric rows are written even when the
 					// position read failed; they do not fall back to "N/A".
 					distanceNode.SetValue(valueColumn,
-																NumberParser.cc5dd1fbd548048abe9bcc05d7e371337(
-																	SettingsReader.Channel.cdc2b829af365a7cf028ce6936783fe5f,
+																NumberParser.ConvertMetricDegreeToDistance(
+																	SettingsReader.Channel.HorizontalError,
 																											source.UnitsDistance,
 																											source.DigitsDistance,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10412) != 0));
+																											ValueTable.GetInt32(10412) != 0));
 
 					if (heightOffsetNode == null) {
 						heightOffsetNode = statusRootNode.Nodes.Add();
@@ -250,11 +250,11 @@ namespace Dialogs {
 					}
 
 					heightOffsetNode.SetValue(valueColumn,
-																NumberParser.cc5dd1fbd548048abe9bcc05d7e371337(
-																	SettingsReader.Channel.cb255f739d4b015f50b8611a74ed04770,
+																NumberParser.ConvertMetricDegreeToDistance(
+																	SettingsReader.Channel.AltitudeError,
 																											source.UnitsDistance,
 																											source.DigitsHeight,
-																											ValueTable.c60edb5428a18f710e295da473bf33906(10424) != 0));
+																											ValueTable.GetInt32(10424) != 0));
 
 					if (numericNode == null) {
 						numericNode = statusRootNode.Nodes.Add();
@@ -265,14 +265,14 @@ namespace Dialogs {
 					// The "0." format rounds to a whole number, and the invariant culture keeps
 					// the output the same on every locale.
 					numericNode.SetValue(valueColumn,
-																SettingsReader.Channel.c420a5421540695cac0c36212c9d423c7.ToString("0.",
+																SettingsReader.Channel.SatelliteCount.ToString("0.",
 																																																	NumberParser.CultureHolder.Invariant));
 
 					if (transportNumericNode == null) {
 						// This node is created only if the transport differs from the table value
 						// on the first rebuild that reaches this point; it is never removed
 						// afterwards, even if the transport changes, until ClearNodes.
-						if ((int)SettingsReader.Transport != ValueTable.c60edb5428a18f710e295da473bf33906(10436)) {
+						if ((int)SettingsReader.Transport != ValueTable.GetInt32(10436)) {
 							transportNumericNode = statusRootNode.Nodes.Add();
 							transportNumericNode.SetValue(nameColumn, e[9]);
 							transportNumericNode.SetValue(alignColumn, ContentAlignment.MiddleLeft);
@@ -284,7 +284,7 @@ namespace Dialogs {
 					// later passes.
 					if (transportNumericNode != null) {
 						transportNumericNode.SetValue(valueColumn,
-																	SettingsReader.Channel.c61a25c58638adbef302e738a7e0340e6.ToString("0.",
+																	SettingsReader.Channel.Width.ToString("0.",
 																																																		NumberParser.CultureHolder.Invariant));
 					}
 
@@ -299,7 +299,7 @@ namespace Dialogs {
 						deviceInfoNode1.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode1.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.c5ff6ed93a5c52ea698c51f0e87fe085b);
+					deviceInfoNode1.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level1Count);
 
 					if (deviceInfoNode2 == null) {
 						deviceInfoNode2 = deviceRootNode.Nodes.Add();
@@ -307,7 +307,7 @@ namespace Dialogs {
 						deviceInfoNode2.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode2.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.c11824f1911ebbb3c74ccd5cfb847a435);
+					deviceInfoNode2.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level2Count);
 
 					if (deviceInfoNode3 == null) {
 						deviceInfoNode3 = deviceRootNode.Nodes.Add();
@@ -315,7 +315,7 @@ namespace Dialogs {
 						deviceInfoNode3.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode3.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.c60d5441801f5d6405c743c82b6c8735f);
+					deviceInfoNode3.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level3Count);
 
 					if (deviceInfoNode4 == null) {
 						deviceInfoNode4 = deviceRootNode.Nodes.Add();
@@ -323,7 +323,7 @@ namespace Dialogs {
 						deviceInfoNode4.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode4.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.c8be7eb837c3c6c5d4f9ea2cf2983773c);
+					deviceInfoNode4.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level4Count);
 					
 					if (deviceInfoNode5 == null) {
 						deviceInfoNode5 = deviceRootNode.Nodes.Add();
@@ -331,7 +331,7 @@ namespace Dialogs {
 						deviceInfoNode5.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode5.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.c580cdcd38392a4557d52b3bd848b367a);
+					deviceInfoNode5.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level5Count);
 					
 					if (deviceInfoNode6 == null) {
 						deviceInfoNode6 = deviceRootNode.Nodes.Add();
@@ -339,14 +339,14 @@ namespace Dialogs {
 						deviceInfoNode6.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 					}
 
-					deviceInfoNode6.SetValue(valueColumn, SettingsReader.Channel.ce49b4c06f0101838a7b0b4b673602c53.cffb231a0d3c1b062f1bce37d73c90199);
+					deviceInfoNode6.SetValue(valueColumn, SettingsReader.Channel.CountsBySystem.Level6Count);
 
 					// The link group exists only while the channel value matches one of three
 					// table-driven codes; otherwise its nodes are removed and their fields nulled,
 					// so it is rebuilt from scratch if the value matches again.
-					if (((int)SettingsReader.Channel.c0397caba06f22b11b725e7ea08e309aa == ValueTable.c60edb5428a18f710e295da473bf33906(10500) ||
-						 (int)SettingsReader.Channel.c0397caba06f22b11b725e7ea08e309aa == ValueTable.c60edb5428a18f710e295da473bf33906(10504) ||
-						 (int)SettingsReader.Channel.c0397caba06f22b11b725e7ea08e309aa == ValueTable.c60edb5428a18f710e295da473bf33906(10508))) {
+					if (((int)SettingsReader.Channel.Quality == ValueTable.GetInt32(10500) ||
+						 (int)SettingsReader.Channel.Quality == ValueTable.GetInt32(10504) ||
+						 (int)SettingsReader.Channel.Quality == ValueTable.GetInt32(10508))) {
 						
 						if (linkRootNode == null) {
 							linkRootNode = tree.Nodes.Add();
@@ -355,29 +355,29 @@ namespace Dialogs {
 
 						if (linkCountNode == null) {
 							linkCountNode = linkRootNode.Nodes.Add();
-							linkCountNode.SetValue(nameColumn, e[ValueTable.c60edb5428a18f710e295da473bf33906(10520)]);
+							linkCountNode.SetValue(nameColumn, e[ValueTable.GetInt32(10520)]);
 							linkCountNode.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 						}
 
-						linkCountNode.SetValue(valueColumn, SettingsReader.Channel.c7ac6bbf88da19986a018c508601a0f57.ToString() +
-																StringTable.c797427bf08bd7881241b13dd4829e829(524) +
-																e[ValueTable.c60edb5428a18f710e295da473bf33906(10528)]);
+						linkCountNode.SetValue(valueColumn, SettingsReader.Channel.FixCount.ToString() +
+																StringTable.GetString(524) +
+																e[ValueTable.GetInt32(10528)]);
 
 						// ReadOptions and its member are dereferenced here before the null checks
 						// further down, so those checks only matter once this comparison has
 						// already succeeded.
-						if ((int)SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4.c66bc7cf80877a8c511bea74070e7d75e == ValueTable.c60edb5428a18f710e295da473bf33906(10532) ||
-							(int)SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4.c66bc7cf80877a8c511bea74070e7d75e == ValueTable.c60edb5428a18f710e295da473bf33906(10536)) {
+						if ((int)SettingsReader.ReadOptions.Correction.ReportMode == ValueTable.GetInt32(10532) ||
+							(int)SettingsReader.ReadOptions.Correction.ReportMode == ValueTable.GetInt32(10536)) {
 
 							if (linkDetailNode == null) {
 								linkDetailNode = linkRootNode.Nodes.Add();
-								linkDetailNode.SetValue(nameColumn, e[ValueTable.c60edb5428a18f710e295da473bf33906(10540)]);
+								linkDetailNode.SetValue(nameColumn, e[ValueTable.GetInt32(10540)]);
 								linkDetailNode.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 							}
 
 							if (SettingsReader.ReadOptions != null) {
-								if (SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4 != null) {
-									linkDetailNode.SetValue(valueColumn, SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4.c4629c63ca8d229b44f2b6ed9623d13b0.c5e2bde53ea28e3cedffc031fe57e2121);
+								if (SettingsReader.ReadOptions.Correction != null) {
+									linkDetailNode.SetValue(valueColumn, SettingsReader.ReadOptions.Correction.Server.Key);
 								}
 								else {
 									linkDetailNode.SetValue(valueColumn, "N/A");
@@ -389,13 +389,13 @@ namespace Dialogs {
 
 							if (linkValueNode == null) {
 								linkValueNode = linkRootNode.Nodes.Add();
-								linkValueNode.SetValue(nameColumn, e[ValueTable.c60edb5428a18f710e295da473bf33906(10548)]);
+								linkValueNode.SetValue(nameColumn, e[ValueTable.GetInt32(10548)]);
 								linkValueNode.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 							}
 
 							if (SettingsReader.ReadOptions != null) {
-								if (SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4 != null) {
-									linkValueNode.SetValue(valueColumn, SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4.c54abba2938df0af8af3f6f1fcbb20a12);
+								if (SettingsReader.ReadOptions.Correction != null) {
+									linkValueNode.SetValue(valueColumn, SettingsReader.ReadOptions.Correction.ConnectionType);
 								}
 								else {
 									linkValueNode.SetValue(valueColumn, "N/A");
@@ -405,20 +405,20 @@ namespace Dialogs {
 								linkValueNode.SetValue(valueColumn, "N/A");
 							}
 						}
-						else if (SettingsReader.ce42712ffd55d29084b3d5778706daa73 != null && SettingsReader.ce42712ffd55d29084b3d5778706daa73 == true) {
-							if ((int)SettingsReader.ReadOptions.c477fcbb897694fe2288af4a2241fecf4.c66bc7cf80877a8c511bea74070e7d75e == ValueTable.c60edb5428a18f710e295da473bf33906(10556)) {
+						else if (SettingsReader.IsVisible != null && SettingsReader.IsVisible == true) {
+							if ((int)SettingsReader.ReadOptions.Correction.ReportMode == ValueTable.GetInt32(10556)) {
 
 								if (linkChannelNode == null) {
 									linkChannelNode = linkRootNode.Nodes.Add();
-									linkChannelNode.SetValue(nameColumn, e[ValueTable.c60edb5428a18f710e295da473bf33906(10560)]);
+									linkChannelNode.SetValue(nameColumn, e[ValueTable.GetInt32(10560)]);
 									linkChannelNode.SetValue(alignColumn, ContentAlignment.MiddleLeft);
 								}
 
 								// The Channel null test comes after Channel has already been used
 								// earlier in this method, so it has no effect on reaching this
 								// line.
-								if (SettingsReader.Channel != null && SettingsReader.Channel.c1d7626643bdb057623cc1d6b020506e2 != null) {
-									linkChannelNode.SetValue(valueColumn, SettingsReader.Channel.c1d7626643bdb057623cc1d6b020506e2);
+								if (SettingsReader.Channel != null && SettingsReader.Channel.BaseId != null) {
+									linkChannelNode.SetValue(valueColumn, SettingsReader.Channel.BaseId);
 								}
 								else {
 									linkChannelNode.SetValue(valueColumn, "N/A");

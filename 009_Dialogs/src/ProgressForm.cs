@@ -19,7 +19,7 @@ namespace Dialogs
         public ProgressForm()
         {
             InitializeComponent();
-            this.timer.Enabled = ValueTable.c60edb5428a18f710e295da473bf33906(13672) != 0;
+            this.timer.Enabled = ValueTable.GetInt32(13672) != 0;
         }
 
         public void SetCaption(string caption, string description)
@@ -48,7 +48,7 @@ namespace Dialogs
         /// </summary>
         private void ProgressForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
         {
-            this.timer.Enabled = ValueTable.c60edb5428a18f710e295da473bf33906(13560) != 0;
+            this.timer.Enabled = ValueTable.GetInt32(13560) != 0;
         }
 
         protected override void Dispose(bool disposing)
@@ -70,33 +70,33 @@ namespace Dialogs
             this.progressPanel = new DevExpress.XtraWaitForm.ProgressPanel();
             base.SuspendLayout();
 
-            this.timer.Interval = ValueTable.c60edb5428a18f710e295da473bf33906(13564);
+            this.timer.Interval = ValueTable.GetInt32(13564);
             this.timer.Tick += new System.EventHandler(this.Timer_Tick);
             this.progressPanel.Appearance.BackColor = System.Drawing.Color.Transparent;
-            this.progressPanel.Appearance.Font = new System.Drawing.Font(StringTable.c797427bf08bd7881241b13dd4829e829(943), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(13568));
-            this.progressPanel.Appearance.ForeColor = System.Drawing.Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(13572), ValueTable.c60edb5428a18f710e295da473bf33906(13576), ValueTable.c60edb5428a18f710e295da473bf33906(13580));
-            this.progressPanel.Appearance.Options.UseBackColor = ValueTable.c60edb5428a18f710e295da473bf33906(13584) != 0;
-            this.progressPanel.Appearance.Options.UseFont = ValueTable.c60edb5428a18f710e295da473bf33906(13588) != 0;
-            this.progressPanel.Appearance.Options.UseForeColor = ValueTable.c60edb5428a18f710e295da473bf33906(13592) != 0;
-            this.progressPanel.BarAnimationElementThickness = ValueTable.c60edb5428a18f710e295da473bf33906(13596);
-            this.progressPanel.ContentAlignment = (System.Drawing.ContentAlignment)ValueTable.c60edb5428a18f710e295da473bf33906(13600);
-            this.progressPanel.Dock = (System.Windows.Forms.DockStyle)ValueTable.c60edb5428a18f710e295da473bf33906(13604);
-            this.progressPanel.Location = new System.Drawing.Point(ValueTable.c60edb5428a18f710e295da473bf33906(13608), ValueTable.c60edb5428a18f710e295da473bf33906(13612));
-            this.progressPanel.Name = StringTable.c797427bf08bd7881241b13dd4829e829(7441);
-            this.progressPanel.Size = new System.Drawing.Size(ValueTable.c60edb5428a18f710e295da473bf33906(13616), ValueTable.c60edb5428a18f710e295da473bf33906(13620));
-            this.progressPanel.TabIndex = ValueTable.c60edb5428a18f710e295da473bf33906(13624);
-            this.progressPanel.WaitAnimationType = (DevExpress.Utils.Animation.WaitingAnimatorType)ValueTable.c60edb5428a18f710e295da473bf33906(13628);
-            base.Appearance.Options.UseFont = ValueTable.c60edb5428a18f710e295da473bf33906(13632) != 0;
-            base.AutoScaleDimensions = new System.Drawing.SizeF(ValueTable.cbbdf86c4de4a8621fc333acce8b32454(13636), ValueTable.cbbdf86c4de4a8621fc333acce8b32454(13640));
-            base.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)ValueTable.c60edb5428a18f710e295da473bf33906(13644);
-            base.ClientSize = new System.Drawing.Size(ValueTable.c60edb5428a18f710e295da473bf33906(13648), ValueTable.c60edb5428a18f710e295da473bf33906(13652));
+            this.progressPanel.Appearance.Font = new System.Drawing.Font(StringTable.GetString(943), ValueTable.GetSingle(13568));
+            this.progressPanel.Appearance.ForeColor = System.Drawing.Color.FromArgb(ValueTable.GetInt32(13572), ValueTable.GetInt32(13576), ValueTable.GetInt32(13580));
+            this.progressPanel.Appearance.Options.UseBackColor = ValueTable.GetInt32(13584) != 0;
+            this.progressPanel.Appearance.Options.UseFont = ValueTable.GetInt32(13588) != 0;
+            this.progressPanel.Appearance.Options.UseForeColor = ValueTable.GetInt32(13592) != 0;
+            this.progressPanel.BarAnimationElementThickness = ValueTable.GetInt32(13596);
+            this.progressPanel.ContentAlignment = (System.Drawing.ContentAlignment)ValueTable.GetInt32(13600);
+            this.progressPanel.Dock = (System.Windows.Forms.DockStyle)ValueTable.GetInt32(13604);
+            this.progressPanel.Location = new System.Drawing.Point(ValueTable.GetInt32(13608), ValueTable.GetInt32(13612));
+            this.progressPanel.Name = StringTable.GetString(7441);
+            this.progressPanel.Size = new System.Drawing.Size(ValueTable.GetInt32(13616), ValueTable.GetInt32(13620));
+            this.progressPanel.TabIndex = ValueTable.GetInt32(13624);
+            this.progressPanel.WaitAnimationType = (DevExpress.Utils.Animation.WaitingAnimatorType)ValueTable.GetInt32(13628);
+            base.Appearance.Options.UseFont = ValueTable.GetInt32(13632) != 0;
+            base.AutoScaleDimensions = new System.Drawing.SizeF(ValueTable.GetSingle(13636), ValueTable.GetSingle(13640));
+            base.AutoScaleMode = (System.Windows.Forms.AutoScaleMode)ValueTable.GetInt32(13644);
+            base.ClientSize = new System.Drawing.Size(ValueTable.GetInt32(13648), ValueTable.GetInt32(13652));
             base.Controls.Add(this.progressPanel);
-            base.FormBorderStyle = (System.Windows.Forms.FormBorderStyle)ValueTable.c60edb5428a18f710e295da473bf33906(13656);
-            base.Name = StringTable.c797427bf08bd7881241b13dd4829e829(7464);
-            base.Opacity = ValueTable.c433c2be4249630bc19be8be352d14a8b(13660);
-            this.Text = StringTable.c797427bf08bd7881241b13dd4829e829(7501);
+            base.FormBorderStyle = (System.Windows.Forms.FormBorderStyle)ValueTable.GetInt32(13656);
+            base.Name = StringTable.GetString(7464);
+            base.Opacity = ValueTable.GetDouble(13660);
+            this.Text = StringTable.GetString(7501);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.ProgressForm_FormClosing);
-            base.ResumeLayout(ValueTable.c60edb5428a18f710e295da473bf33906(13668) != 0);
+            base.ResumeLayout(ValueTable.GetInt32(13668) != 0);
         }
     }
 }

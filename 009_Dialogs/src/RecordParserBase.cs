@@ -105,14 +105,14 @@ namespace Dialogs
 
 		protected CharacterRecord Schedule;
 
-		public static string DefaultName = StringTable.c797427bf08bd7881241b13dd4829e829(8240);
+		public static string DefaultName = StringTable.GetString(8240);
 
 		/// <summary>
 		/// The table value is cast to uint before widening, so seedValue always fits in 32 bits.
 		/// </summary>
-		private ulong seedValue = (uint)ValueTable.c60edb5428a18f710e295da473bf33906(19708);
+		private ulong seedValue = (uint)ValueTable.GetInt32(19708);
 
-		private string lookupKey = StringTable.c797427bf08bd7881241b13dd4829e829(15929);
+		private string lookupKey = StringTable.GetString(15929);
 
 		private Channel stateChanged;
 
@@ -279,7 +279,7 @@ namespace Dialogs
 			Log = null;
 			History = new ChannelContext();
 			ResetState();
-			Bootstrapper2.c9c48d3399c5cd3620552b52c97de9723();
+			Bootstrapper2.Initialize();
 		}
 
 		/// <summary>

@@ -7,6 +7,5 @@ namespace Dialogs
     {
         internal static string Get(int offset) => App.Localization.StringPool.GetString(offset);
         internal static string GetString(int offset) => App.Localization.StringPool.GetString(offset);
-        internal static string c797427bf08bd7881241b13dd4829e829(int offset) => App.Localization.StringPool.GetString(offset);
     }
 }

@@ -10,8 +10,8 @@ namespace Dialogs {
     [ToolboxItem(true)]
     class StyledCheckEdit : CheckEdit {
         public StyledCheckEdit() {
-            Properties.CheckStyle = (DevExpress.XtraEditors.Controls.CheckStyles)ValueTable.c60edb5428a18f710e295da473bf33906(14412);
-            BackColor = Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14416), ValueTable.c60edb5428a18f710e295da473bf33906(14420), ValueTable.c60edb5428a18f710e295da473bf33906(14424));
+            Properties.CheckStyle = (DevExpress.XtraEditors.Controls.CheckStyles)ValueTable.GetInt32(14412);
+            BackColor = Color.FromArgb(ValueTable.GetInt32(14416), ValueTable.GetInt32(14420), ValueTable.GetInt32(14424));
             ForeColor = Color.Black;
         }
     }

@@ -10,7 +10,7 @@ namespace Dialogs {
     class StyledListBox : ListBoxControl {
         public StyledListBox() {
             // Red, green and blue come from ValueTable and must each be within 0 to 255.
-            BackColor = Color.FromArgb(ValueTable.c60edb5428a18f710e295da473bf33906(14572), ValueTable.c60edb5428a18f710e295da473bf33906(14576), ValueTable.c60edb5428a18f710e295da473bf33906(14580));
+            BackColor = Color.FromArgb(ValueTable.GetInt32(14572), ValueTable.GetInt32(14576), ValueTable.GetInt32(14580));
         }
     }
 }

@@ -12,12 +12,9 @@ namespace Dialogs
         internal static int GetInteger(int offset) => App.Localization.ConstantPool.GetInt32(offset);
         internal static int GetValue(int offset) => App.Localization.ConstantPool.GetInt32(offset);
         internal static int ReadWord(int offset) => App.Localization.ConstantPool.GetInt32(offset);
-        internal static int c60edb5428a18f710e295da473bf33906(int offset) => App.Localization.ConstantPool.GetInt32(offset);
         internal static double GetDouble(int offset) => App.Localization.ConstantPool.GetDouble(offset);
-        internal static double c433c2be4249630bc19be8be352d14a8b(int offset) => App.Localization.ConstantPool.GetDouble(offset);
         internal static float GetFloat(int offset) => App.Localization.ConstantPool.GetSingle(offset);
         internal static float GetSingle(int offset) => App.Localization.ConstantPool.GetSingle(offset);
-        internal static float cbbdf86c4de4a8621fc333acce8b32454(int offset) => App.Localization.ConstantPool.GetSingle(offset);
         /// <summary>
         /// Their callers read 8-byte entries under these names (the entry after each is 8 further on).
         /// </summary>

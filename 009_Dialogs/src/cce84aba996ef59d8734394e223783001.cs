@@ -19,16 +19,16 @@ namespace Dialogs
 		public double MaxSpeed;
 		public void Load()
 		{
-			Gravity = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e5c);
-			TimeStep = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e64);
-			Stiffness = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e6c);
-			Damping = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e74);
-			Restitution = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e7c);
-			Friction = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e84);
-			Viscosity = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e8c);
-			IterationCount = ValueTable.c60edb5428a18f710e295da473bf33906(0x3e94);
-			Tolerance = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3e98);
-			MaxSpeed = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3ea0);
+			Gravity = ValueTable.GetDouble(0x3e5c);
+			TimeStep = ValueTable.GetDouble(0x3e64);
+			Stiffness = ValueTable.GetDouble(0x3e6c);
+			Damping = ValueTable.GetDouble(0x3e74);
+			Restitution = ValueTable.GetDouble(0x3e7c);
+			Friction = ValueTable.GetDouble(0x3e84);
+			Viscosity = ValueTable.GetDouble(0x3e8c);
+			IterationCount = ValueTable.GetInt32(0x3e94);
+			Tolerance = ValueTable.GetDouble(0x3e98);
+			MaxSpeed = ValueTable.GetDouble(0x3ea0);
 		}
 	}
 
@@ -49,28 +49,28 @@ namespace Dialogs
 		public void Load()
 		{
 			// Flags are stored in the table as integers; any nonzero entry reads as true.
-			HasBoundary = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3ea8) != 0);
-			IsClosed = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3eac) != 0);
-			Scale = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3eb0);
-			Offset = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3eb8);
-			MinValue = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ec0);
-			MaxValue = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ec4);
-			Step = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ec8);
-			Threshold = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ecc);
-			Weight = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ed0);
+			HasBoundary = (ValueTable.GetInt32(0x3ea8) != 0);
+			IsClosed = (ValueTable.GetInt32(0x3eac) != 0);
+			Scale = ValueTable.GetDouble(0x3eb0);
+			Offset = ValueTable.GetDouble(0x3eb8);
+			MinValue = ValueTable.GetSingle(0x3ec0);
+			MaxValue = ValueTable.GetSingle(0x3ec4);
+			Step = ValueTable.GetSingle(0x3ec8);
+			Threshold = ValueTable.GetSingle(0x3ecc);
+			Weight = ValueTable.GetSingle(0x3ed0);
 			// Each array length is read from its own table entry, so the three arrays can differ
 			// in size; the fill loop below indexes all three with the same i.
-			Samples = new float[ValueTable.c60edb5428a18f710e295da473bf33906(0x3ed4)];
-			Heights = new float[ValueTable.c60edb5428a18f710e295da473bf33906(0x3ed8)];
-			Weights = new float[ValueTable.c60edb5428a18f710e295da473bf33906(0x3edc)];
+			Samples = new float[ValueTable.GetInt32(0x3ed4)];
+			Heights = new float[ValueTable.GetInt32(0x3ed8)];
+			Weights = new float[ValueTable.GetInt32(0x3edc)];
 			// The loop start, end and stride all come from the table. An end above any array's
 			// length throws IndexOutOfRangeException partway through, leaving the earlier slots
 			// filled and the later ones at 0.
-			for (int i = ValueTable.c60edb5428a18f710e295da473bf33906(0x3ee0); i < ValueTable.c60edb5428a18f710e295da473bf33906(0x3ef4); i += ValueTable.c60edb5428a18f710e295da473bf33906(0x3ef0))
+			for (int i = ValueTable.GetInt32(0x3ee0); i < ValueTable.GetInt32(0x3ef4); i += ValueTable.GetInt32(0x3ef0))
 			{
-				Samples[i] = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ee4);
-				Heights[i] = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3ee8);
-				Weights[i] = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3eec);
+				Samples[i] = ValueTable.GetSingle(0x3ee4);
+				Heights[i] = ValueTable.GetSingle(0x3ee8);
+				Weights[i] = ValueTable.GetSingle(0x3eec);
 			}
 		}
 	}
@@ -86,11 +86,11 @@ namespace Dialogs
 		public void Load()
 		{
 			Label = string.Empty;
-			Temperature = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3ef8);
-			Pressure = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f00);
-			Humidity = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f08);
-			WindSpeed = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f10);
-			Altitude = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f18);
+			Temperature = ValueTable.GetDouble(0x3ef8);
+			Pressure = ValueTable.GetDouble(0x3f00);
+			Humidity = ValueTable.GetDouble(0x3f08);
+			WindSpeed = ValueTable.GetDouble(0x3f10);
+			Altitude = ValueTable.GetDouble(0x3f18);
 		}
 	}
 
@@ -108,9 +108,9 @@ namespace Dialogs
 		}
 		public void Load()
 		{
-			X = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f20);
-			Y = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f28);
-			Z = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f30);
+			X = ValueTable.GetDouble(0x3f20);
+			Y = ValueTable.GetDouble(0x3f28);
+			Z = ValueTable.GetDouble(0x3f30);
 		}
 		/// <summary>
 		/// The result depends only on the table entries for X and Y; Z is never examined. Each
@@ -119,23 +119,23 @@ namespace Dialogs
 		/// </summary>
 		public bool IsZero()
 		{
-			if (Math.Abs(X) <= ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f38))
+			if (Math.Abs(X) <= ValueTable.GetDouble(0x3f38))
 			{
-				if (Math.Abs(Y) <= ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f40))
+				if (Math.Abs(Y) <= ValueTable.GetDouble(0x3f40))
 				{
-					return (ValueTable.c60edb5428a18f710e295da473bf33906(0x3f48) != 0);
+					return (ValueTable.GetInt32(0x3f48) != 0);
 				}
 			}
 			// This test runs only when the first pair of bounds did not both hold; its bounds come
 			// from separate entries and may differ from the first pair.
-			if (Math.Abs(X) <= ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f4c))
+			if (Math.Abs(X) <= ValueTable.GetDouble(0x3f4c))
 			{
-				if (Math.Abs(Y) <= ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f54))
+				if (Math.Abs(Y) <= ValueTable.GetDouble(0x3f54))
 				{
-					return (ValueTable.c60edb5428a18f710e295da473bf33906(0x3f5c) != 0);
+					return (ValueTable.GetInt32(0x3f5c) != 0);
 				}
 			}
-			return ValueTable.c60edb5428a18f710e295da473bf33906(0x3f60) != 0;
+			return ValueTable.GetInt32(0x3f60) != 0;
 		}
 		/// <summary>
 		/// X and Y are compared with AngleConverter using per-axis tolerances from the table; Z is
@@ -143,14 +143,14 @@ namespace Dialogs
 		/// </summary>
 		public bool IsClose(Point3 other)
 		{
-			if (AngleConverter.c99785a7a144622a7705c06e4997f45cc(X, other.X, ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f64)))
+			if (AngleConverter.IsApproximately(X, other.X, ValueTable.GetDouble(0x3f64)))
 			{
-				if (AngleConverter.c99785a7a144622a7705c06e4997f45cc(Y, other.Y, ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f6c)))
+				if (AngleConverter.IsApproximately(Y, other.Y, ValueTable.GetDouble(0x3f6c)))
 				{
-					return ValueTable.c60edb5428a18f710e295da473bf33906(0x3f74) != 0;
+					return ValueTable.GetInt32(0x3f74) != 0;
 				}
 			}
-			return ValueTable.c60edb5428a18f710e295da473bf33906(0x3f78) != 0;
+			return ValueTable.GetInt32(0x3f78) != 0;
 		}
 		/// <summary>
 		/// All three axes must pass in order X, Y, Z. Evaluation stops at the first axis that fails
@@ -158,17 +158,17 @@ namespace Dialogs
 		/// </summary>
 		public bool IsCloseIn3D(Point3 other)
 		{
-			if (AngleConverter.c99785a7a144622a7705c06e4997f45cc(X, other.X, ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f7c)))
+			if (AngleConverter.IsApproximately(X, other.X, ValueTable.GetDouble(0x3f7c)))
 			{
-				if (AngleConverter.c99785a7a144622a7705c06e4997f45cc(Y, other.Y, ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f84)))
+				if (AngleConverter.IsApproximately(Y, other.Y, ValueTable.GetDouble(0x3f84)))
 				{
-					if (AngleConverter.c99785a7a144622a7705c06e4997f45cc(Z, other.Z, ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3f8c)))
+					if (AngleConverter.IsApproximately(Z, other.Z, ValueTable.GetDouble(0x3f8c)))
 					{
-						return ValueTable.c60edb5428a18f710e295da473bf33906(0x3f94) != 0;
+						return ValueTable.GetInt32(0x3f94) != 0;
 					}
 				}
 			}
-			return ValueTable.c60edb5428a18f710e295da473bf33906(0x3f98) != 0;
+			return ValueTable.GetInt32(0x3f98) != 0;
 		}
 	}
 
@@ -192,15 +192,15 @@ namespace Dialogs
 		/// </summary>
 		public void Load()
 		{
-			IsActive = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3f9c) != 0);
+			IsActive = (ValueTable.GetInt32(0x3f9c) != 0);
 			// Calling Load on a field resets it in place; calling it on a copy held in a local
 			// variable would not change this field.
 			Position.Load();
 			Velocity.Load();
-			Mass = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3fa0);
-			IsFixed = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3fa8) != 0);
-			IsVisible = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3fac) != 0);
-			IsCollidable = (ValueTable.c60edb5428a18f710e295da473bf33906(0x3fb0) != 0);
+			Mass = ValueTable.GetDouble(0x3fa0);
+			IsFixed = (ValueTable.GetInt32(0x3fa8) != 0);
+			IsVisible = (ValueTable.GetInt32(0x3fac) != 0);
+			IsCollidable = (ValueTable.GetInt32(0x3fb0) != 0);
 		}
 	}
 
@@ -235,28 +235,28 @@ namespace Dialogs
 		
 		public void Load()
 		{
-			Brightness = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fb4);
-			Contrast = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fb8);
-			Hue = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fbc);
-			Saturation = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fc0);
+			Brightness = ValueTable.GetSingle(0x3fb4);
+			Contrast = ValueTable.GetSingle(0x3fb8);
+			Hue = ValueTable.GetSingle(0x3fbc);
+			Saturation = ValueTable.GetSingle(0x3fc0);
 			// The table integer is cast straight to the enum without a range check, so a value
 			// outside SignalQuality's members is kept as-is.
-			Kind = (SignalQuality)ValueTable.c60edb5428a18f710e295da473bf33906(0x3fc4);
-			Opacity = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fc8);
-			Gloss = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fcc);
-			Roughness = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fd0);
-			Emission = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x3fd4);
+			Kind = (SignalQuality)ValueTable.GetInt32(0x3fc4);
+			Opacity = ValueTable.GetSingle(0x3fc8);
+			Gloss = ValueTable.GetSingle(0x3fcc);
+			Roughness = ValueTable.GetSingle(0x3fd0);
+			Emission = ValueTable.GetSingle(0x3fd4);
 			// The casts to short take the low 16 bits of the table integer without an overflow
 			// check in the default unchecked context, so a value above 32767 wraps to a negative
 			// number.
-			Layer = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x3fd8);
-			Age = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3fdc);
-			Friction = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3fe4);
-			Restitution = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3fec);
-			Elasticity = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3ff4);
-			Drag = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x3ffc);
-			Lift = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x4004);
-			Priority = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x400c);
+			Layer = (short)ValueTable.GetInt32(0x3fd8);
+			Age = ValueTable.GetDouble(0x3fdc);
+			Friction = ValueTable.GetDouble(0x3fe4);
+			Restitution = ValueTable.GetDouble(0x3fec);
+			Elasticity = ValueTable.GetDouble(0x3ff4);
+			Drag = ValueTable.GetDouble(0x3ffc);
+			Lift = ValueTable.GetDouble(0x4004);
+			Priority = (short)ValueTable.GetInt32(0x400c);
 		}
 	}
 
@@ -298,28 +298,28 @@ namespace Dialogs
 		/// </summary>
 		public void Load()
 		{
-			IsLooping = (ValueTable.c60edb5428a18f710e295da473bf33906(0x4010) != 0);
-			IsPaused = (ValueTable.c60edb5428a18f710e295da473bf33906(0x4014) != 0);
-			Stage = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x4018);
+			IsLooping = (ValueTable.GetInt32(0x4010) != 0);
+			IsPaused = (ValueTable.GetInt32(0x4014) != 0);
+			Stage = (short)ValueTable.GetInt32(0x4018);
 			Origin.Load();
-			Index = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x401c);
-			Rank = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x4020);
-			Tier = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x4024);
-			Level = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x4028);
-			Group = (short)ValueTable.c60edb5428a18f710e295da473bf33906(0x402c);
-			Sensitivity = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4030);
-			Bias = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4034);
-			Gain = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4038);
-			Offset = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x403c);
-			Kind = (SignalQuality)ValueTable.c60edb5428a18f710e295da473bf33906(0x4040);
-			Brightness = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4044);
-			Contrast = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4048);
-			Hue = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x404c);
-			Saturation = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x4050);
+			Index = (short)ValueTable.GetInt32(0x401c);
+			Rank = (short)ValueTable.GetInt32(0x4020);
+			Tier = (short)ValueTable.GetInt32(0x4024);
+			Level = (short)ValueTable.GetInt32(0x4028);
+			Group = (short)ValueTable.GetInt32(0x402c);
+			Sensitivity = ValueTable.GetSingle(0x4030);
+			Bias = ValueTable.GetSingle(0x4034);
+			Gain = ValueTable.GetSingle(0x4038);
+			Offset = ValueTable.GetSingle(0x403c);
+			Kind = (SignalQuality)ValueTable.GetInt32(0x4040);
+			Brightness = ValueTable.GetSingle(0x4044);
+			Contrast = ValueTable.GetSingle(0x4048);
+			Hue = ValueTable.GetSingle(0x404c);
+			Saturation = ValueTable.GetSingle(0x4050);
 			// The table integer is read as a tick count; DateTime throws
 			// ArgumentOutOfRangeException if it is negative.
-			StartTime = new DateTime(ValueTable.c60edb5428a18f710e295da473bf33906(0x4054));
-			EndTime = new DateTime(ValueTable.c60edb5428a18f710e295da473bf33906(0x4058));
+			StartTime = new DateTime(ValueTable.GetInt32(0x4054));
+			EndTime = new DateTime(ValueTable.GetInt32(0x4058));
 			// Only Samples is tested for null. The three lists are always created together here,
 			// so Errors and Deltas are assumed to exist whenever Samples does. Clearing them keeps
 			// the same list objects, so references held elsewhere stay valid and end up empty.
@@ -335,13 +335,13 @@ namespace Dialogs
 				Errors.Clear();
 				Deltas.Clear();
 			}
-			Alpha = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x405c);
-			Beta = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x4064);
-			Gamma = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x406c);
-			Delta = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x4074);
-			Epsilon = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x407c);
-			Zeta = ValueTable.c433c2be4249630bc19be8be352d14a8b(0x4084);
-			Scale = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x408c);
+			Alpha = ValueTable.GetDouble(0x405c);
+			Beta = ValueTable.GetDouble(0x4064);
+			Gamma = ValueTable.GetDouble(0x406c);
+			Delta = ValueTable.GetDouble(0x4074);
+			Epsilon = ValueTable.GetDouble(0x407c);
+			Zeta = ValueTable.GetDouble(0x4084);
+			Scale = ValueTable.GetSingle(0x408c);
 		}
 	}
 
@@ -367,20 +367,20 @@ namespace Dialogs
 		public bool IsLatched;
 		public void Load()
 		{
-			IsEnabled = (ValueTable.c60edb5428a18f710e295da473bf33906(0x4090) != 0);
-			IsDebug = (ValueTable.c60edb5428a18f710e295da473bf33906(0x4094) != 0);
-			Retries = ValueTable.c60edb5428a18f710e295da473bf33906(0x4098);
-			IsRecording = (ValueTable.c60edb5428a18f710e295da473bf33906(0x409c) != 0);
-			IsSuspended = (ValueTable.c60edb5428a18f710e295da473bf33906(0x40a0) != 0);
-			Threshold = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x40a4);
-			Tolerance = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x40a8);
-			IsInverted = (ValueTable.c60edb5428a18f710e295da473bf33906(0x40ac) != 0);
-			Speed = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x40b0);
-			IsReversed = (ValueTable.c60edb5428a18f710e295da473bf33906(0x40b4) != 0);
-			Limit = ValueTable.c60edb5428a18f710e295da473bf33906(0x40b8);
-			IsLocked = (ValueTable.c60edb5428a18f710e295da473bf33906(0x40bc) != 0);
-			Duration = ValueTable.cbbdf86c4de4a8621fc333acce8b32454(0x40c0);
-			IsLatched = (ValueTable.c60edb5428a18f710e295da473bf33906(0x40c4) != 0);
+			IsEnabled = (ValueTable.GetInt32(0x4090) != 0);
+			IsDebug = (ValueTable.GetInt32(0x4094) != 0);
+			Retries = ValueTable.GetInt32(0x4098);
+			IsRecording = (ValueTable.GetInt32(0x409c) != 0);
+			IsSuspended = (ValueTable.GetInt32(0x40a0) != 0);
+			Threshold = ValueTable.GetSingle(0x40a4);
+			Tolerance = ValueTable.GetSingle(0x40a8);
+			IsInverted = (ValueTable.GetInt32(0x40ac) != 0);
+			Speed = ValueTable.GetSingle(0x40b0);
+			IsReversed = (ValueTable.GetInt32(0x40b4) != 0);
+			Limit = ValueTable.GetInt32(0x40b8);
+			IsLocked = (ValueTable.GetInt32(0x40bc) != 0);
+			Duration = ValueTable.GetSingle(0x40c0);
+			IsLatched = (ValueTable.GetInt32(0x40c4) != 0);
 		}
 	}
 }

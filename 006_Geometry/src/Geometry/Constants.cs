@@ -16,9 +16,6 @@ internal static class Constants
 
     internal static int GetInt32(int offset) => App.Localization.ConstantPool.GetInt32(offset);
 
-    internal static int c60edb5428a18f710e295da473bf33906(int offset) => App.Localization.ConstantPool.GetInt32(offset);
-
     internal static double GetDouble(int offset) => App.Localization.ConstantPool.GetDouble(offset);
 
-    internal static double c433c2be4249630bc19be8be352d14a8b(int offset) => App.Localization.ConstantPool.GetDouble(offset);
 }

@@ -36,48 +36,48 @@ namespace Geometry
 		public static List<FlaggedPoint3D> BuildContour(List<FlaggedPoint3D> points)
 		{
 			List<FlaggedPoint3D> list = new List<FlaggedPoint3D>();
-			if (points.Count > Constants.c60edb5428a18f710e295da473bf33906(3940))
+			if (points.Count > Constants.GetInt32(3940))
 			{
 				int count = points.Count;
-				bool flag = Constants.c60edb5428a18f710e295da473bf33906(3944) != 0;
+				bool flag = Constants.GetInt32(3944) != 0;
 				// If the first and last points lie within the tolerance in plan, the contour is
 				// treated as closed. Extra wrap-around knots are then added at both ends.
-				if (GeometryTools.c017bf9ef36df24e5d19e04af7c372910(points[Constants.c60edb5428a18f710e295da473bf33906(3948)].X, points[Constants.c60edb5428a18f710e295da473bf33906(3952)].Y, points[count - Constants.c60edb5428a18f710e295da473bf33906(3956)].X, points[count - Constants.c60edb5428a18f710e295da473bf33906(3960)].Y) < Constants.c433c2be4249630bc19be8be352d14a8b(3964))
+				if (GeometryTools.Distance(points[Constants.GetInt32(3948)].X, points[Constants.GetInt32(3952)].Y, points[count - Constants.GetInt32(3956)].X, points[count - Constants.GetInt32(3960)].Y) < Constants.GetDouble(3964))
 				{
-					flag = Constants.c60edb5428a18f710e295da473bf33906(3972) != 0;
+					flag = Constants.GetInt32(3972) != 0;
 				}
 				List<double> list2 = new List<double>();
 				List<double> list3 = new List<double>();
 				List<double> list4 = new List<double>();
 				List<double> list5 = new List<double>();
 				List<double> list6 = new List<double>();
-				double num = Constants.c433c2be4249630bc19be8be352d14a8b(3976);
+				double num = Constants.GetDouble(3976);
 				double num3;
 				FlaggedPoint3D current;
 				if (flag)
 				{
 					// For a closed contour, the last point is prepended at a negative distance so
 					// the spline continues smoothly across the start.
-					current = points[count - Constants.c60edb5428a18f710e295da473bf33906(3984)];
+					current = points[count - Constants.GetInt32(3984)];
 					list2.Add(current.X);
 					list3.Add(current.Y);
-					num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(current.X, current.Y, points[count - Constants.c60edb5428a18f710e295da473bf33906(3988)].X, points[count - Constants.c60edb5428a18f710e295da473bf33906(3992)].Y);
+					num3 = GeometryTools.Distance(current.X, current.Y, points[count - Constants.GetInt32(3988)].X, points[count - Constants.GetInt32(3992)].Y);
 					list4.Add(-num3);
 				}
-				current = points[Constants.c60edb5428a18f710e295da473bf33906(3996)];
+				current = points[Constants.GetInt32(3996)];
 				list2.Add(current.X);
 				list3.Add(current.Y);
-				list4.Add(Constants.c433c2be4249630bc19be8be352d14a8b(4000));
-				list5.Add(Constants.c433c2be4249630bc19be8be352d14a8b(4008));
+				list4.Add(Constants.GetDouble(4000));
+				list5.Add(Constants.GetDouble(4008));
 				list6.Add(current.Z);
 				FlaggedPoint3D previous = current;
-				for (int i = Constants.c60edb5428a18f710e295da473bf33906(4016); i < count; i += Constants.c60edb5428a18f710e295da473bf33906(4096))
+				for (int i = Constants.GetInt32(4016); i < count; i += Constants.GetInt32(4096))
 				{
 					current = points[i];
-					num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(current.X, current.Y, previous.X, previous.Y);
+					num3 = GeometryTools.Distance(current.X, current.Y, previous.X, previous.Y);
 					// A point closer to the previous kept point than the tolerance is skipped.
 					// This keeps the knot distances strictly increasing for the spline.
-					if (num3 >= Constants.c433c2be4249630bc19be8be352d14a8b(4020))
+					if (num3 >= Constants.GetDouble(4020))
 					{
 						list2.Add(current.X);
 						list3.Add(current.Y);
@@ -85,35 +85,35 @@ namespace Geometry
 						int num4;
 						// Longer segments are cut into more evaluation steps, so sample spacing
 						// stays bounded as segment length grows.
-						if (num3 <= Constants.c433c2be4249630bc19be8be352d14a8b(4028))
+						if (num3 <= Constants.GetDouble(4028))
 						{
-							num4 = Constants.c60edb5428a18f710e295da473bf33906(4036);
+							num4 = Constants.GetInt32(4036);
 						}
-						else if (num3 <= Constants.c433c2be4249630bc19be8be352d14a8b(4040))
+						else if (num3 <= Constants.GetDouble(4040))
 						{
-							num4 = Constants.c60edb5428a18f710e295da473bf33906(4048);
+							num4 = Constants.GetInt32(4048);
 						}
-						else if (num3 <= Constants.c433c2be4249630bc19be8be352d14a8b(4052))
+						else if (num3 <= Constants.GetDouble(4052))
 						{
-							num4 = Constants.c60edb5428a18f710e295da473bf33906(4060);
+							num4 = Constants.GetInt32(4060);
 						}
-						else if (num3 <= Constants.c433c2be4249630bc19be8be352d14a8b(4064))
+						else if (num3 <= Constants.GetDouble(4064))
 						{
-							num4 = Constants.c60edb5428a18f710e295da473bf33906(4072);
+							num4 = Constants.GetInt32(4072);
 						}
 						else
 						{
-							num4 = Constants.c60edb5428a18f710e295da473bf33906(4076);
+							num4 = Constants.GetInt32(4076);
 						}
 						double num5 = num3 / num4;
-						for (int j = Constants.c60edb5428a18f710e295da473bf33906(4080); j <= num4; j += Constants.c60edb5428a18f710e295da473bf33906(4092))
+						for (int j = Constants.GetInt32(4080); j <= num4; j += Constants.GetInt32(4092))
 						{
 							list5.Add(num + num5 * j);
 							// Intermediate samples get a placeholder height. Only the sample that
 							// lands exactly on a measured point carries its Z.
 							if (j < num4)
 							{
-								list6.Add(Constants.c433c2be4249630bc19be8be352d14a8b(4084));
+								list6.Add(Constants.GetDouble(4084));
 							}
 							else
 							{
@@ -128,30 +128,30 @@ namespace Geometry
 				{
 					// For a closed contour, the first point is appended past the final distance,
 					// mirroring the prepended knot.
-					current = points[Constants.c60edb5428a18f710e295da473bf33906(4100)];
+					current = points[Constants.GetInt32(4100)];
 					list2.Add(current.X);
 					list3.Add(current.Y);
-					num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(current.X, current.Y, points[Constants.c60edb5428a18f710e295da473bf33906(4104)].X, points[Constants.c60edb5428a18f710e295da473bf33906(4108)].Y);
+					num3 = GeometryTools.Distance(current.X, current.Y, points[Constants.GetInt32(4104)].X, points[Constants.GetInt32(4108)].Y);
 					list4.Add(num + num3);
 				}
 				SplineInterpolator interpolatorX = new SplineInterpolator();
 				// Both splines share the knots in list4 and the evaluation distances in list5, so
 				// array and array2 line up index by index with list6.
-				double[] array = interpolatorX.cc20f10f770b5055b99b8dbdbb831d037(list4.ToArray(), list2.ToArray(), list5.ToArray(), Constants.c433c2be4249630bc19be8be352d14a8b(4112), Constants.c433c2be4249630bc19be8be352d14a8b(4120), Constants.c60edb5428a18f710e295da473bf33906(4128) != 0);
+				double[] array = interpolatorX.Interpolate(list4.ToArray(), list2.ToArray(), list5.ToArray(), Constants.GetDouble(4112), Constants.GetDouble(4120), Constants.GetInt32(4128) != 0);
 				SplineInterpolator interpolatorY = new SplineInterpolator();
-				double[] array2 = interpolatorY.cc20f10f770b5055b99b8dbdbb831d037(list4.ToArray(), list3.ToArray(), list5.ToArray(), Constants.c433c2be4249630bc19be8be352d14a8b(4132), Constants.c433c2be4249630bc19be8be352d14a8b(4140), Constants.c60edb5428a18f710e295da473bf33906(4148) != 0);
-				int num6 = Constants.c60edb5428a18f710e295da473bf33906(4152);
-				for (int k = Constants.c60edb5428a18f710e295da473bf33906(4156); k < array.Length; k += Constants.c60edb5428a18f710e295da473bf33906(4180))
+				double[] array2 = interpolatorY.Interpolate(list4.ToArray(), list3.ToArray(), list5.ToArray(), Constants.GetDouble(4132), Constants.GetDouble(4140), Constants.GetInt32(4148) != 0);
+				int num6 = Constants.GetInt32(4152);
+				for (int k = Constants.GetInt32(4156); k < array.Length; k += Constants.GetInt32(4180))
 				{
-					list.Add(new FlaggedPoint3D(array[k], array2[k], Constants.c433c2be4249630bc19be8be352d14a8b(4160), Constants.c60edb5428a18f710e295da473bf33906(4168) != 0));
+					list.Add(new FlaggedPoint3D(array[k], array2[k], Constants.GetDouble(4160), Constants.GetInt32(4168) != 0));
 					// Whenever a sample has a real height, every sample back to the previous
 					// measured one is filled linearly by distance. For example, heights 10 and 20
 					// with a sample halfway along give 15.
 					if (!double.IsNaN(list6[k]))
 					{
-						if (num6 >= Constants.c60edb5428a18f710e295da473bf33906(4172))
+						if (num6 >= Constants.GetInt32(4172))
 						{
-							for (int l = num6; l <= k; l += Constants.c60edb5428a18f710e295da473bf33906(4176))
+							for (int l = num6; l <= k; l += Constants.GetInt32(4176))
 							{
 								list[l].Z = GeometryTools.InterpolateLinear(list5[num6], list6[num6], list5[k], list6[k], list5[l]);
 							}

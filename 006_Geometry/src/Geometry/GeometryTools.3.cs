@@ -13,32 +13,32 @@ namespace Geometry
 		/// </summary>
 		public static bool TryComputeArcCenter(PointRecord first, PointRecord second, PointRecord third, out PointRecord center)
 		{
-			bool result = Constants.c60edb5428a18f710e295da473bf33906(3804) != 0;
+			bool result = Constants.GetInt32(3804) != 0;
 			// The out parameter is filled before the try block because C# requires it to be
 			// definitely assigned on every path, including the path through the empty catch.
-			center.X = Constants.c433c2be4249630bc19be8be352d14a8b(3808);
-			center.Y = Constants.c433c2be4249630bc19be8be352d14a8b(3816);
-			center.Z.Value = Constants.c433c2be4249630bc19be8be352d14a8b(3824);
-			center.Z.IsDefined = Constants.c60edb5428a18f710e295da473bf33906(3832) != 0;
+			center.X = Constants.GetDouble(3808);
+			center.Y = Constants.GetDouble(3816);
+			center.Z.Value = Constants.GetDouble(3824);
+			center.Z.IsDefined = Constants.GetInt32(3832) != 0;
 			try
 			{
 				MIRITIA.Vector3D vector = new MIRITIA.Vector3D(first.X, first.Y, first.Z.Value);
 				MIRITIA.Vector3D vector2 = new MIRITIA.Vector3D(second.X, second.Y, second.Z.Value);
 				MIRITIA.Vector3D vector3 = new MIRITIA.Vector3D(third.X, third.Y, third.Z.Value);
-				MIRITIA.Vector3D vector4 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector2, vector);
-				MIRITIA.Vector3D vector5 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector3, vector);
+				MIRITIA.Vector3D vector4 = MIRITIA.Vector3D.Subtract(vector2, vector);
+				MIRITIA.Vector3D vector5 = MIRITIA.Vector3D.Subtract(vector3, vector);
 				// vector6 is vector5 minus its projection onto vector4. That projection is vector4
 				// scaled by dot(vector5, vector4) / |vector4|². If first and second coincide,
 				// |vector4| is zero and the divisor is zero.
-				MIRITIA.Vector3D vector6 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector5, MIRITIA.Vector3D.cac54e643f280fc4d4fb37882eb98eab1(vector4, vector5.ce6e1d09577e3ba848e6d176532d24750(vector4) / (vector4.Magnitude * vector4.Magnitude)));
+				MIRITIA.Vector3D vector6 = MIRITIA.Vector3D.Subtract(vector5, MIRITIA.Vector3D.Multiply(vector4, vector5.DotProduct(vector4) / (vector4.Magnitude * vector4.Magnitude)));
 				// The result is third shifted by vector6, not a value taken from the input points'
 				// fields.
-				MIRITIA.Vector3D vector7 = MIRITIA.Vector3D.c494f2ae72ebe88ffbea418d712bc7de2(vector3, vector6);
+				MIRITIA.Vector3D vector7 = MIRITIA.Vector3D.Subtract(vector3, vector6);
 				center.X = vector7.X;
 				center.Y = vector7.Y;
 				center.Z.Value = vector7.Z;
-				center.Z.IsDefined = (Constants.c60edb5428a18f710e295da473bf33906(3836) != 0);
-				result = (Constants.c60edb5428a18f710e295da473bf33906(3840) != 0);
+				center.Z.IsDefined = (Constants.GetInt32(3836) != 0);
+				result = (Constants.GetInt32(3840) != 0);
 			}
 			catch
 			{
@@ -53,7 +53,7 @@ namespace Geometry
 		/// </summary>
 		public static double LawOfCosinesLength(double sideA, double sideB, double angle)
 		{
-			return Math.Sqrt(sideA * sideA + sideB * sideB - Constants.c433c2be4249630bc19be8be352d14a8b(3844) * sideA * sideB * Math.Cos(angle));
+			return Math.Sqrt(sideA * sideA + sideB * sideB - Constants.GetDouble(3844) * sideA * sideB * Math.Cos(angle));
 		}
 
 		/// <summary>
@@ -62,18 +62,18 @@ namespace Geometry
 		/// </summary>
 		public static double TriangleArea(PointRecord pointA, PointRecord pointB, PointRecord pointC)
 		{
-			double num = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointA, pointB);
-			double num2 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointB, pointC);
-			double num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointC, pointA);
-			double num4 = (num + num2 + num3) / Constants.c433c2be4249630bc19be8be352d14a8b(3852);
+			double num = GeometryTools.Distance(pointA, pointB);
+			double num2 = GeometryTools.Distance(pointB, pointC);
+			double num3 = GeometryTools.Distance(pointC, pointA);
+			double num4 = (num + num2 + num3) / Constants.GetDouble(3852);
 			double num5 = num4 * (num4 - num) * (num4 - num2) * (num4 - num3);
 			// Collinear or nearly collinear points can make the product zero or slightly negative
 			// through rounding. Checking before Math.Sqrt keeps NaN out of the result.
-			if (num5 > Constants.c433c2be4249630bc19be8be352d14a8b(3860))
+			if (num5 > Constants.GetDouble(3860))
 			{
 				return Math.Sqrt(num5);
 			}
-			return Constants.c433c2be4249630bc19be8be352d14a8b(3868);
+			return Constants.GetDouble(3868);
 		}
 
 		/// <summary>
@@ -81,16 +81,16 @@ namespace Geometry
 		/// </summary>
 		public static double TriangleArea(MIRITIA.Geometry.Point3D pointA, MIRITIA.Geometry.Point3D pointB, MIRITIA.Geometry.Point3D pointC)
 		{
-			double num = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointA, pointB);
-			double num2 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointB, pointC);
-			double num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(pointC, pointA);
-			double num4 = (num + num2 + num3) / Constants.c433c2be4249630bc19be8be352d14a8b(3876);
+			double num = GeometryTools.Distance(pointA, pointB);
+			double num2 = GeometryTools.Distance(pointB, pointC);
+			double num3 = GeometryTools.Distance(pointC, pointA);
+			double num4 = (num + num2 + num3) / Constants.GetDouble(3876);
 			double num5 = num4 * (num4 - num) * (num4 - num2) * (num4 - num3);
-			if (num5 > Constants.c433c2be4249630bc19be8be352d14a8b(3884))
+			if (num5 > Constants.GetDouble(3884))
 			{
 				return Math.Sqrt(num5);
 			}
-			return Constants.c433c2be4249630bc19be8be352d14a8b(3892);
+			return Constants.GetDouble(3892);
 		}
 
 		/// <summary>
@@ -98,16 +98,16 @@ namespace Geometry
 		/// </summary>
 		public static double TriangleArea(double x1, double y1, double x2, double y2, double x3, double y3)
 		{
-			double num = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(x1, y1, x2, y2);
-			double num2 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(x2, y2, x3, y3);
-			double num3 = GeometryTools.c017bf9ef36df24e5d19e04af7c372910(x3, y3, x1, y1);
-			double num4 = (num + num2 + num3) / Constants.c433c2be4249630bc19be8be352d14a8b(3900);
+			double num = GeometryTools.Distance(x1, y1, x2, y2);
+			double num2 = GeometryTools.Distance(x2, y2, x3, y3);
+			double num3 = GeometryTools.Distance(x3, y3, x1, y1);
+			double num4 = (num + num2 + num3) / Constants.GetDouble(3900);
 			double num5 = num4 * (num4 - num) * (num4 - num2) * (num4 - num3);
-			if (num5 > Constants.c433c2be4249630bc19be8be352d14a8b(3908))
+			if (num5 > Constants.GetDouble(3908))
 			{
 				return Math.Sqrt(num5);
 			}
-			return Constants.c433c2be4249630bc19be8be352d14a8b(3916);
+			return Constants.GetDouble(3916);
 		}
 
 		public static double CrossProductMagnitude(PointRecord pointA, PointRecord pointB, PointRecord pointC)
@@ -139,9 +139,9 @@ namespace Geometry
 			double num10 = num7 * num7 + num8 * num8 + num9 * num9;
 			// Above the threshold the square root of the squared length is taken and scaled. Below
 			// it the squared length itself is returned unscaled.
-			if (num10 > Constants.c433c2be4249630bc19be8be352d14a8b(3924))
+			if (num10 > Constants.GetDouble(3924))
 			{
-				return Constants.c433c2be4249630bc19be8be352d14a8b(3932) * Math.Sqrt(num10);
+				return Constants.GetDouble(3932) * Math.Sqrt(num10);
 			}
 			return num10;
 		}

@@ -14,16 +14,14 @@ namespace Geometry
         /// <summary>
         /// Planar distance between (x1, y1) and (x2, y2).
         /// </summary>
-        public static double c017bf9ef36df24e5d19e04af7c372910(double x1, double y1, double x2, double y2)
+        public static double Distance(double x1, double y1, double x2, double y2)
         {
             return Math.Sqrt((x2 - x1) * (x2 - x1) + (y2 - y1) * (y2 - y1));
         }
 
-        public static double c017bf9ef36df24e5d19e04af7c372910(PointRecord a, PointRecord b) => c017bf9ef36df24e5d19e04af7c372910(a.X, a.Y, b.X, b.Y);
+        public static double Distance(MIRITIA.Geometry.Point3D a, MIRITIA.Geometry.Point3D b) => Distance(a.X, a.Y, b.X, b.Y);
 
-        public static double c017bf9ef36df24e5d19e04af7c372910(MIRITIA.Geometry.Point3D a, MIRITIA.Geometry.Point3D b) => c017bf9ef36df24e5d19e04af7c372910(a.X, a.Y, b.X, b.Y);
-
-        public static double Distance(PointRecord a, PointRecord b) => c017bf9ef36df24e5d19e04af7c372910(a.X, a.Y, b.X, b.Y);
+        public static double Distance(PointRecord a, PointRecord b) => Distance(a.X, a.Y, b.X, b.Y);
 
         /// <summary>
         /// Planar frame of the segment p0-p1: (dirX, dirY) is its unit direction, (normalX,
@@ -31,7 +29,7 @@ namespace Geometry
         /// </summary>
         public static void Bounds(PointRecord p0, PointRecord p1, out double dirX, out double dirY, out double normalX, out double normalY, out double length)
         {
-            length = c017bf9ef36df24e5d19e04af7c372910(p0, p1);
+            length = Distance(p0, p1);
             dirX = (p1.X - p0.X) / length;
             dirY = (p1.Y - p0.Y) / length;
             normalX = dirY;
@@ -62,7 +60,7 @@ namespace Geometry
             double s3 = (x3 - x1) * (x3 - x1) + (y3 - y1) * (y3 - y1);
             centerX = x1 + ((y3 - y1) * s2 - (y2 - y1) * s3) / (2.0 * cross);
             centerY = y1 + ((x2 - x1) * s3 - (x3 - x1) * s2) / (2.0 * cross);
-            radius = c017bf9ef36df24e5d19e04af7c372910(x1, y1, centerX, centerY);
+            radius = Distance(x1, y1, centerX, centerY);
             // Signed distance of the centre from the chord, positive to the left; the arc reaches
             // one radius beyond it on the side of the third point.
             double centerOffset = ((x2 - x1) * (centerY - y1) - (y2 - y1) * (centerX - x1)) / Math.Sqrt(s2);

@@ -248,7 +248,7 @@ namespace Geometry
 		public void Transform(MIRITIA.Geometry.Transformation transformation)
 		{
 			// The first four entries of the returned array replace X, Y, Z and W in that order.
-			double[] results = transformation.c337ba0cf491baaa6fafc743007a00d12(X, Y, Z, W);
+			double[] results = transformation.Transform(X, Y, Z, W);
 			X = results[0];
 			Y = results[1];
 			Z = results[2];

@@ -20,20 +20,20 @@ namespace Geometry {
         /// </summary>
         private static byte ComputeOutCode(BoundingRect bounds, double x,
             double y) {
-            var code = (byte)Constants.c60edb5428a18f710e295da473bf33906(OutcodeInside);
+            var code = (byte)Constants.GetInt32(OutcodeInside);
 
-            if (x < bounds.cc55eb25f94ccc7b41c620a4b581efe77) {
-                code |= (byte)Constants.c60edb5428a18f710e295da473bf33906(OutcodeBottom);
+            if (x < bounds.mnx) {
+                code |= (byte)Constants.GetInt32(OutcodeBottom);
             }
-            else if (x > bounds.c00db0072e4d0de1bfec900fc21a82f8e) {
-                code |= (byte)Constants.c60edb5428a18f710e295da473bf33906(OutcodeTop);
+            else if (x > bounds.mxx) {
+                code |= (byte)Constants.GetInt32(OutcodeTop);
             }
 
-            if (y < bounds.c9be04a0ad813eac590e622b21b071c09) {
-                code |= (byte)Constants.c60edb5428a18f710e295da473bf33906(12);
+            if (y < bounds.mny) {
+                code |= (byte)Constants.GetInt32(12);
             }
-            else if (y > bounds.cc846a997a2ca0517e0c09a5587c92351) {
-                code |= (byte)Constants.c60edb5428a18f710e295da473bf33906(16);
+            else if (y > bounds.mxy) {
+                code |= (byte)Constants.GetInt32(16);
             }
             
 
@@ -53,13 +53,13 @@ namespace Geometry {
                 ComputeOutCode(bounds, x0, y0);
             var outCode1 =
                 ComputeOutCode(bounds, x1, y1);
-            bool accept = Constants.c60edb5428a18f710e295da473bf33906(20) != 0;
+            bool accept = Constants.GetInt32(20) != 0;
             while (true) {
                 // When neither code has a bit set, both endpoints are inside and the segment is
                 // accepted as it stands.
                 if ((outCode0 | outCode1) ==
                     0) {
-                    accept = Constants.c60edb5428a18f710e295da473bf33906(24) != 0;
+                    accept = Constants.GetInt32(24) != 0;
                     break;
                 }
 
@@ -80,44 +80,44 @@ namespace Geometry {
 
                 // The order of these tests fixes which edge line is clipped against first. Each
                 // pass moves the point along the segment to that line.
-                if ((outCodeOut & Constants.c60edb5428a18f710e295da473bf33906(28)) !=
+                if ((outCodeOut & Constants.GetInt32(28)) !=
                     0) {
                     // top of rectangle
                     x = x0 +
                                                         (x1 - x0) *
-                                                        (bounds.cc846a997a2ca0517e0c09a5587c92351 - y0) /
+                                                        (bounds.mxy - y0) /
                                                         (y1 - y0);
-                    y = bounds.cc846a997a2ca0517e0c09a5587c92351;
+                    y = bounds.mxy;
                 }
-                else if ((outCodeOut & Constants.c60edb5428a18f710e295da473bf33906(32)) !=
+                else if ((outCodeOut & Constants.GetInt32(32)) !=
                          0) {
                     // bottom of rectangle
                     x = x0 +
                                                         (x1 - x0) *
-                                                        (bounds.c9be04a0ad813eac590e622b21b071c09 - y0) /
+                                                        (bounds.mny - y0) /
                                                         (y1 - y0);
-                    y = bounds.c9be04a0ad813eac590e622b21b071c09;
+                    y = bounds.mny;
                 }
-                else if ((outCodeOut & Constants.c60edb5428a18f710e295da473bf33906(36)) !=                         0) {
+                else if ((outCodeOut & Constants.GetInt32(36)) !=                         0) {
                     // right of rectangle
                     y = y0 +
                                                         (y1 - y0) *
-                                                        (bounds.c00db0072e4d0de1bfec900fc21a82f8e - x0) /
+                                                        (bounds.mxx - x0) /
                                                         (x1 - x0);
-                    x = bounds.c00db0072e4d0de1bfec900fc21a82f8e;
+                    x = bounds.mxx;
                 }
-                else if ((outCodeOut & Constants.c60edb5428a18f710e295da473bf33906(40)) !=
+                else if ((outCodeOut & Constants.GetInt32(40)) !=
                          0) 
                 {
                     // left of rectangle
                     y = y0 +
                                                         (y1 - y0) *
-                                                        (bounds.cc55eb25f94ccc7b41c620a4b581efe77 - x0) /
+                                                        (bounds.mnx - x0) /
                                                         (x1 - x0);
-                    x = bounds.cc55eb25f94ccc7b41c620a4b581efe77;
+                    x = bounds.mnx;
                 } else {
-                    x = Constants.c433c2be4249630bc19be8be352d14a8b(44);
-                    y = Constants.c433c2be4249630bc19be8be352d14a8b(52);
+                    x = Constants.GetDouble(44);
+                    y = Constants.GetDouble(52);
                 }
 
                 // Recomputing the moved endpoint's code is what lets the loop end. Without it the

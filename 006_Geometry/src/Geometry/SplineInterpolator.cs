@@ -11,7 +11,7 @@ namespace Geometry
         /// derivatives at the ends are startSlope and endSlope; without it both ends are natural
         /// (second derivative zero). Positions outside the knots extend the end pieces.
         /// </summary>
-        public double[] cc20f10f770b5055b99b8dbdbb831d037(double[] knots, double[] values, double[] positions, double startSlope, double endSlope, bool clamped)
+        public double[] Interpolate(double[] knots, double[] values, double[] positions, double startSlope, double endSlope, bool clamped)
         {
             int n = knots.Length;
             double[] h = new double[n - 1];

@@ -12,12 +12,12 @@ namespace MIRITIA
 		public double Magnitude => System.Math.Sqrt(SquaredLength);
 
 		/// <summary>Difference u - v.</summary>
-		public static Vector3D c494f2ae72ebe88ffbea418d712bc7de2(Vector3D u, Vector3D v) => new Vector3D(u.X - v.X, u.Y - v.Y, u.Z - v.Z);
+		public static Vector3D Subtract(Vector3D u, Vector3D v) => new Vector3D(u.X - v.X, u.Y - v.Y, u.Z - v.Z);
 
 		/// <summary>Product v * t.</summary>
-		public static Vector3D cac54e643f280fc4d4fb37882eb98eab1(Vector3D v, double t) => new Vector3D(v.X * t, v.Y * t, v.Z * t);
+		public static Vector3D Multiply(Vector3D v, double t) => new Vector3D(v.X * t, v.Y * t, v.Z * t);
 
 		/// <summary>Dot product with v.</summary>
-		public double ce6e1d09577e3ba848e6d176532d24750(Vector3D v) => Dot(this, v);
+		public double DotProduct(Vector3D v) => Dot(this, v);
 	}
 }

@@ -176,6 +176,5 @@ namespace MIRITIA.Geometry
 			return result;
 		}
 
-		public double[] c337ba0cf491baaa6fafc743007a00d12(double x, double y, double z, double w) => Transform(x, y, z, w);
 	}
 }
