@@ -106,6 +106,10 @@ namespace Dialogs
 				// into the record header, followed by a 6-bit type.
 				int length = BitReader.ReadUnsigned(bits, bitPos + 1, 2);
 				int recordType = BitReader.ReadUnsigned(bits, bitPos + 1 + 2, 6);
+				if (bytePos + length + 1 + 4 > data.Length)
+				{
+					break;
+				}
 				if (recordType == 0)
 				{
 					SimulationSettings settings;
