@@ -116,6 +116,70 @@ public class AppTests
         Assert.False(link.IsConnected);
     }
 
+    // A service stream whose writes complete at once, in their caller's thread, and whose reads
+    // find the remote side closed.
+    private class InstantServiceStream : Franson.BlueTools.ServiceStream
+    {
+        public int ReadsStarted;
+        public readonly MemoryStream Written = new MemoryStream();
+
+        private class Result : Franson.BlueTools.BlueToolsAsyncResult
+        {
+            public Result(object state) { AsyncState = state; IsCompleted = CompletedSynchronously = true; }
+        }
+
+        public static IAsyncResult ResultFor(object state) => new Result(state);
+        public override IAsyncResult BeginWrite(byte[] buffer, int offset, int count, AsyncCallback callback, object state)
+        {
+            Written.Write(buffer, offset, count);
+            IAsyncResult result = new Result(state);
+            callback(result);
+            return result;
+        }
+        public override void EndWrite(IAsyncResult asyncResult) { }
+        public override IAsyncResult BeginRead(byte[] buffer, int offset, int count, AsyncCallback callback, object state) { ReadsStarted++; return new Result(state); }
+        public override int EndRead(IAsyncResult asyncResult) => 0;
+        public override bool CanRead => true;
+        public override bool CanSeek => false;
+        public override bool CanWrite => true;
+        public override long Length => throw new NotSupportedException();
+        public override long Position { get => throw new NotSupportedException(); set => throw new NotSupportedException(); }
+        public override void Flush() { }
+        public override int Read(byte[] buffer, int offset, int count) => throw new NotSupportedException();
+        public override long Seek(long offset, SeekOrigin origin) => throw new NotSupportedException();
+        public override void SetLength(long value) => throw new NotSupportedException();
+        public override void Write(byte[] buffer, int offset, int count) => throw new NotSupportedException();
+    }
+
+    [Fact]
+    public void SerialLinkWritesOnAfterAWriteThatCompletesAtOnceAndStopsReadingWhenTheRemoteCloses()
+    {
+        var link = new SerialLink();
+        var stream = new InstantServiceStream();
+        var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+        typeof(SerialLink).GetField("streamBluetooth", flags).SetValue(link, stream);
+        typeof(SerialLink).GetField("bPortConnected", flags).SetValue(link, true);
+        Assert.True(link.Write(new byte[] { 1 }, 1));
+        Assert.True(link.Write(new byte[] { 2 }, 1));
+        Assert.Equal(new byte[] { 1, 2 }, stream.Written.ToArray());
+
+        // A write left pending is not held against the next connection: Connect clears it even
+        // when, as here without a licence, it then fails.
+        typeof(SerialLink).GetField("bWriteStreamInProgress", flags).SetValue(link, true);
+        Assert.False(link.Connect(null, "SPP", "00:11:22:33:44:55", "", 0));
+        typeof(SerialLink).GetField("streamBluetooth", flags).SetValue(link, stream);
+        typeof(SerialLink).GetField("bPortConnected", flags).SetValue(link, true);
+        Assert.True(link.Write(new byte[] { 3 }, 1));
+
+        // A read of no bytes is the remote side closing: no empty data, and no further read.
+        int received = 0;
+        link.DataReceived += (data, length) => received++;
+        typeof(SerialLink).GetMethod("ReadStream", flags).Invoke(link, new object[] { InstantServiceStream.ResultFor(stream) });
+        Assert.Equal(0, received);
+        Assert.Equal(0, stream.ReadsStarted);
+        Assert.False(link.IsConnected);
+    }
+
     [Fact]
     public void ConfigTablesListThePortOptions()
     {

@@ -60,6 +60,10 @@ public class ConfigurationTests
         char s = Path.DirectorySeparatorChar;
         Assert.Equal("..\\c\\d.txt", FileHelpers.GetRelativePath("r" + s + "a" + s + "b", "r" + s + "a" + s + "c" + s + "d.txt"));
         Assert.Equal("b" + s + "c.txt", FileHelpers.GetRelativePath("r" + s + "a", "r" + s + "a" + s + "b" + s + "c.txt"));
+        // A parent folder, the base itself, and a sibling whose name starts with the base's.
+        Assert.Equal("..\\..\\", FileHelpers.GetRelativePath("r" + s + "a" + s + "b" + s + "c", "r" + s + "a"));
+        Assert.Equal("", FileHelpers.GetRelativePath("r" + s + "a", "r" + s + "a"));
+        Assert.Equal("..\\bc\\d.txt", FileHelpers.GetRelativePath("r" + s + "a" + s + "b", "r" + s + "a" + s + "bc" + s + "d.txt"));
         Assert.Equal("1 KB", FileHelpers.FormatByteSize(1536));
         Assert.Equal("Item010", FileHelpers.IncrementNumericSuffix("Item009"));
         Assert.Equal("Item1", FileHelpers.IncrementNumericSuffix("Item"));
@@ -78,5 +82,11 @@ public class ConfigurationTests
         Assert.True(FileHelpers.FilesAreEqual(original, copied));
         File.WriteAllText(copied.FullName, "diff");
         Assert.False(FileHelpers.FilesAreEqual(original, new FileInfo(copied.FullName)));
+
+        // A subfolder that cannot be copied, here because a file stands in its place, fails the copy.
+        string blocked = Path.Combine(NewFolder(), "copy");
+        Directory.CreateDirectory(blocked);
+        File.WriteAllText(Path.Combine(blocked, "inner"), "file");
+        Assert.False(FileHelpers.CopyDirectory(source, blocked));
     }
 }

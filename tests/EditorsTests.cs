@@ -55,6 +55,8 @@ public class EditorsTests
         edit.Properties.Unit = AngleUnit.Grads;
         edit.EditValue = Radians(45);
         Assert.Equal("350.0g", edit.Text);
+        // A printed azimuth is the one the editor shows.
+        Assert.Equal("350.0", ((TextBrick)edit.Properties.GetBrick(new PrintCellHelperInfo { EditValue = edit.EditValue })).Text);
 
         // A trailing N reads degrees whatever the unit; grads are read in grads.
         edit.Properties.Mode = AngleMode.Normal;

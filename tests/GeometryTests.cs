@@ -330,6 +330,9 @@ namespace Tests
             Assert.Equal(5.0, v[5].Value);
             Assert.Equal(0, v[6].Index);
             Assert.Equal(2 * 1 + 5 * 10 + 3 * 100.0, v.Dot(new double[] { 0, 0, 1, 0, 0, 10, 0, 100 }));
+            var made = new SparseVector();
+            made.Accumulate(3, 1.5);
+            Assert.Equal(1.5, made[3].Value);
         }
 
         [Fact]

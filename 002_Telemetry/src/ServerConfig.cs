@@ -40,8 +40,8 @@ namespace Telemetry
         public ServerConfig()
         {
             ItemKind = (FixQuality)DataReader.ReadInt(348);
-            // Options and State are fresh objects here, but CreateCopy shares them by reference
-            // with the source.
+            // Options and State are fresh objects here; CreateCopy shares Options by reference with
+            // the source and copies State's fields.
             Options = new ProfileKey();
             State = new SessionState();
             Owner = "";
@@ -74,11 +74,10 @@ namespace Telemetry
         {
             // The new ServerConfig runs its constructor first, then the initializer overwrites
             // each listed field.
-            return new ServerConfig
+            ServerConfig copy = new ServerConfig
             {
                 ItemKind = ItemKind,
                 Options = Options,
-                State = State,
                 Owner = Owner,
                 Level = Level,
                 Timeout = Timeout,
@@ -104,6 +103,8 @@ namespace Telemetry
                 Offset = Offset,
                 Name = Name
             };
+            copy.State.CopyFrom(State);
+            return copy;
         }
 
         public bool IsExpandable()

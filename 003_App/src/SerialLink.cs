@@ -183,6 +183,9 @@ namespace App
                     streamBluetooth = null;
                 }
 
+                // A write left pending on a former stream does not hold up the new one.
+                bWriteStreamInProgress = false;
+
 
                 //if the service is not null then make it null
                 if (HUDService != null)
@@ -232,6 +235,9 @@ namespace App
                             HUDService = (RemoteService)myRemote.Services[iServiceToConnectTo];
                             streamBluetooth = HUDService.Stream;
 
+                            //set our connected flag before the first read, which may complete at once
+                            bPortConnected = true;
+
                             // Start reading into the buffer
                             IAsyncResult ar;
                             // The stream itself is passed as the state object because ReadStream
@@ -239,8 +245,6 @@ namespace App
                             // make every read callback fail.
                             ar = streamBluetooth.BeginRead(StreamBuffer, 0, StreamBuffer.Length, new AsyncCallback(ReadStream), streamBluetooth);
 
-                            //set our connected flag and our local reference to the port
-                            bPortConnected = true;
                             bResult = true;
                         }
                     }
@@ -249,6 +253,7 @@ namespace App
             catch (Exception)
             {
                 bResult = false;
+                bPortConnected = false;
             }
 
             return bResult;
@@ -309,6 +314,13 @@ namespace App
                         {
                             int nBytes = serviceToReadStreamFrom.EndRead(ar);
 
+                            // No bytes means the remote side closed the stream: reading stops.
+                            if (nBytes == 0)
+                            {
+                                bPortConnected = false;
+                                return;
+                            }
+
                             if (DataReceived != null)
                                 DataReceived(buffer, nBytes);
 
@@ -358,14 +370,15 @@ namespace App
                                  streamBluetooth != null          &&
                                  bWriteStreamInProgress == false)
                             {
+                                // set the flag indicating we are writing to the stream before
+                                // the write starts, as its callback may run at once and clear it
+                                bWriteStreamInProgress = true;
+
                                 IAsyncResult ar;
                                 // iLength must not be larger than dataWrite.Length. Otherwise
                                 // BeginWrite throws, and the catch below marks the port as
                                 // disconnected.
                                 ar = streamBluetooth.BeginWrite(dataWrite, 0, iLength, new AsyncCallback(WriteStream), streamBluetooth);
-
-                                // set the flag indicating we are writing to the stream and so forth...
-                                bWriteStreamInProgress = true;
                                 bResult = true;
                             }
                         }
@@ -399,7 +412,8 @@ namespace App
                     try
                     {
                         // The in-progress flag is cleared only after EndWrite succeeds. If
-                        // EndWrite throws, the flag stays set and every later Write is skipped.
+                        // EndWrite throws, the flag stays set and every later Write is skipped
+                        // until Connect opens a new stream.
                         if (bWriteStreamInProgress == true)
                         {
                             // End the stream

@@ -16,9 +16,9 @@ namespace Configuration
     public static string GetRelativePath(string basePath, string targetPath)
     {
       string relativePath = string.Empty;
-      // A target inside the base loses the base and one separator character, so C:\a and
-      // C:\a\b\c.txt give b\c.txt.
-      if (targetPath.StartsWith(basePath))
+      // A target inside the base loses the base and its separator, so C:\a and C:\a\b\c.txt
+      // give b\c.txt.
+      if (targetPath.StartsWith(basePath + Path.DirectorySeparatorChar))
       {
         return targetPath.Substring(basePath.Length + 1);
       }
@@ -36,7 +36,7 @@ namespace Configuration
         return targetPath;
       }
       int common;
-      for (common = 0; common < baseParts.Length; common++)
+      for (common = 0; common < baseParts.Length && common < targetParts.Length; common++)
       {
         if (baseParts[common] != targetParts[common])
         {
@@ -52,7 +52,12 @@ namespace Configuration
       {
         relativePath = relativePath + targetParts[partIndex] + "\\";
       }
-      relativePath += targetParts[targetParts.Length - 1];
+      // A target that is the base itself or one of its parent folders has no name of its own
+      // to add.
+      if (common < targetParts.Length)
+      {
+        relativePath += targetParts[targetParts.Length - 1];
+      }
       return relativePath;
     }
 
@@ -232,8 +237,8 @@ namespace Configuration
     }
 
     /// <summary>
-    /// Existing files at the destination are overwritten. Any exception makes the result false, and
-    /// files already copied stay where they are.
+    /// Existing files at the destination are overwritten. Any exception, here or in a subfolder,
+    /// makes the result false, and files already copied stay where they are.
     /// </summary>
     public static bool CopyDirectory(string sourceDirectory, string destinationDirectory, bool recursive = true)
     {
@@ -264,7 +269,11 @@ namespace Configuration
           {
             DirectoryInfo subDirectory = subDirectories[i];
             string subDestination = Path.Combine(destinationDirectory, subDirectory.Name);
-            CopyDirectory(subDirectory.FullName, subDestination, recursive);
+            if (!CopyDirectory(subDirectory.FullName, subDestination, recursive))
+            {
+              result = false;
+              return result;
+            }
           }
         }
         result = true;

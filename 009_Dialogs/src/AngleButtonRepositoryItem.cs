@@ -258,7 +258,7 @@ namespace Dialogs
     }
 
     /// <summary>
-    /// The result of TryParseValue is ignored, so unparsable text is passed on as 0.
+    /// The result of TryParseValue is ignored, so unparsable text is passed on as NaN.
     /// </summary>
     protected override DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs DoParseEditValue(object val)
     {
@@ -335,8 +335,8 @@ namespace Dialogs
     }
 
     /// <summary>
-    /// Printed cells convert the radian value into the configured unit and format it with the
-    /// decimal places only; angle mode and symbols are not applied.
+    /// Printed cells convert the radian value as the edit text does, directions included, and
+    /// format it with the decimal places only; symbols are not applied.
     /// </summary>
     public override IVisualBrick GetBrick(PrintCellHelperInfo info)
     {
@@ -347,7 +347,9 @@ namespace Dialogs
       {
         double Angle = (Double)Brick.TextValue;
         // Prevod uhlu podle nastaveni
-        Angle = AngleConverter.FromRadians(Angle, unit);
+        if (angleMode == AngleMode.Direction)
+          Angle = AngleConverter.ConvertTo(AngleConverter.Normalize(Angle), (AngleUnit)ValueTable.GetInt32(1116));
+        Angle = ConvertAngle(Angle);
         // Ulozeni do tisku
         Brick.TextValue = Angle;
         Brick.Text = Angle.ToString("n" + decimalPlaces.ToString());
@@ -355,7 +357,9 @@ namespace Dialogs
       else if (Brick.TextValue is float) 
       {
         double Angle = Convert.ToDouble(Brick.TextValue);
-        Angle = AngleConverter.FromRadians(Angle, unit);
+        if (angleMode == AngleMode.Direction)
+          Angle = AngleConverter.ConvertTo(AngleConverter.Normalize(Angle), (AngleUnit)ValueTable.GetInt32(1116));
+        Angle = ConvertAngle(Angle);
         Brick.TextValue = Angle;
         Brick.Text = Angle.ToString("n" + decimalPlaces.ToString());
       }

@@ -281,20 +281,28 @@ namespace Dialogs
 
 		public override IVisualBrick GetBrick(PrintCellHelperInfo info)
 		{
-			// The brick from the base is used as a TextBrick, and its value is printed in the
-			// display unit with the editor's precision.
+			// The brick from the base is used as a TextBrick, and its value is printed as the edit
+			// text shows it, in the display unit with the editor's precision.
 			TextBrick textBrick = base.GetBrick(info) as TextBrick;
             if (textBrick.TextValue is double)
             {
 				double num = (double)textBrick.TextValue;
-				num = AngleConverter.ToUnit(num, unit);
+				if (mode == AngleMode.Azimuth)
+				{
+					num = AngleConverter.Normalize(AngleConverter.ToAzimuth(num), AngleUnit.Radian);
+				}
+				num = to_unit(num);
                 textBrick.TextValue = num;
                 textBrick.Text = num.ToString("F" + decimalPlaces.ToString());
             }
 			else if (textBrick.TextValue is float)
 			{
 				double num = Convert.ToDouble(textBrick.TextValue);
-				num = AngleConverter.ToUnit(num, unit);
+				if (mode == AngleMode.Azimuth)
+				{
+					num = AngleConverter.Normalize(AngleConverter.ToAzimuth(num), AngleUnit.Radian);
+				}
+				num = to_unit(num);
 				textBrick.TextValue = num;
 				textBrick.Text = num.ToString("F" + decimalPlaces.ToString());
 			}

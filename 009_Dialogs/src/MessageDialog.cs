@@ -89,8 +89,8 @@ namespace Dialogs
 			}
 			else if (this.messageKind == MessageDialog.MessageKind.Question)
 			{
-				this.panelNo.Visible = true;
-				this.btnOK.Visible = true;
+				this.panelNo.Visible = false;
+				this.btnOK.Visible = false;
 			}
 			if (this.messageKind != MessageDialog.MessageKind.Question && this.messageKind != MessageDialog.MessageKind.Warning)
 			{
@@ -103,8 +103,7 @@ namespace Dialogs
 
 		private void MessageDialog_KeyDown(object sender, KeyEventArgs e)
 		{
-			// Question dialogs ignore these keys, so the user has to click Yes, No or OK to
-			// answer.
+			// Question dialogs ignore these keys, so the user has to click Yes or No to answer.
 			if (this.messageKind != MessageDialog.MessageKind.Question && (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Return || e.KeyCode == Keys.Space))
 			{
 				base.Close();

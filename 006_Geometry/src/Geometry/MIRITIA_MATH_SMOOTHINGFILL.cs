@@ -48,6 +48,8 @@ namespace Geometry
 
         public SparseVector()
         {
+            this.Entries = new List<SparseEntry>();
+
             this.IsDirty = false;
 
             this.Tolerance = 0.0;
